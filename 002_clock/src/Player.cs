@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using Un4seen.Bass;
+using System.Windows;
+using Un4seen.BassWasapi;
+using Un4seen.Bass.AddOn.Midi;
+using Un4seen.BassAsio;
+using Un4seen.Bass.AddOn.Tags;
+using Un4seen.Bass.AddOn.Mix;
+
+namespace clock
+{
+	static class Player
+    {
+		static int _handle;
+        
+        static Player()
+        {
+			BassNet.Registration("user@mail.example", "YOUR_BASS_REGISTRATION_KEY");
+			Bass.BASS_Init(-1, 44100, BASSInit.BASS_DEVICE_DEFAULT, IntPtr.Zero);
+        }
+        /// <summary>
+        /// 播放声音
+        /// </summary>
+        /// <param name="async">异步播放则不会影响主音频的播放（例如时报等播放器）</param>
+		public static int PlayFile(bool async,params string[] filename)
+		{
+			return PlayFile(async,BASSFlag.BASS_DEFAULT,filename);
+		}
+		
+		public static void PlayFile(params string[] filename)
+		{
+			PlayFile(false,filename);
+		}
+		public static int PlayFile(bool async,BASSFlag flag,params string[] filename)
+        {
+            int stream=0;
+            if (filename.Length == 1)
+            {
+                stream=Bass.BASS_StreamCreateFile(filename[0], 0L, 0L, BASSFlag.BASS_STREAM_AUTOFREE | flag);
+                
+            }
+			else
+			{
+
+                List<byte> bytelist = new List<byte>();
+                
+                BASS_CHANNELINFO channelinfo=null;
+                for (int i = 0; i < filename.Length; i++)
+                {
+                    int handle=Bass.BASS_StreamCreateFile(filename[i], 0L, 0L, BASSFlag.BASS_STREAM_DECODE);
+                    BASS_CHANNELINFO info=Bass.BASS_ChannelGetInfo(handle);
+                    if(channelinfo!=null && channelinfo.freq!=info.freq)
+					{
+                        return 0;
+                    }
+                    channelinfo=info;
+                    int len = (int)Bass.BASS_ChannelGetLength(handle);
+                    byte[] byteList = new byte[len];
+                    Bass.BASS_ChannelGetData(handle, byteList, len);
+                    
+                    bytelist.AddRange(byteList);
+                    Bass.BASS_StreamFree(handle);
+                }
+                
+                int sample=Bass.BASS_SampleCreate(bytelist.Count, channelinfo.freq, channelinfo.chans, 1, BASSFlag.BASS_SAMPLE_OVER_VOL | flag);
+                Bass.BASS_SampleSetData(sample,bytelist.ToArray());
+                stream =Bass.BASS_SampleGetChannel(sample, false);
+
+            }
+			if(async==false)
+				Stop(_handle);
+            if(Bass.BASS_ChannelPlay(stream, true))
+            {
+                if(async==false)
+					_handle=stream;
+                return stream;
+            }
+            return stream;
+            
+		}
+		public static void Stop(int handle)
+		{
+			Bass.BASS_StreamFree(handle);
+            Bass.BASS_SampleFree(handle);
+		}
+    }
+}

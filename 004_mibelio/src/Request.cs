@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+
+namespace mibelio
+{
+    class Request
+    {
+        public static string get(string url)
+        {
+            return wr("GET", url, "", "utf-8");
+        }
+        public static string get(string url,string EncodingBodyName)
+        {
+            return wr("GET", url, "", EncodingBodyName);
+        }
+        public static string post(string url, string data)
+        {
+            return wr("POST", url, data, "utf-8");
+        }
+        public static string post(string url, string data, string EncodingBodyName)
+        {
+            return wr("POST", url, data, EncodingBodyName);
+        }
+        private static string wr(string method, string url, string postData, string EncodingBodyName)
+        {
+            HttpWebRequest webRequest = null;
+            StreamWriter writer = null;
+            string responseData = "";
+
+            webRequest = WebRequest.Create(url) as HttpWebRequest;
+            webRequest.Method = method;
+            // With Expect100Continue off, request bodies are sent at once without first waiting
+            // for a 100-Continue reply from the server.
+            webRequest.ServicePoint.Expect100Continue = false;
+            // Only POST and PUT write a body; for GET the postData argument is ignored.
+            if (method == "POST" || method == "PUT")
+            {
+                if (method == "PUT")
+                {
+                    webRequest.ContentType = "text/xml";
+                    webRequest.Method = "PUT";
+                }
+                else
+                {
+                    webRequest.ContentType = "application/x-www-form-urlencoded";//声明请求体为表单类型
+                }
+                writer = new StreamWriter(webRequest.GetRequestStream());
+
+                try
+                {
+                    writer.Write(postData);
+                }
+                catch (Exception ex)
+                {
+                   // A failed write shows a message box but then carries on and still reads the
+                   // response.
+                   MessageBox.Show(ex.Message);
+                }
+                finally
+                {
+                    writer.Close();
+                    writer = null;
+                }
+            }
+            responseData = WebResponseGet(webRequest, EncodingBodyName);
+            webRequest = null;
+            return responseData;
+        }
+        private static string WebResponseGet(HttpWebRequest webRequest, string EncodingBodyName)
+        {
+            string r = "";
+            // The response text is decoded using the encoding named by the caller, with utf-8 as
+            // the default in the public overloads.
+            using (StreamReader reader = new StreamReader(webRequest.GetResponse().GetResponseStream(), System.Text.Encoding.GetEncoding(EncodingBodyName)))
+            {
+                r = reader.ReadToEnd();
+                // GetResponse is called a second time here, solely so that its stream can be
+                // closed.
+                webRequest.GetResponse().GetResponseStream().Close();
+                reader.Close();
+            }
+            return r;
+        }
+    }
+}

@@ -1,0 +1,441 @@
+using System;
+using System.IO;
+using System.ComponentModel;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Media;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+
+namespace dorsalor
+{
+	/// <summary>
+	/// Description of MainWindow.
+	/// </summary>
+	public partial class MainWindow : Form
+	{
+		string _inipath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\my_zdsr\\zdcloud\\zdcloud.ini";
+		AddInClass _addinclass;
+		string _args;
+		int _starttype;
+		Categories[] _categories;
+		SoftwareList _softwarelist;
+		string _downloadfolderpath;
+		string _cid;
+		string _searchtext;
+		
+		public MainWindow(AddInClass addinclass, int startType, string args)
+		{
+			_args = args;
+			_starttype = startType;
+			_addinclass = addinclass;
+			InitializeComponent();
+		}
+		
+		Categories[] GetCategories() {
+			try {
+				string json = Request.get("http://www.appstore.example/store-getcategories.htm");
+				Categories[] Ls = JsonConvert.DeserializeObject<Categories[]>(json);
+				return Ls;
+			} catch {
+				return null;
+			}
+		}
+		
+		SoftwareList GetLists(string cid, int page) {
+			string url = "http://www.appstore.example/store-list-category-" + cid + ".htm";
+			string postdata = "page=" + page.ToString() + "&format=json";
+			return ProcessLists(url, postdata);
+		}
+		
+		SoftwareList ProcessLists(string url, string postdata) {
+			SoftwareList Sl = JsonConvert.DeserializeObject<SoftwareList>(Request.post(url, postdata));
+			List<DownloadList> Ls = new List<DownloadList>();
+			Ls.AddRange(Sl.downloadlist);
+			for (int i = Ls.Count - 1; i >= 0; i--) {
+				if (Ls[i].Status == "draft") {
+					Ls.Remove(Ls[i]);
+				}
+			}
+			Sl.downloadlist = Ls.ToArray();
+			return Sl;
+		}
+		
+		void LoadList(bool isfocus) {
+			LoadList(softwareListView, isfocus);
+		}
+		
+		void LoadList(ListView lv, bool isfocus) {
+			lv.Items.Clear();
+			List<ListViewItem> lvilist = new List<ListViewItem>();
+			foreach (DownloadList Ls in _softwarelist.downloadlist) {
+				ListViewItem lvi = new ListViewItem(Ls.Name);
+				lvi.SubItems.Add(Ls.Version);
+				lvi.SubItems.Add(Ls.Modified_fmt);
+				lvilist.Add(lvi);
+			}
+			if (lvilist.Count == 0) {
+				MessageBox.Show("这个分类貌似没有软件哦。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return;
+			}
+			lv.Items.AddRange(lvilist.ToArray());
+			if (_softwarelist.nextpage != 0) {
+				lv.Items.Add("下一页");
+			}
+			if (_softwarelist.prevpage > 0) {
+				lv.Items.Add("上一页");
+			}
+			if (_softwarelist.prevpage > 1) {
+				lv.Items.Add("回首页");
+			}
+			lv.Items[0].Selected = true;
+			lv.Items[0].Focused = true;
+			if (isfocus) {
+				lv.Focus();
+			}
+		}
+		
+		string Get189Cloud(string url) {
+			string source = Request.get(url);
+			Regex rg = new Regex("input type=\"hidden\" class=\"downloadUrl\" value=\"(.+?)\"/>");
+			try {
+				Match m = rg.Match(source);
+				return m.Groups[1].Value;
+			} catch {
+				return "";
+			}
+		}
+		
+		string GetDownloadUrl(string url) {
+			string ret;
+			var rg = new Regex(@"^http(s)?://cloud.189.cn/t/.+?$");
+			var m = rg.Match(url.Trim());
+			if (m.Success) {
+				ret = Get189Cloud(url);
+			} else {
+				ret = url;
+			}
+			return ret.Trim();
+		}
+		
+		void MainWindow_Load(object sender, EventArgs e)
+		{
+			_downloadfolderpath = ini.Read("Settings", "dorsalordownload", "", _inipath);
+			CheckDownloadFolder();
+		}
+
+		void MainWindow_Shown(object sender, EventArgs e)
+		{
+			Hide();
+			string clip = Clipboard.GetText(TextDataFormat.UnicodeText);
+			var rg = new Regex(@"^复制这条信息，打开#万象商店#即可下载“(.+)”(.{10})$");
+			var m = rg.Match(clip);
+			string verify;
+			try {
+				verify = XXTEA.Encrypt("之:_-口:_-令:_-" + m.Groups[1].Value, "dorsalor");
+			} catch {
+				verify = "";
+			}
+			if (verify.Substring(0, 5) + verify.Substring(verify.Length - 5) == m.Groups[2].Value) {
+				if (MessageBox.Show("您将要下载“" + m.Groups[1].Value + "”，是否继续？", "询问", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
+					_args = m.Groups[1].Value;
+				}
+			}
+			if (_args != "") {
+				var Sl = Search(_args, 1);
+				if (Sl.downloadlist.Length > 0) {
+					_softwarelist = Sl;
+					softwareListView.AccessibleName = "搜索结果";
+					LoadList(true);
+					if (softwareListView.Items.Count == 1) {
+						downloadMenu_Click(null, null);
+						SpeakAsync("正在下载" + _softwarelist.downloadlist[0].Name + "，请稍后");
+						Close();
+						return;
+					}
+					Show();
+					BringToFront();
+					treeView1.Enabled = false;
+				} else {
+					SpeakAsync("未找到该软件。");
+					Close();
+					return;
+				}
+			} else {
+				new Action(() => {
+					_categories = GetCategories();
+					this.Invoke(new Action(() => {
+						if (_categories == null) {
+							MessageBox.Show("分类加载失败。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							Close();
+							return;
+						}
+						foreach (Categories Ls in _categories) {
+							treeView1.Nodes.Add(Ls.Name);
+						}
+						Show();
+						BringToFront();
+						treeView1_DoubleClick(null, null);
+						SoundPlayer player = new SoundPlayer(Properties.Resources.welcome);
+						player.Play();
+					}));
+				}).BeginInvoke(null, null);
+			}
+		}
+		
+		void CheckDownloadFolder() {
+			if (_downloadfolderpath == "") {
+				_downloadfolderpath = @"d:\zd_download\万象商店";
+			}
+			if (!Directory.Exists(_downloadfolderpath)) {
+				try {
+					Directory.CreateDirectory(_downloadfolderpath);
+				} catch {
+					MessageBox.Show("下载目录无效，请修改。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					setDownloadFolderButton.PerformClick();
+				}
+			}
+		}
+
+		void treeView1_DoubleClick(object sender, EventArgs e)
+		{
+			_cid = _categories[treeView1.SelectedNode.Index].Id;
+			new Action<ListView>((lv) => {
+				_softwarelist = GetLists(_cid, 1);
+				if (_softwarelist == null) {
+					MessageBox.Show("软件列表加载失败。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+				lv.BeginInvoke(new Action(() => {
+					lv.AccessibleName = "软件";
+					LoadList(lv, sender != null);
+				}));
+			}).BeginInvoke(softwareListView, null, null);
+		}
+
+		void treeView1_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.Modifiers == Keys.None && e.KeyCode == Keys.Enter) {
+				treeView1_DoubleClick(treeView1, null);
+				e.SuppressKeyPress = true;
+			}
+		}
+		
+		void softwareListView_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.Control && e.KeyCode == Keys.Enter) {
+				downloadMenu_Click(null, null);
+				e.SuppressKeyPress = true;
+			}
+		}
+			
+		void searchTextBox_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.Modifiers == Keys.None && e.KeyCode == Keys.Enter) {
+				searchButton.PerformClick();
+				e.SuppressKeyPress = true;
+			}
+		}
+		
+		void openDownloadFolderButton_Click(object sender, EventArgs e)
+		{
+			System.Diagnostics.Process.Start(_downloadfolderpath);
+		}
+
+		void openDownloadManagerButton_Click(object sender, EventArgs e)
+		{
+			Dictionary<string, string> outDic;
+			_addinclass.hostFunction((int)CloudAPIEnum.op_notice_open, (int)CloudAPIEnum.error_succeed, null, out outDic);
+		}
+		
+		void setDownloadFolderButton_Click(object sender, EventArgs e)
+		{
+			DialogResult dr = folderBrowserDialog.ShowDialog();
+			if (dr == DialogResult.OK) {
+				_downloadfolderpath = folderBrowserDialog.SelectedPath;
+				ini.Write("Settings", "dorsalordownload", _downloadfolderpath, _inipath);
+				CheckDownloadFolder();
+			}
+		}
+		
+		void helpButton_Click(object sender, EventArgs e)
+		{
+			var path = @"..\..\使用帮助\21 万象商店.txt";
+			if (File.Exists(path)) {
+				System.Diagnostics.Process.Start(path);
+			}
+		}
+
+		void closeButton_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+		
+		void viewIntroductionMenu_Click(object sender, EventArgs e)
+		{
+			DownloadList ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
+			var dialog = new IntroductionDialog(ls.Name, ls.Text.Replace("<br />", "\n"));
+			var result = dialog.ShowDialog();
+			if (result == DialogResult.OK) {
+				downloadMenu_Click(null, null);
+			}
+		}
+		
+		void downloadMenu_Click(object sender, EventArgs e)
+		{
+			DownloadList Ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
+			new Action(() => {
+				string url = GetDownloadUrl(Ls.Down_url);
+				if (url == "") {
+					MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+				CheckDownloadFolder();
+				Dictionary<string, string> inDic = new Dictionary<string, string> {
+					{ "url", url },
+					{ "fileName", Ls.Name + "_" + Ls.Version + "." + Ls.Suffix },
+					{ "path", _downloadfolderpath },
+					{ "bShowWindow", "false" }
+				};
+				Dictionary<string, string> outDic;
+				_addinclass.hostFunction((int)CloudAPIEnum.op_addurl, (int)CloudAPIEnum.error_succeed, inDic, out outDic);
+			}).BeginInvoke(null, null);
+		}
+		
+		void useBrowserDownloadmenu_Click(object sender, EventArgs e)
+		{
+			DownloadList Ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
+			new Action(() => {
+				string url = GetDownloadUrl(Ls.Down_url);
+				if (url == "") {
+					MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+				if (!IsWebUrl(url)) {
+					MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					return;
+				}
+				System.Diagnostics.Process.Start(url);
+			}).BeginInvoke(null, null);
+		}
+		
+		static bool IsWebUrl(string url) {
+			Uri uri;
+			return Uri.TryCreate(url, UriKind.Absolute, out uri)
+				&& (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeFtp);
+		}
+		
+		void shareMenuItem_Click(object sender, EventArgs e)
+		{
+			string verify = XXTEA.Encrypt("之:_-口:_-令:_-" + softwareListView.SelectedItems[0].Text, "dorsalor");
+			Clipboard.SetText("复制这条信息，打开#万象商店#即可下载“" + softwareListView.SelectedItems[0].Text + "”" + verify.Substring(0, 5) + verify.Substring(verify.Length - 5));
+			SpeakAsync("分享口令已复制到剪贴板。");
+		}
+		
+		void listContextMenu_Opening(object sender, CancelEventArgs e)
+		{
+			if (softwareListView.SelectedIndices.Count == 0 || softwareListView.SelectedIndices[0] >= _softwarelist.downloadlist.Length) {
+				e.Cancel = true;
+			}
+		}
+		
+		void searchButton_Click(object sender, EventArgs e)
+		{
+			if (searchTextBox.Text == "") {
+				MessageBox.Show("搜索关键字不能为空。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				searchTextBox.Focus();
+				return;
+			}
+			_searchtext = searchTextBox.Text;
+			new Action<ListView>((lv) => {
+				var Sl = Search(_searchtext, 1);
+				softwareListView.BeginInvoke(new Action(() => {
+					if (Sl.downloadlist.Length == 0) {
+						MessageBox.Show("无搜索结果。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+						searchTextBox.Focus();
+						return;
+					}
+					_softwarelist = Sl;
+					softwareListView.AccessibleName = "搜索结果";
+					LoadList(true);
+				}));
+			}).BeginInvoke(softwareListView, null, null);
+		}
+		
+		SoftwareList Search(string text, int page) {
+			string url = "http://www.appstore.example/store-search.htm";
+			string postdata = "keyword=" + Uri.EscapeDataString(text ?? "") + "&page=" + page.ToString() + "&format=json";
+			return ProcessLists(url, postdata);
+		}
+
+		void searchTextBox_Enter(object sender, EventArgs e)
+		{
+			searchTextBox.SelectAll();
+		}
+		
+		void softwareListView_ItemActivate(object sender, EventArgs e)
+		{
+			if (softwareListView.Items.Count == 0) {
+				return;
+			}
+			if (softwareListView.SelectedIndices[0] >= _softwarelist.downloadlist.Length) {
+				switch(softwareListView.Items[softwareListView.SelectedIndices[0]].Text) {
+					case "下一页":
+						NextPage();
+						break;
+					case "上一页":
+						PrevPage();
+						break;
+					default:
+						HomePage();
+						break;
+				}
+				LoadList(true);
+			} else {
+				viewIntroductionMenu_Click(null, null);
+			}
+		}
+		
+		void NextPage() {
+			if (softwareListView.AccessibleName == "软件") {
+				_softwarelist = GetLists(_cid, _softwarelist.nextpage);
+			} else {
+				_softwarelist = Search(_searchtext, _softwarelist.nextpage);
+			}
+		}
+		
+		public void PrevPage() {
+			if (softwareListView.AccessibleName == "软件") {
+				_softwarelist = GetLists(_cid, _softwarelist.prevpage);
+			} else {
+				_softwarelist = Search(_searchtext, _softwarelist.prevpage);
+			}
+		}
+		
+		public void HomePage() {
+			if (softwareListView.AccessibleName == "软件") {
+				_softwarelist = GetLists(_cid, 1);
+			} else {
+				_softwarelist = Search(_searchtext, 1);
+			}
+		}
+		
+		void SpeakAsync(string text)
+		{
+			Dictionary<string, string> inDic = new Dictionary<string, string> {
+				{ "text", text },
+				{ "windowChangedStop", "false" }
+			};
+			Dictionary<string, string> outDic;
+			_addinclass.hostFunction((int)CloudAPIEnum.op_speak, (int)CloudAPIEnum.error_succeed, inDic, out outDic);
+		}
+		
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.Escape) {
+				Close();
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+	}
+}
