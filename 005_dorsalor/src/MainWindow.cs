@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using System.Media;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
+using ZDCloudAddInInterface;
+using ZD.CloudAPI;
+using mibelio;
 
 namespace dorsalor
 {
@@ -120,7 +123,7 @@ namespace dorsalor
 		
 		void MainWindow_Load(object sender, EventArgs e)
 		{
-			_downloadfolderpath = ini.Read("Settings", "dorsalordownload", "", _inipath);
+			_downloadfolderpath = ini.ini.Read("Settings", "dorsalordownload", "", _inipath);
 			CheckDownloadFolder();
 		}
 
@@ -253,7 +256,7 @@ namespace dorsalor
 			DialogResult dr = folderBrowserDialog.ShowDialog();
 			if (dr == DialogResult.OK) {
 				_downloadfolderpath = folderBrowserDialog.SelectedPath;
-				ini.Write("Settings", "dorsalordownload", _downloadfolderpath, _inipath);
+				ini.ini.Write("Settings", "dorsalordownload", _downloadfolderpath, _inipath);
 				CheckDownloadFolder();
 			}
 		}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>Drives forms as a user would: pumps messages, answers modal dialogs and message boxes, reaches private handlers.</summary>
+	public static class Ui
+	{
+		/// <summary>Every modal dialog seen, as "Type: text" (a message box's text is its message).</summary>
+		public static readonly List<string> Dialogs = new List<string>();
+		/// <summary>How the next dialogs are answered; OK by default.</summary>
+		public static Func<Form, DialogResult> Answer = f => DialogResult.OK;
+		static readonly HashSet<Form> Seen = new HashSet<Form>();
+
+		static Ui()
+		{
+			new Thread(Watch) { IsBackground = true }.Start();
+		}
+
+		public static void Reset()
+		{
+			lock (Dialogs) {
+				Dialogs.Clear();
+			}
+			Answer = f => DialogResult.OK;
+			Clipboard.Clear();
+		}
+
+		public static string[] DialogsSeen()
+		{
+			lock (Dialogs) {
+				return Dialogs.ToArray();
+			}
+		}
+
+		static void Watch()
+		{
+			while (true) {
+				Thread.Sleep(100);
+				Form[] open;
+				try {
+					open = Application.OpenForms.Cast<Form>().ToArray();
+				} catch (InvalidOperationException) {
+					continue;
+				}
+				foreach (var form in open.Where(f => f.Modal && f.IsHandleCreated && Seen.Add(f))) {
+					var f = form;
+					f.BeginInvoke(new Action(() => {
+						var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+						lock (Dialogs) {
+							Dialogs.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f.Text));
+						}
+						f.DialogResult = Answer(f);
+					}));
+				}
+			}
+		}
+
+		/// <summary>Processes messages until the condition holds; fails after the timeout.</summary>
+		public static void Until(Func<bool> condition, string what, int timeoutMs = 15000)
+		{
+			Assert.True(Pump(condition, timeoutMs), "timed out waiting for " + what + "; dialogs: " + string.Join(" | ", DialogsSeen()));
+		}
+
+		/// <summary>Processes messages for a while, for what must not happen.</summary>
+		public static void Settle(int ms = 1500)
+		{
+			Pump(() => false, ms);
+		}
+
+		static bool Pump(Func<bool> condition, int ms)
+		{
+			var end = DateTime.Now.AddMilliseconds(ms);
+			while (!condition()) {
+				if (DateTime.Now > end) {
+					return false;
+				}
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			return true;
+		}
+
+		public static T Field<T>(object target, string name)
+		{
+			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+		}
+
+		/// <summary>Calls a private handler or method of the form, as its event would.</summary>
+		public static object Call(object target, string name, params object[] args)
+		{
+			return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using WebStandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>Starts the web stand-in in-process, makes it the proxy, and sets the rest of the run's environment.</summary>
+	public class WebFixture : IDisposable
+	{
+		public static readonly string Root = FindRoot();
+		public readonly WebServer Server = new WebServer(0);
+		public readonly string Home = Path.Combine(Path.GetTempPath(), "parts-tests-" + Guid.NewGuid().ToString("N"));
+
+		public WebFixture()
+		{
+			Directory.CreateDirectory(Home);
+			Environment.SetEnvironmentVariable("HOME", Home);
+			Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
+			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Root, "stubs", "asound.conf"));
+			Environment.SetEnvironmentVariable("STUBS_BIN_LOG", StubsBinLog);
+			WebRequest.DefaultWebProxy = Proxy;
+			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
+				certificate != null && certificate.GetRawCertData().SequenceEqual(Server.Certificate.RawData);
+		}
+
+		public WebProxy Proxy { get { return new WebProxy("http://127.0.0.1:" + Server.Port); } }
+
+		public string StubsBinLog { get { return Path.Combine(Home, "stubs-bin.log"); } }
+
+		public string[] StubsBinCalls()
+		{
+			return File.Exists(StubsBinLog) ? File.ReadAllLines(StubsBinLog) : new string[0];
+		}
+
+		public void Dispose()
+		{
+			Server.Dispose();
+		}
+
+		static string FindRoot()
+		{
+			var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+			while (!File.Exists(Path.Combine(dir.FullName, "Parts.slnx"))) {
+				dir = dir.Parent;
+			}
+			return dir.FullName;
+		}
+	}
+
+	[CollectionDefinition("web")]
+	public class WebCollection : ICollectionFixture<WebFixture>
+	{
+	}
+}
