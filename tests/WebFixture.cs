@@ -19,7 +19,6 @@ namespace Tests
 		public WebFixture()
 		{
 			Directory.CreateDirectory(Home);
-			Environment.SetEnvironmentVariable("HOME", Home);
 			Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
 			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Root, "stubs", "asound.conf"));
 			Environment.SetEnvironmentVariable("STUBS_BIN_LOG", StubsBinLog);
