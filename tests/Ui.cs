@@ -91,10 +91,22 @@ namespace Tests
 			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
+		/// <summary>Reads a property of an object whose type the tests can't name.</summary>
+		public static object Get(object target, string name)
+		{
+			return target.GetType().GetProperty(name).GetValue(target);
+		}
+
+		public static void Set(object target, string name, object value)
+		{
+			target.GetType().GetProperty(name).SetValue(target, value);
+		}
+
 		/// <summary>Calls a private handler or method of the form, as its event would.</summary>
 		public static object Call(object target, string name, params object[] args)
 		{
-			return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+			return target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+				.Single(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
 		}
 	}
 }

@@ -23,11 +23,21 @@ namespace Tests
 			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Root, "stubs", "asound.conf"));
 			Environment.SetEnvironmentVariable("STUBS_BIN_LOG", StubsBinLog);
 			WebRequest.DefaultWebProxy = Proxy;
+			// Every host is reached through the one proxy, so they share its connections, where each would have its own.
+			ServicePointManager.DefaultConnectionLimit = 50;
 			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
 				certificate != null && certificate.GetRawCertData().SequenceEqual(Server.Certificate.RawData);
 		}
 
 		public WebProxy Proxy { get { return new WebProxy("http://127.0.0.1:" + Server.Port); } }
+
+		/// <summary>How many requests the web stand-in has served for this URL.</summary>
+		public int Requests(string url)
+		{
+			lock (Server.Log) {
+				return Server.Log.Count(l => l.EndsWith(" " + url));
+			}
+		}
 
 		public string StubsBinLog { get { return Path.Combine(Home, "stubs-bin.log"); } }
 

@@ -4,7 +4,6 @@ using System.Media;
 using System.IO;
 using System.Windows.Forms;
 using Un4seen.Bass;
-using Un4seen.Bass.AddOn.Cd;
 using Un4seen.Bass.AddOn.Enc;
 using Un4seen.Bass.Misc;
 

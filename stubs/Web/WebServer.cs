@@ -67,6 +67,8 @@ namespace WebStandIn
 		public static readonly Dictionary<string, Handler> Hosts = new Dictionary<string, Handler>(StringComparer.OrdinalIgnoreCase) {
 			{ "www.appstore.example", Store.Handle },
 			{ "cloud.189.cn", Store.SharePage },
+			{ "i.qingting.fm", RadioStation.Api },
+			{ "lhttp.qingting.fm", RadioStation.Live },
 		};
 
 		public static string DataPath(string name)
@@ -74,6 +76,8 @@ namespace WebStandIn
 			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
 		}
 
+		/// <summary>"METHOD URL" of every request served, in order.</summary>
+		public readonly List<string> Log = new List<string>();
 		readonly TcpListener _listener;
 		X509Certificate2 _certificate;
 
@@ -122,6 +126,9 @@ namespace WebStandIn
 						if (request == null) {
 							return;
 						}
+					}
+					lock (Log) {
+						Log.Add(request.Method + " " + request.Url.AbsoluteUri);
 					}
 					Respond(stream, Dispatch(request));
 				} catch (IOException) {

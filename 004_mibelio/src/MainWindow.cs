@@ -1,0 +1,147 @@
+using System;
+using System.Windows.Forms;
+
+namespace mibelio
+{
+    /// <summary>
+    /// The radio's window: categories and their channels, search, playing, volume, recording,
+    /// output device and source, with a status line fed by the radio's events.
+    /// </summary>
+    public partial class MainWindow : Form
+    {
+        private Radio _radio;
+        private bool _recording;
+
+        public MainWindow()
+        {
+            InitializeComponent();
+            _radio = new Radio(this);
+            foreach (Categories c in _radio.Categories)
+            {
+                categoryListBox.Items.Add(c.Name);
+            }
+            outputComboBox.Items.Add("默认");
+            outputComboBox.Items.AddRange(_radio.GetOutputDevice());
+            outputComboBox.SelectedIndex = _radio.Currentoutputdevice;
+            outputComboBox.SelectedIndexChanged += outputComboBox_SelectedIndexChanged;
+            sourceComboBox.SelectedIndex = _radio.Source;
+            _radio.OnPlayStartedEvent += () => ShowStatus("正在播放：" + _radio.Currentradiostation.name + "\r\n" + _radio.Currentradiostation.description);
+            _radio.OnPlayStopedEvent = () => ShowStatus("已停止");
+            _radio.OnVolumeChangedEvent = (volume) => ShowStatus("音量：" + volume);
+            _radio.OnRecordStartedEvent = () => ShowStatus("正在录音");
+            _radio.OnRecordStopedEvent = () => ShowStatus("录音已停止");
+            _radio.OnDisconnectedEvent = () => BeginInvoke(new Action(() =>
+            {
+                statusTextBox.Text = "连接已断开，正在重新连接";
+                _radio.Stop();
+                _radio.Play();
+            }));
+        }
+
+        // The radio's events come from other threads.
+        private void ShowStatus(string text)
+        {
+            BeginInvoke(new Action(() => statusTextBox.Text = text));
+        }
+
+        private void ShowChannels(Channel[] channels)
+        {
+            _radio.RadioStationList = channels;
+            channelListBox.Items.Clear();
+            foreach (Channel c in channels)
+            {
+                channelListBox.Items.Add(c.Name);
+            }
+            if (channelListBox.Items.Count > 0)
+            {
+                channelListBox.SelectedIndex = 0;
+            }
+        }
+
+        private void categoryListBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (categoryListBox.SelectedIndex >= 0)
+            {
+                ShowChannels(_radio.Categories[categoryListBox.SelectedIndex].Channels);
+            }
+        }
+
+        private void channelListBox_DoubleClick(object sender, EventArgs e)
+        {
+            if (channelListBox.SelectedIndex < 0)
+            {
+                return;
+            }
+            _radio.Stop();
+            _radio.Play(_radio.RadioStationList[channelListBox.SelectedIndex].Id);
+        }
+
+        private void channelListBox_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                channelListBox_DoubleClick(sender, e);
+                e.SuppressKeyPress = true;
+            }
+        }
+
+        private void searchButton_Click(object sender, EventArgs e)
+        {
+            Channel[] found = _radio.Search(searchTextBox.Text);
+            if (found.Length == 0)
+            {
+                MessageBox.Show("没有找到电台。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            ShowChannels(found);
+            channelListBox.Focus();
+        }
+
+        private void playLastButton_Click(object sender, EventArgs e)
+        {
+            _radio.Play();
+        }
+
+        private void stopButton_Click(object sender, EventArgs e)
+        {
+            _radio.Stop();
+        }
+
+        private void volumeTrackBar_ValueChanged(object sender, EventArgs e)
+        {
+            _radio.Volume = volumeTrackBar.Value;
+        }
+
+        private void recordFolderButton_Click(object sender, EventArgs e)
+        {
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            {
+                _radio.Recordingfilepath = folderBrowserDialog.SelectedPath;
+            }
+        }
+
+        private void recordButton_Click(object sender, EventArgs e)
+        {
+            if (_recording)
+            {
+                _radio.StopRecord();
+                _recording = false;
+            }
+            else if (_radio.Currentradiostation != null)
+            {
+                _recording = _radio.StartRecord();
+            }
+            recordButton.Text = _recording ? "停止录音(&R)" : "开始录音(&R)";
+        }
+
+        private void outputComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _radio.SetOutputDevice(outputComboBox.SelectedIndex);
+        }
+
+        private void sourceComboBox_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            _radio.Source = sourceComboBox.SelectedIndex;
+        }
+    }
+}
