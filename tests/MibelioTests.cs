@@ -118,7 +118,9 @@ namespace Tests
 		{
 			string folder = Path.Combine(_web.Home, "records-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
-			Ui.Set(_radio, "Recordingfilepath", folder);
+			Ui.Field<FolderBrowserDialog>(_window, "folderBrowserDialog").SelectedPath = folder;
+			Control<Button>("recordFolderButton").PerformClick();
+			Assert.Equal(folder, Ui.Get(_radio, "Recordingfilepath"));
 			Control<ListBox>("categoryListBox").SelectedIndex = 0;
 			PlayChannel("中国之声");
 			WaitStatus("正在播放：中国之声\r\n新闻资讯频道：中国之声");
