@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Windows.Forms;
 using WebStandIn;
 using Xunit;
 
@@ -25,6 +26,16 @@ namespace Tests
 			WebRequest.DefaultWebProxy = Proxy;
 			// Every host is reached through the one proxy, so they share its connections, where each would have its own.
 			ServicePointManager.DefaultConnectionLimit = 50;
+			// A form made on a pool thread (a message box from a worker) would leave that thread a
+			// WinForms synchronization context, and Mono's web requests post their continuations to
+			// it, where nothing runs them.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
+			// Every host is reached through the one proxy, so they share its connections, where each would have its own.
+			ServicePointManager.DefaultConnectionLimit = 50;
+			// A form made on a pool thread (a message box from a worker) would leave that thread a
+			// WinForms synchronization context, and Mono's web requests post their continuations to
+			// it, where nothing runs them.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
 			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
 				certificate != null && certificate.GetRawCertData().SequenceEqual(Server.Certificate.RawData);
 		}

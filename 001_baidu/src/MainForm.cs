@@ -8,6 +8,9 @@ using System.Windows.Forms;
 using CsQuery;
 using System.Diagnostics;
 using ixvabex;
+using mibelio;
+using weibo;
+using ZDCloudAddInInterface;
 
 namespace baidu
 {
@@ -185,7 +188,7 @@ namespace baidu
             {
                 cb.SelectedIndex = i;
             }
-            snd.success();
+            Sounds.success();
         }
         private void toolStripMenuItemClickForListView(object sender, EventArgs e)
         {
@@ -200,7 +203,7 @@ namespace baidu
                 {
                     // Always opens Internet Explorer, not the default browser.
                     Process.Start("iexplore.exe", url);
-                    snd.success();
+                    Sounds.success();
                 }
                 else if (tsmi.Name == "toolStripMenuItem4")
                 {
@@ -368,7 +371,7 @@ namespace baidu
                     lv.Select();
                     lv.Items[0].Selected = true;
                     lv.Items[0].Focused = true;
-                    snd.success();
+                    Sounds.success();
                 }
             }));
         }
@@ -474,7 +477,7 @@ namespace baidu
                     // The keyword is re-read from the page's #query box and encoded without the
                     // gb2312_utf8 step that Search uses.
                     string word = doc.Find("#query")[0].Value;
-                    if (pn > rn)
+                    if (pn >= rn)
                     { //上一页
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = "上一页";

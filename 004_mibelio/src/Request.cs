@@ -15,6 +15,23 @@ namespace mibelio
         {
             return wr("GET", url, "", EncodingBodyName);
         }
+        /// <summary>
+        /// A GET that sends the given Cookie header.
+        /// </summary>
+        public static string get(string url, string EncodingBodyName, string cookies)
+        {
+            return wr("GET", url, "", EncodingBodyName, cookies);
+        }
+        /// <summary>
+        /// The cookies the server sets for this page, as a Cookie header.
+        /// </summary>
+        public static string GetCookie(string url)
+        {
+            HttpWebRequest webRequest = WebRequest.Create(url) as HttpWebRequest;
+            webRequest.CookieContainer = new CookieContainer();
+            webRequest.GetResponse().Close();
+            return webRequest.CookieContainer.GetCookieHeader(webRequest.RequestUri);
+        }
         public static string post(string url, string data)
         {
             return wr("POST", url, data, "utf-8");
@@ -23,7 +40,7 @@ namespace mibelio
         {
             return wr("POST", url, data, EncodingBodyName);
         }
-        private static string wr(string method, string url, string postData, string EncodingBodyName)
+        private static string wr(string method, string url, string postData, string EncodingBodyName, string cookies = "")
         {
             HttpWebRequest webRequest = null;
             StreamWriter writer = null;
@@ -31,6 +48,10 @@ namespace mibelio
 
             webRequest = WebRequest.Create(url) as HttpWebRequest;
             webRequest.Method = method;
+            if (!string.IsNullOrEmpty(cookies))
+            {
+                webRequest.Headers[HttpRequestHeader.Cookie] = cookies;
+            }
             // With Expect100Continue off, request bodies are sent at once without first waiting
             // for a 100-Continue reply from the server.
             webRequest.ServicePoint.Expect100Continue = false;

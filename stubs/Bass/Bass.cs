@@ -63,6 +63,7 @@ namespace Un4seen.Bass
 			public byte[] Data = new byte[0];
 			public int Freq = 44100, Chans = 2, Device;
 			public float Volume = 1;
+			public HttpWebRequest Request;
 			public HttpWebResponse Response;
 			public readonly List<SYNCPROC> EndSyncs = new List<SYNCPROC>();
 			/// <summary>What receives a URL stream's bytes as they arrive (recording).</summary>
@@ -192,14 +193,15 @@ namespace Un4seen.Bass
 		/// <summary>Connects to an HTTP stream and reads it on a thread of its own until it ends or is freed.</summary>
 		public static int BASS_StreamCreateURL(string url, int offset, BASSFlag flags, DOWNLOADPROC proc, IntPtr user)
 		{
+			var request = (HttpWebRequest)WebRequest.Create(url);
 			HttpWebResponse response;
 			try {
-				response = (HttpWebResponse)WebRequest.Create(url).GetResponse();
+				response = (HttpWebResponse)request.GetResponse();
 			} catch (WebException) {
 				Fail(BASSError.BASS_ERROR_FILEOPEN);
 				return 0;
 			}
-			var channel = new Channel { Source = url, Response = response };
+			var channel = new Channel { Source = url, Request = request, Response = response };
 			int handle = Add(channel);
 			new Thread(() => Read(handle, channel)) { IsBackground = true }.Start();
 			return handle;
@@ -236,8 +238,9 @@ namespace Un4seen.Bass
 				}
 				Channels.Remove(handle);
 			}
-			if (channel.Response != null) {
-				channel.Response.Close();
+			if (channel.Request != null) {
+				// Aborts rather than closes: closing a live stream would read it to its end first.
+				channel.Request.Abort();
 			}
 			return true;
 		}

@@ -69,6 +69,11 @@ namespace WebStandIn
 			{ "cloud.189.cn", Store.SharePage },
 			{ "i.qingting.fm", RadioStation.Api },
 			{ "lhttp.qingting.fm", RadioStation.Live },
+			{ "www.baidu.com", SearchEngine.Web },
+			{ "baike.baidu.com", SearchEngine.Baike },
+			{ "jingyan.baidu.com", SearchEngine.Jingyan },
+			{ "zhidao.baidu.com", SearchEngine.Zhidao },
+			{ "v.baidu.com", SearchEngine.Video },
 		};
 
 		public static string DataPath(string name)
@@ -80,6 +85,7 @@ namespace WebStandIn
 		public readonly List<string> Log = new List<string>();
 		readonly TcpListener _listener;
 		X509Certificate2 _certificate;
+		volatile bool _stopped;
 
 		public int Port { get { return ((IPEndPoint)_listener.LocalEndpoint).Port; } }
 
@@ -92,6 +98,7 @@ namespace WebStandIn
 
 		public void Dispose()
 		{
+			_stopped = true;
 			_listener.Stop();
 		}
 
@@ -101,8 +108,11 @@ namespace WebStandIn
 				TcpClient client;
 				try {
 					client = _listener.AcceptTcpClient();
-				} catch {
-					return;
+				} catch (Exception) {
+					if (_stopped) {
+						return;
+					}
+					continue;
 				}
 				new Thread(() => Serve(client)) { IsBackground = true }.Start();
 			}
@@ -113,24 +123,29 @@ namespace WebStandIn
 			using (client) {
 				try {
 					Stream stream = client.GetStream();
-					var request = ReadRequest(stream, "http");
-					if (request == null) {
-						return;
-					}
-					if (request.Method == "CONNECT") {
+					string origin = "http";
+					var request = ReadRequest(stream, origin);
+					if (request != null && request.Method == "CONNECT") {
 						Write(stream, "HTTP/1.1 200 Connection established\r\n\r\n");
 						var ssl = new SslStream(stream);
 						ssl.AuthenticateAsServer(Certificate, false, System.Security.Authentication.SslProtocols.Tls12, false);
 						stream = ssl;
-						request = ReadRequest(stream, "https://" + request.Url.Host);
-						if (request == null) {
+						origin = "https://" + request.Url.Host;
+						request = ReadRequest(stream, origin);
+					}
+					// Connections are kept alive, as HTTP/1.1 clients expect, until the client closes them
+					// or a streamed answer ends.
+					while (request != null) {
+						lock (Log) {
+							Log.Add(request.Method + " " + request.Url.AbsoluteUri);
+						}
+						var response = Dispatch(request);
+						Respond(stream, response);
+						if (response.Stream != null) {
 							return;
 						}
+						request = ReadRequest(stream, origin);
 					}
-					lock (Log) {
-						Log.Add(request.Method + " " + request.Url.AbsoluteUri);
-					}
-					Respond(stream, Dispatch(request));
 				} catch (IOException) {
 				} catch (Exception ex) {
 					Console.Error.WriteLine("web stand-in: " + ex);
@@ -204,7 +219,7 @@ namespace WebStandIn
 			foreach (var h in response.Headers) {
 				head.Append(h.Key + ": " + h.Value + "\r\n");
 			}
-			head.Append("Connection: close\r\n\r\n");
+			head.Append(response.Stream != null ? "Connection: close\r\n\r\n" : "\r\n");
 			Write(stream, head.ToString());
 			if (response.Stream != null) {
 				response.Stream(stream);
