@@ -181,10 +181,7 @@ namespace Un4seen.Bass
 					}
 					return Add(channel);
 				}
-			} catch (IOException) {
-				Fail(BASSError.BASS_ERROR_FILEOPEN);
-				return 0;
-			} catch (UnauthorizedAccessException) {
+			} catch (Exception e) when (e is IOException || e is UnauthorizedAccessException) {
 				Fail(BASSError.BASS_ERROR_FILEOPEN);
 				return 0;
 			}

@@ -18,7 +18,7 @@ namespace CsQuery
 		CQ Cq();
 	}
 
-	/// <summary>A set of elements in document order.</summary>
+	/// <summary>A set of elements, each element's matches in document order.</summary>
 	public class CQ : IEnumerable<IDomObject>
 	{
 		readonly List<IElement> _elements;
@@ -37,9 +37,7 @@ namespace CsQuery
 		/// <summary>The descendants of these elements that match the selector.</summary>
 		public CQ Find(string selector)
 		{
-			var found = new HashSet<IElement>(_elements.SelectMany(e => e.QuerySelectorAll(selector)));
-			var root = _elements.Count > 0 ? _elements[0].Owner.DocumentElement : null;
-			return new CQ(root == null ? found : root.QuerySelectorAll("*").Where(found.Contains));
+			return new CQ(_elements.SelectMany(e => e.QuerySelectorAll(selector)).Distinct());
 		}
 
 		/// <summary>The element at the index, or null past the end.</summary>
