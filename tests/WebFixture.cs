@@ -30,12 +30,6 @@ namespace Tests
 			// WinForms synchronization context, and Mono's web requests post their continuations to
 			// it, where nothing runs them.
 			WindowsFormsSynchronizationContext.AutoInstall = false;
-			// Every host is reached through the one proxy, so they share its connections, where each would have its own.
-			ServicePointManager.DefaultConnectionLimit = 50;
-			// A form made on a pool thread (a message box from a worker) would leave that thread a
-			// WinForms synchronization context, and Mono's web requests post their continuations to
-			// it, where nothing runs them.
-			WindowsFormsSynchronizationContext.AutoInstall = false;
 			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
 				certificate != null && certificate.GetRawCertData().SequenceEqual(Server.Certificate.RawData);
 		}

@@ -1,4 +1,3 @@
-using MyBassLib;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

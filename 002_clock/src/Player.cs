@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using Un4seen.Bass;
 using System.Windows;
-using Un4seen.BassWasapi;
-using Un4seen.Bass.AddOn.Midi;
-using Un4seen.BassAsio;
-using Un4seen.Bass.AddOn.Tags;
-using Un4seen.Bass.AddOn.Mix;
 
 namespace clock
 {

@@ -23,7 +23,7 @@ namespace Un4seen.Bass
 	public enum BASSInit { BASS_DEVICE_DEFAULT = 0 }
 
 	[Flags]
-	public enum BASSFlag { BASS_DEFAULT = 0, BASS_SAMPLE_OVER_VOL = 0x10000, BASS_STREAM_AUTOFREE = 0x40000, BASS_STREAM_DECODE = 0x200000 }
+	public enum BASSFlag { BASS_DEFAULT = 0, BASS_SAMPLE_LOOP = 4, BASS_SAMPLE_OVER_VOL = 0x10000, BASS_STREAM_AUTOFREE = 0x40000, BASS_STREAM_DECODE = 0x200000 }
 
 	public enum BASSAttribute { BASS_ATTRIB_VOL = 2 }
 
@@ -56,6 +56,8 @@ namespace Un4seen.Bass
 		static readonly Dictionary<int, Channel> Channels = new Dictionary<int, Channel>();
 		static int _device = 1, _nextHandle;
 		[ThreadStatic] static BASSError _error;
+		/// <summary>The files decoded on this thread since the last sample was made: what that sample holds.</summary>
+		[ThreadStatic] static List<string> _decoded;
 
 		internal class Channel
 		{
@@ -240,6 +242,73 @@ namespace Un4seen.Bass
 				channel.Request.Abort();
 			}
 			return true;
+		}
+
+		public static BASS_CHANNELINFO BASS_ChannelGetInfo(int handle)
+		{
+			var channel = Get(handle);
+			if (channel == null) {
+				Fail(BASSError.BASS_ERROR_HANDLE);
+				return null;
+			}
+			return new BASS_CHANNELINFO { freq = channel.Freq, chans = channel.Chans };
+		}
+
+		/// <summary>The length in bytes of the decoded samples; -1 for a bad handle.</summary>
+		public static long BASS_ChannelGetLength(int handle)
+		{
+			var channel = Get(handle);
+			if (channel == null) {
+				Fail(BASSError.BASS_ERROR_HANDLE);
+				return -1;
+			}
+			return channel.Data.Length;
+		}
+
+		public static int BASS_ChannelGetData(int handle, byte[] buffer, int length)
+		{
+			var channel = Get(handle);
+			if (channel == null) {
+				Fail(BASSError.BASS_ERROR_HANDLE);
+				return -1;
+			}
+			int n = Math.Min(length, channel.Data.Length);
+			Array.Copy(channel.Data, buffer, n);
+			(_decoded = _decoded ?? new List<string>()).Add(channel.Source);
+			return n;
+		}
+
+		public static int BASS_SampleCreate(int length, int freq, int chans, int max, BASSFlag flags)
+		{
+			string source = _decoded == null ? "sample" : string.Join(" + ", _decoded);
+			_decoded = null;
+			return Add(new Channel { Source = source, Data = new byte[length], Freq = freq, Chans = chans });
+		}
+
+		public static bool BASS_SampleSetData(int handle, byte[] buffer)
+		{
+			var sample = Get(handle);
+			if (sample == null) {
+				return Fail(BASSError.BASS_ERROR_HANDLE);
+			}
+			Array.Copy(buffer, sample.Data, Math.Min(buffer.Length, sample.Data.Length));
+			return true;
+		}
+
+		/// <summary>A playing channel of the sample.</summary>
+		public static int BASS_SampleGetChannel(int handle, bool onlynew)
+		{
+			var sample = Get(handle);
+			if (sample == null) {
+				Fail(BASSError.BASS_ERROR_HANDLE);
+				return 0;
+			}
+			return Add(new Channel { Source = sample.Source, Data = sample.Data, Freq = sample.Freq, Chans = sample.Chans });
+		}
+
+		public static bool BASS_SampleFree(int handle)
+		{
+			return BASS_StreamFree(handle);
 		}
 
 		public static bool BASS_ChannelPlay(int handle, bool restart)
