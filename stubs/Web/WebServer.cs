@@ -260,12 +260,13 @@ namespace WebStandIn
 			}
 		}
 
-		/// <summary>Usage: WebStandIn PORT [CERTIFICATE.cer]: serves until killed; writes the run's certificate for the start script to trust.</summary>
+		/// <summary>Usage: WebStandIn PORT [CERTIFICATE.pem]: serves until killed; writes the run's certificate (PEM, as cert-sync reads it) for the start script to trust.</summary>
 		public static void Main(string[] args)
 		{
 			using (var server = new WebServer(args.Length > 0 ? int.Parse(args[0]) : 0)) {
 				if (args.Length > 1) {
-					File.WriteAllBytes(args[1], server.Certificate.RawData);
+					File.WriteAllText(args[1], "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(server.Certificate.RawData, Base64FormattingOptions.InsertLineBreaks)
+						+ "\n-----END CERTIFICATE-----\n");
 				}
 				Console.WriteLine("web stand-in listening on 127.0.0.1:" + server.Port);
 				Thread.Sleep(Timeout.Infinite);
