@@ -74,6 +74,8 @@ namespace WebStandIn
 			{ "jingyan.baidu.com", SearchEngine.Jingyan },
 			{ "zhidao.baidu.com", SearchEngine.Zhidao },
 			{ "v.baidu.com", SearchEngine.Video },
+			{ "api.weibo.com", Microblog.Api },
+			{ "m.weibo.cn", Microblog.Mobile },
 		};
 
 		public static string DataPath(string name)

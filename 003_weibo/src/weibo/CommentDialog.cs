@@ -61,7 +61,7 @@ namespace weibo
             if (commentListBox.Items.Count > 0)
                 return;
 
-            new Action<ListBox, string, long, string>(wb.loadComments).BeginInvoke(commentListBox, "show", 1, wbid, null, null);
+            new Action<ListBox, string, long, string>(WeiboClient.loadComments).BeginInvoke(commentListBox, "show", 1, wbid, null, null);
         }
 
         private void toolStripButtonEmotions_Click(object sender, EventArgs e)
@@ -82,7 +82,7 @@ namespace weibo
         {
             AtUserDialog aud = new AtUserDialog();
             aud.GetAtUsers += getEmotions;
-            aud.tb = comment;
+            aud.ComposeBox = comment;
             aud.Show();
         }
 
@@ -144,7 +144,7 @@ namespace weibo
                 + "&cid=" + this.cid;
                 // type is taken as the endpoint name, so "create" posts to comments/create.json
                 // and "reply" to comments/reply.json.
-                string result = gpc.post("https://api.weibo.com/2/comments/" + type + ".json", p_data);
+                string result = HttpHelper.post("https://api.weibo.com/2/comments/" + type + ".json", p_data);
                 Comment comment_json = JsonConvert.DeserializeObject<Comment>(result);
                 // A reply that does not deserialize counts as failure, and the dialog stays open
                 // with the text kept.
@@ -158,13 +158,13 @@ namespace weibo
                 if (repostCheckBox.Checked)
                 {
                     p_data = "access_token=" + config.access_token + "&status=" + comment.Text.Trim() + "&id=" + wbid + "&is_comment=0";
-                    string result3 = gpc.post("https://api.weibo.com/2/statuses/repost.json", p_data);
+                    string result3 = HttpHelper.post("https://api.weibo.com/2/statuses/repost.json", p_data);
                 }
                 
                 comment.Text = "";
                 comment.AccessibleName = "";
 
-                snd.success();
+                Sounds.success();
                 this.Close();
             }
         }
@@ -206,14 +206,14 @@ namespace weibo
                 c = commentListBox.SelectedItem as Comment;
                 if (c != null)
                 {
-                    wb.showCommentDialog(commentListBox);
+                    WeiboClient.showCommentDialog(commentListBox);
                     e.Handled = true;
                     return;
                 }
                 p = commentListBox.SelectedItem as pagination;
                 if (p != null)
                 {
-                    new Action<ListBox, string, long, string>(wb.loadComments).BeginInvoke(commentListBox, p.target, p.page, wbid, null, null);
+                    new Action<ListBox, string, long, string>(WeiboClient.loadComments).BeginInvoke(commentListBox, p.target, p.page, wbid, null, null);
                     e.Handled = true;
                     return;
                 }
@@ -224,7 +224,7 @@ namespace weibo
                 p = commentListBox.Tag as pagination;
                 if (p != null)
                 {
-                    new Action<ListBox, string, long, string>(wb.loadComments).BeginInvoke(commentListBox, p.target, p.page, wbid, null, null);
+                    new Action<ListBox, string, long, string>(WeiboClient.loadComments).BeginInvoke(commentListBox, p.target, p.page, wbid, null, null);
                     e.Handled = true;
                     return;
                 }
@@ -243,7 +243,7 @@ namespace weibo
                         long page = p.page - 2;
                         if (page > 0)
                         {
-                            new Action<ListBox, string, long, string>(wb.loadComments).BeginInvoke(commentListBox, p.target, page, wbid, null, null);
+                            new Action<ListBox, string, long, string>(WeiboClient.loadComments).BeginInvoke(commentListBox, p.target, page, wbid, null, null);
                             e.SuppressKeyPress = true;
                             return;
                         }
@@ -259,7 +259,7 @@ namespace weibo
             ToolStripMenuItem tsi = sender as ToolStripMenuItem;
             ContextMenuStrip cms = tsi.Owner as ContextMenuStrip;
             // The cast requires the menu to have been opened from a ListBox.
-            wb.showCommentDialog((ListBox)cms.SourceControl);
+            WeiboClient.showCommentDialog((ListBox)cms.SourceControl);
         }
 
         /// <summary>
@@ -267,27 +267,27 @@ namespace weibo
         /// </summary>
         private void createFavoriteMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(wb.createFavorite).BeginInvoke(wbid, null, null);
+            new Action<string>(WeiboClient.createFavorite).BeginInvoke(wbid, null, null);
         }
 
         private void destroyFavoriteMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(wb.destroyFavorite).BeginInvoke(wbid, null, null);
+            new Action<string>(WeiboClient.destroyFavorite).BeginInvoke(wbid, null, null);
         }
 
         private void createFriendMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(wb.createFriend).BeginInvoke(uid, null, null);
+            new Action<string>(WeiboClient.createFriend).BeginInvoke(uid, null, null);
         }
 
         private void destroyFriendMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(wb.destroyFriend).BeginInvoke(uid, null, null);
+            new Action<string>(WeiboClient.destroyFriend).BeginInvoke(uid, null, null);
         }
 
         private void destroyStatusMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(wb.destroyStatus).BeginInvoke(wbid, null, null);
+            new Action<string>(WeiboClient.destroyStatus).BeginInvoke(wbid, null, null);
         }
 
         private void messageMenuItem_Click(object sender, EventArgs e)
@@ -316,7 +316,7 @@ namespace weibo
             User u = null;
             Comment c = lb.SelectedItem as Comment;
             u = c.user == null ? null : c.user;
-            wb.showUserDetailDialog(u);
+            WeiboClient.showUserDetailDialog(u);
         }
 
         private void statusDetailMenuItem_Click(object sender, EventArgs e)
@@ -327,7 +327,7 @@ namespace weibo
             if (lb == null)
                 return;
             Status s = lb.SelectedItem as Status;
-            wb.showStatusDetailDialog(s);
+            WeiboClient.showStatusDetailDialog(s);
         }
 
         private void statusMenuItem_Click(object sender, EventArgs e)
@@ -346,7 +346,7 @@ namespace weibo
         private void comment_TextChanged(object sender, EventArgs e)
         {
             bool spaceCheck = true;
-            string length = wb.GetContentLength(comment.Text, out spaceCheck);
+            string length = WeiboClient.GetContentLength(comment.Text, out spaceCheck);
             comment.AccessibleName = length;
             publishButton.Enabled = spaceCheck;
         }
@@ -356,7 +356,7 @@ namespace weibo
         /// </summary>
         private void destroyCommentMenuItem_Click(object sender, EventArgs e)
         {
-            wb.destroyComment(this.cid);
+            WeiboClient.destroyComment(this.cid);
         }
     }
 }

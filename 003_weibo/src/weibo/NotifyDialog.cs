@@ -6,6 +6,9 @@ using System.Threading;
 using weibo;
 namespace weibo
 {
+    /// <summary>Raised by the notification window's buttons; action names the counter.</summary>
+    public delegate void NotifyEventHander(object sender, EventArgs e, string action);
+
     /// <purpose>微博新消息提醒框</purpose>
     public partial class NotifyDialog : Form
     {
