@@ -98,13 +98,6 @@ namespace Tests
 			return Menu("countdownSwitchMenu").Text;
 		}
 
-		static T OpenForm<T>() where T : Form
-		{
-			T form = null;
-			Ui.Until(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault()) != null, typeof(T).Name);
-			return form;
-		}
-
 		static TaskJson Task(string name, int repeat, DateTime time, int type = 0, bool notime = false)
 		{
 			return new TaskJson {
@@ -273,7 +266,7 @@ namespace Tests
 		{
 			Open();
 			Menu("stopwatchMenu").PerformClick();
-			var stopwatch = OpenForm<StopwatchWindow>();
+			var stopwatch = Ui.OpenForm<StopwatchWindow>();
 			var elapsed = Ui.Field<TextBox>(stopwatch, "elapsedTextBox");
 			Assert.Equal("00:00:00.0", elapsed.Text);
 			Ui.Call(stopwatch, "startButton_Click", null, EventArgs.Empty);
@@ -292,7 +285,7 @@ namespace Tests
 		{
 			Open();
 			Menu("addTaskMenu").PerformClick();
-			var window = OpenForm<NewTaskWindow>();
+			var window = Ui.OpenForm<NewTaskWindow>();
 			var name = Ui.Field<TextBox>(window, "nameTextBox");
 			Ui.Call(window, "okButton_Click", null, EventArgs.Empty);
 			name.Text = "喝水";
@@ -307,7 +300,7 @@ namespace Tests
 				new object[] { saved.name, saved.type, saved.repeat, saved.repeatstr, saved.notime, saved.timestr, saved.obj_remindsettings.message });
 
 			Menu("addTaskMenu").PerformClick();
-			window = OpenForm<NewTaskWindow>();
+			window = Ui.OpenForm<NewTaskWindow>();
 			Ui.Field<TextBox>(window, "nameTextBox").Text = "喝水";
 			Ui.Field<ComboBox>(window, "taskTypeComboBox").SelectedIndex = 3;
 			Ui.Call(window, "okButton_Click", null, EventArgs.Empty);
@@ -357,7 +350,7 @@ namespace Tests
 				task.obj_remindsettings = new RemindJson { type = type, message = "开会" + type, musicpath = "默认" };
 				var run = new Thread(() => RunTask(task)) { IsBackground = true };
 				run.Start();
-				var popup = OpenForm<RemindWindow>();
+				var popup = Ui.OpenForm<RemindWindow>();
 				Ui.Until(() => popup.IsHandleCreated && popup.Visible, "popup shown");
 				Assert.Equal("开会" + type, (string)popup.Invoke(new Func<string>(() => Ui.Field<Label>(popup, "messageLabel").Text)));
 				music = type == 3 ? Ui.Field<int>(popup, "_music") : music;
@@ -413,7 +406,7 @@ namespace Tests
 			VoicePackage("男声");
 			Open();
 			Menu("openSettingsMenu").PerformClick();
-			var settings = OpenForm<SettingsWindow>();
+			var settings = Ui.OpenForm<SettingsWindow>();
 			Ui.Call(settings, "SettingsWindow_Activated", null, EventArgs.Empty);
 			var tasks = Ui.Field<ListView>(settings, "taskListView");
 			Assert.Equal(new[] { "早会", "午饭" }, tasks.Items.Cast<ListViewItem>().Select(i => i.Text));

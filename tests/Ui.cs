@@ -86,9 +86,17 @@ namespace Tests
 			return true;
 		}
 
+		/// <summary>The first open form of the type, once there is one.</summary>
+		public static T OpenForm<T>() where T : Form
+		{
+			T form = null;
+			Until(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault()) != null, typeof(T).Name);
+			return form;
+		}
+
 		public static T Field<T>(object target, string name)
 		{
-			return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+			return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 		}
 
 		/// <summary>Reads a property of an object whose type the tests can't name.</summary>
