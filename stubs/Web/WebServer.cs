@@ -267,8 +267,10 @@ namespace WebStandIn
 		{
 			using (var server = new WebServer(args.Length > 0 ? int.Parse(args[0]) : 0)) {
 				if (args.Length > 1) {
-					File.WriteAllText(args[1], "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(server.Certificate.RawData, Base64FormattingOptions.InsertLineBreaks)
+					// Written whole, then moved in place: the start script waits for the file to appear.
+					File.WriteAllText(args[1] + ".part", "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(server.Certificate.RawData, Base64FormattingOptions.InsertLineBreaks)
 						+ "\n-----END CERTIFICATE-----\n");
+					File.Move(args[1] + ".part", args[1]);
 				}
 				Console.WriteLine("web stand-in listening on 127.0.0.1:" + server.Port);
 				Thread.Sleep(Timeout.Infinite);
