@@ -64,18 +64,14 @@ namespace WebStandIn
 			public long next;
 		}
 
-		static Store _data;
+		/// <summary>The store, read from data/weibo.json once, when the type is first used (which is thread-safe).</summary>
+		public static readonly Store Data = Load();
 
-		/// <summary>The store, read from data/weibo.json on first use.</summary>
-		public static Store Data {
-			get {
-				if (_data == null) {
-					var data = JsonConvert.DeserializeObject<Store>(File.ReadAllText(WebServer.DataPath("weibo.json"), Encoding.UTF8));
-					data.next = data.statuses.Select(s => s.id).Concat(data.comments.Select(c => c.id)).Concat(data.messages.Select(m => m.id)).Concat(data.follows.Select(f => f.id)).Max() + 1;
-					_data = data;
-				}
-				return _data;
-			}
+		static Store Load()
+		{
+			var data = JsonConvert.DeserializeObject<Store>(File.ReadAllText(WebServer.DataPath("weibo.json"), Encoding.UTF8));
+			data.next = data.statuses.Select(s => s.id).Concat(data.comments.Select(c => c.id)).Concat(data.messages.Select(m => m.id)).Concat(data.follows.Select(f => f.id)).Max() + 1;
+			return data;
 		}
 
 		static string Now()
@@ -197,15 +193,21 @@ namespace WebStandIn
 			return Data.follows.Where(f => f.to == user.id).OrderByDescending(f => f.id);
 		}
 
+		static long SeenId(Account user, string kind)
+		{
+			long seen;
+			return user.seen.TryGetValue(kind, out seen) ? seen : 0;
+		}
+
 		/// <summary>Marks the newest of a kind as seen by the user.</summary>
 		static void Seen(Account user, string kind, IEnumerable<long> ids)
 		{
-			user.seen[kind] = Math.Max(user.seen.ContainsKey(kind) ? user.seen[kind] : 0, ids.DefaultIfEmpty(0).Max());
+			user.seen[kind] = Math.Max(SeenId(user, kind), ids.DefaultIfEmpty(0).Max());
 		}
 
 		static int Unread(Account user, string kind, IEnumerable<long> ids)
 		{
-			long seen = user.seen.ContainsKey(kind) ? user.seen[kind] : 0;
+			long seen = SeenId(user, kind);
 			return ids.Count(id => id > seen);
 		}
 

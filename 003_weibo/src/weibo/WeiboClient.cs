@@ -28,20 +28,14 @@ namespace weibo
             }));
         }
 
-        /// <summary>One page of an API list: the array under key, or null when the request failed.</summary>
-        private static T[] apiPage<T>(string path, string key, long page)
+        /// <summary>Shows one page of an API list, the array under key; nothing changes when the request fails.</summary>
+        private static void showApiPage<T>(ListBox list, string path, string key, long page, string target)
         {
             string json = HttpHelper.get(api + path + (path.Contains("?") ? "&" : "?") + "access_token=" + config.access_token + "&page=" + page + "&count=20");
             JToken items = json == "" ? null : JObject.Parse(json)[key];
-            return items == null ? null : items.ToObject<T[]>();
-        }
-
-        private static void showApiPage<T>(ListBox list, string path, string key, long page, string target)
-        {
-            T[] items = apiPage<T>(path, key, page);
             if (items != null)
             {
-                showPage(list, items.Cast<object>(), new pagination(page, "第" + page + "页", target), new pagination(page + 1, "下一页", target));
+                showPage(list, items.ToObject<T[]>().Cast<object>(), new pagination(page, "第" + page + "页", target), new pagination(page + 1, "下一页", target));
             }
         }
 
@@ -53,11 +47,8 @@ namespace weibo
 
         public static void loadReposts(ListBox list, long page, string wbid)
         {
-            Status[] reposts = apiPage<Status>("statuses/repost_timeline.json?id=" + wbid, "reposts", page);
-            if (reposts != null)
-            {
-                showPage(list, reposts, new pagination(page, "第" + page + "页"), new pagination(page + 1, "下一页"));
-            }
+            // Reposts have no target: their pages leave it null.
+            showApiPage<Status>(list, "statuses/repost_timeline.json?id=" + wbid, "reposts", page, null);
         }
 
         public static void loadFavorites(ListBox list, long page)
