@@ -338,11 +338,13 @@ namespace Tests
 			Assert.True(RunTask(task));
 			Assert.Equal("吃药", Spoken.Last());
 			task.obj_remindsettings.type = 2;
-			task.obj_remindsettings.musicpath = FilePath._shutdownSoundPath;
+			// Music the user picked: the file picker offers .mp3 as well as .wav.
+			task.obj_remindsettings.musicpath = Path.Combine(_web.Home, "提醒.mp3");
+			File.WriteAllBytes(task.obj_remindsettings.musicpath, new byte[] { 0x49, 0x44, 0x33, 3, 0, 0, 0, 0, 0, 0, 0xFF, 0xFB });
 			task.notime = true;
 			task.timestr = DateTime.Now.ToShortDateString();
 			Assert.True(RunTask(task));
-			Assert.True(_output.Played("shutdown.wav"));
+			Assert.True(_output.Played("提醒.mp3"));
 
 			// The popups run on the task thread until OK closes them; the music plays until then.
 			int music = 0;

@@ -47,8 +47,13 @@ namespace ZDCloudAddInInterface
 			Print("host: " + (Enum.GetName(typeof(CloudAPIEnum), op) ?? op.ToString()) + args);
 			if (op == (int)CloudAPIEnum.op_addurl) {
 				try {
+					// Into the folder as the add-in named and made it: under Mono a Windows path such as d:\x\y is one folder
+					// of that name, which Mono's own file calls map to d:/x/y when they write in it; Mono.Unix doesn't map.
 					Directory.CreateDirectory(inDic["path"]);
-					new WebClient().DownloadFile(inDic["url"], Path.Combine(inDic["path"], inDic["fileName"]));
+					using (var source = new WebClient().OpenRead(inDic["url"]))
+					using (var file = new Mono.Unix.UnixFileInfo(Path.Combine(inDic["path"], inDic["fileName"])).Create()) {
+						source.CopyTo(file);
+					}
 					Print("downloaded: " + Path.Combine(inDic["path"], inDic["fileName"]));
 				} catch (Exception ex) {
 					Print("download failed: " + ex.GetBaseException().Message);

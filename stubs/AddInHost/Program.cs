@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ZDCloudAddInInterface;
 
@@ -25,6 +26,14 @@ namespace AddInHost
 			var assembly = Assembly.LoadFrom(args[0]);
 			int startType = args.Length > 1 ? int.Parse(args[1]) : 0;
 			Application.Run(CreateForm(assembly, new AddInClass(), startType, args.Length > 2 ? args[2] : ""));
+			// The real host keeps running after an add-in's window closes: the work the add-in left on pool threads
+			// (a download it is asking for) is finished before the stand-in exits.
+			int idle, ports, all;
+			ThreadPool.GetMaxThreads(out all, out ports);
+			do {
+				Thread.Sleep(100);
+				ThreadPool.GetAvailableThreads(out idle, out ports);
+			} while (idle < all);
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Bass.Net (Un4seen.Bass), which is not served here: only the members the parts call.
 // There is no sound device: playing is recorded (a line on stdout naming what plays), not heard.
-// Files are opened and their WAV headers read for real; URL streams are read over HTTP for real
+// Files are opened for real and WAV headers and samples read; URL streams are read over HTTP for real
 // (through the default proxy); the END sync fires when a stream ends; EncoderLAME writes the
 // stream's bytes to its file. Registration does nothing.
 using System;
@@ -29,7 +29,7 @@ namespace Un4seen.Bass
 
 	public enum BASSSync { BASS_SYNC_END = 2 }
 
-	public enum BASSError { BASS_OK = 0, BASS_ERROR_FILEOPEN = 2, BASS_ERROR_HANDLE = 5, BASS_ERROR_FORMAT = 6, BASS_ERROR_DEVICE = 23, BASS_ERROR_FILEFORM = 41 }
+	public enum BASSError { BASS_OK = 0, BASS_ERROR_FILEOPEN = 2, BASS_ERROR_HANDLE = 5, BASS_ERROR_FORMAT = 6, BASS_ERROR_DEVICE = 23 }
 
 	public delegate void SYNCPROC(int handle, int channel, int data, IntPtr user);
 
@@ -156,17 +156,17 @@ namespace Un4seen.Bass
 			return BASS_GetDeviceInfo(device, info) ? info : null;
 		}
 
-		/// <summary>Opens a WAV file and reads its format and samples.</summary>
+		/// <summary>Opens any existing file; a WAV file's format and samples are read (other formats are not decoded).</summary>
 		public static int BASS_StreamCreateFile(string file, long offset, long length, BASSFlag flags)
 		{
 			try {
 				using (var reader = new BinaryReader(File.OpenRead(file))) {
-					if (Encoding.ASCII.GetString(reader.ReadBytes(4)) != "RIFF") {
-						Fail(BASSError.BASS_ERROR_FILEFORM);
-						return 0;
-					}
-					reader.ReadBytes(8);
 					var channel = new Channel { Source = file };
+					if (Encoding.ASCII.GetString(reader.ReadBytes(4)) == "RIFF") {
+						reader.ReadBytes(8);
+					} else {
+						reader.BaseStream.Position = reader.BaseStream.Length;
+					}
 					while (reader.BaseStream.Position + 8 <= reader.BaseStream.Length) {
 						string id = Encoding.ASCII.GetString(reader.ReadBytes(4));
 						int size = reader.ReadInt32();

@@ -262,10 +262,20 @@ namespace WebStandIn
 			}
 		}
 
-		/// <summary>Usage: WebStandIn PORT [CERTIFICATE.pem]: serves until killed; writes the run's certificate (PEM, as cert-sync reads it) for the start script to trust.</summary>
+		/// <summary>Usage: WebStandIn PORT [CERTIFICATE.pem [KEPT.pfx]]: serves until killed; writes its certificate (PEM, as
+		/// cert-sync reads it) for the start script to trust. With KEPT.pfx every start serves the one certificate kept there
+		/// (made anew when missing or running out): cert-sync trusts one certificate of a subject, so each start's own would
+		/// leave the one a start before it serves untrusted.</summary>
 		public static void Main(string[] args)
 		{
 			using (var server = new WebServer(args.Length > 0 ? int.Parse(args[0]) : 0)) {
+				if (args.Length > 2) {
+					if (File.Exists(args[2]) && new X509Certificate2(args[2], "run").NotAfter > DateTime.Now.AddDays(1)) {
+						server._certificate = new X509Certificate2(args[2], "run");
+					} else {
+						File.WriteAllBytes(args[2], server.Certificate.Export(X509ContentType.Pkcs12, "run"));
+					}
+				}
 				if (args.Length > 1) {
 					// Written whole, then moved in place: the start script waits for the file to appear.
 					File.WriteAllText(args[1] + ".part", "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(server.Certificate.RawData, Base64FormattingOptions.InsertLineBreaks)
