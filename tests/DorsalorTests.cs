@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using dorsalor;
 using Xunit;
@@ -18,12 +21,19 @@ namespace Tests
 		readonly WebFixture _web;
 		readonly AddInClass _host = new AddInClass();
 		readonly string _folder;
+		readonly List<bool> _dialogOnPoolThread = new List<bool>();
 		MainWindow _window;
 
 		public DorsalorTests(WebFixture web)
 		{
 			_web = web;
 			Ui.Reset();
+			Ui.Answer = f => {
+				lock (_dialogOnPoolThread) {
+					_dialogOnPoolThread.Add(Thread.CurrentThread.IsThreadPoolThread);
+				}
+				return DialogResult.OK;
+			};
 			_folder = Path.Combine(web.Home, "downloads-" + Guid.NewGuid().ToString("N"));
 			ini.ini.Write("Settings", "dorsalordownload", _folder, IniPath);
 		}
@@ -175,8 +185,11 @@ namespace Tests
 			Open();
 			WaitRows(Page1);
 			Select("压缩助手");
-			Press("softwareListView", Keys.Control | Keys.Enter);
-			WaitHost(Queued("http://www.appstore.example/files/zip5.exe", "压缩助手_5.0.exe"));
+			List.Focus();
+			SendKeys.Send("^{ENTER}");
+			string queued = Queued("http://www.appstore.example/files/zip5.exe", "压缩助手_5.0.exe");
+			Ui.Loop(() => { lock (_host.Log) { return _host.Log.Contains(queued); } }, queued);
+			Assert.Empty(Ui.DialogsSeen());
 			string file = Path.Combine(_folder, "压缩助手_5.0.exe");
 			WaitHost("downloaded: " + file);
 			Assert.Equal("file zip5.exe", File.ReadAllText(file));
@@ -185,6 +198,15 @@ namespace Tests
 			Select("失效分享");
 			Ui.Call(_window, "downloadMenu_Click", null, null);
 			WaitDialog("获取下载地址失败！");
+			AssertNoDialogOnAPoolThread();
+		}
+
+		/// <summary>A message box a worker shows on its pool thread leaves it a WinForms synchronization context, on
+		/// which Mono's later web requests can stall: the store shows none on a pool thread.</summary>
+		void AssertNoDialogOnAPoolThread()
+		{
+			Assert.NotEmpty(_dialogOnPoolThread);
+			Assert.DoesNotContain(true, _dialogOnPoolThread);
 		}
 
 		[Fact]
@@ -197,6 +219,7 @@ namespace Tests
 			Select("磁力工具");
 			Ui.Call(_window, "useBrowserDownloadmenu_Click", null, null);
 			WaitDialog("获取下载地址失败！");
+			AssertNoDialogOnAPoolThread();
 		}
 
 		[Fact]
@@ -215,6 +238,48 @@ namespace Tests
 			Assert.Contains("MessageBoxForm: 您将要下载“读屏记事本”，是否继续？", Ui.DialogsSeen());
 			WaitHost(Queued("http://www.appstore.example/files/notepad.zip", "读屏记事本_2.1.zip"));
 			WaitHost("host: op_speak text=正在下载读屏记事本，请稍后 windowChangedStop=false");
+		}
+
+		[Fact]
+		public void StartArgument_WithOneHit_TheHostFinishesTheDownloadIntoTheDefaultFolder()
+		{
+			// A real start through the host stand-in (as stubs/run does, in the part's folder), with no download folder set.
+			string home = Path.Combine(_web.Home, "host-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(home);
+			string bin = Path.Combine(WebFixture.Root, "005_dorsalor", "src", "bin", "Debug", "net48");
+			var start = new ProcessStartInfo("mono", "AddInHost.exe dorsalor.dll 0 记事本") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = bin };
+			// Under Mono the default d:\ folder is one folder of that name beside the host, which Mono's own file calls
+			// map to d:/…; Mono.Unix reads it as it is.
+			var arrived = new Mono.Unix.UnixFileInfo(Path.Combine(bin, @"d:\zd_download\万象商店", "读屏记事本_2.1.zip"));
+			if (arrived.Exists) {
+				arrived.Delete();
+			}
+			start.EnvironmentVariables["HOME"] = home;
+			start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + _web.Server.Port;
+			string output;
+			using (var host = Process.Start(start)) {
+				output = host.StandardOutput.ReadToEnd();
+				Assert.True(host.WaitForExit(30000));
+			}
+			Assert.Contains("host: op_speak text=正在下载读屏记事本，请稍后", output);
+			Assert.Contains("downloaded: " + Path.Combine(@"d:\zd_download\万象商店", "读屏记事本_2.1.zip"), output);
+			using (var file = new StreamReader(arrived.OpenRead())) {
+				Assert.Equal("file notepad.zip", file.ReadToEnd());
+			}
+		}
+
+		[Fact]
+		public void Share_ACodeWithSeveralHitsAsksOnceAndListsThem()
+		{
+			string code = XXTEA.Encrypt("之:_-口:_-令:_-助手", "dorsalor");
+			Clipboard.SetText("复制这条信息，打开#万象商店#即可下载“助手”" + code.Substring(0, 5) + code.Substring(code.Length - 5));
+			Ui.Answer = f => DialogResult.Yes;
+			Open();
+			WaitRows("压缩助手", "剪贴板助手");
+			Ui.Settle();
+			Assert.Equal(new[] { "MessageBoxForm: 您将要下载“助手”，是否继续？" }, Ui.DialogsSeen());
+			Assert.True(_window.Visible);
+			Assert.False(Tree.Enabled);
 		}
 
 		[Fact]

@@ -48,13 +48,26 @@ namespace Tests
 				} catch (InvalidOperationException) {
 					continue;
 				}
-				foreach (var form in open.Where(f => f.Modal && f.IsHandleCreated && Seen.Add(f))) {
+				Form[] shown;
+				lock (Seen) {
+					shown = open.Where(f => f.Modal && f.IsHandleCreated && Seen.Add(f)).ToArray();
+				}
+				foreach (var form in shown) {
 					var f = form;
 					f.BeginInvoke(new Action(() => {
 						var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 						lock (Dialogs) {
 							Dialogs.Add(f.GetType().Name + ": " + (text != null ? text.GetValue(f) : f.Text));
 						}
+						// A dialog shown again (one form reused, as Mono's folder dialog is) is answered again.
+						EventHandler hidden = null;
+						hidden = (sender, e) => {
+							f.VisibleChanged -= hidden;
+							lock (Seen) {
+								Seen.Remove(f);
+							}
+						};
+						f.VisibleChanged += hidden;
 						f.DialogResult = Answer(f);
 					}));
 				}
@@ -65,6 +78,24 @@ namespace Tests
 		public static void Until(Func<bool> condition, string what, int timeoutMs = 15000)
 		{
 			Assert.True(Pump(condition, timeoutMs), "timed out waiting for " + what + "; dialogs: " + string.Join(" | ", DialogsSeen()));
+		}
+
+		/// <summary>Runs a real message loop, as the program's own (keys pass the controls' preprocessing, which
+		/// DoEvents skips), until the condition holds; fails after the timeout.</summary>
+		public static void Loop(Func<bool> condition, string what, int timeoutMs = 15000)
+		{
+			var context = new ApplicationContext();
+			var end = DateTime.Now.AddMilliseconds(timeoutMs);
+			var timer = new System.Windows.Forms.Timer { Interval = 20 };
+			timer.Tick += (sender, e) => {
+				if (condition() || DateTime.Now > end) {
+					timer.Stop();
+					context.ExitThread();
+				}
+			};
+			timer.Start();
+			Application.Run(context);
+			Assert.True(condition(), "timed out waiting for " + what + "; dialogs: " + string.Join(" | ", DialogsSeen()));
 		}
 
 		/// <summary>Processes messages for a while, for what must not happen.</summary>

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Threading;
 using System.Windows.Forms;
 using WebStandIn;
 using Xunit;
@@ -17,8 +19,12 @@ namespace Tests
 		public readonly WebServer Server = new WebServer(0);
 		public readonly string Home = Path.Combine(Path.GetTempPath(), "parts-tests-" + Guid.NewGuid().ToString("N"));
 
+		/// <summary>A window manager, as on a user's desktop: it activates a shown window later, not during Show().</summary>
+		readonly Process _windowManager = Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false, RedirectStandardError = true });
+
 		public WebFixture()
 		{
+			Thread.Sleep(1000);
 			Directory.CreateDirectory(Home);
 			Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "stubs", "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
 			Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", Path.Combine(Root, "stubs", "asound.conf"));
@@ -26,10 +32,6 @@ namespace Tests
 			WebRequest.DefaultWebProxy = Proxy;
 			// Every host is reached through the one proxy, so they share its connections, where each would have its own.
 			ServicePointManager.DefaultConnectionLimit = 50;
-			// A form made on a pool thread (a message box from a worker) would leave that thread a
-			// WinForms synchronization context, and Mono's web requests post their continuations to
-			// it, where nothing runs them.
-			WindowsFormsSynchronizationContext.AutoInstall = false;
 			ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, errors) =>
 				certificate != null && certificate.GetRawCertData().SequenceEqual(Server.Certificate.RawData);
 		}
@@ -54,6 +56,7 @@ namespace Tests
 		public void Dispose()
 		{
 			Server.Dispose();
+			_windowManager.Kill();
 		}
 
 		static string FindRoot()

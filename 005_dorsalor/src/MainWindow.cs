@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Media;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Newtonsoft.Json;
 using ZDCloudAddInInterface;
 using ZD.CloudAPI;
@@ -129,6 +130,8 @@ namespace dorsalor
 
 		void MainWindow_Shown(object sender, EventArgs e)
 		{
+			// Once: Mono raises Shown again at the Show() below.
+			Shown -= MainWindow_Shown;
 			Hide();
 			string clip = Clipboard.GetText(TextDataFormat.UnicodeText);
 			var rg = new Regex(@"^复制这条信息，打开#万象商店#即可下载“(.+)”(.{10})$");
@@ -178,6 +181,8 @@ namespace dorsalor
 						}
 						Show();
 						BringToFront();
+						// Windows selects a focused tree's first node; under a window manager Mono's tree has no focus yet.
+						treeView1.SelectedNode = treeView1.Nodes[0];
 						treeView1_DoubleClick(null, null);
 						SoundPlayer player = new SoundPlayer(Properties.Resources.welcome);
 						player.Play();
@@ -290,10 +295,10 @@ namespace dorsalor
 			new Action(() => {
 				string url = GetDownloadUrl(Ls.Down_url);
 				if (url == "") {
-					MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					OnOwnThread(() => MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation));
 					return;
 				}
-				CheckDownloadFolder();
+				OnOwnThread(CheckDownloadFolder);
 				Dictionary<string, string> inDic = new Dictionary<string, string> {
 					{ "url", url },
 					{ "fileName", Ls.Name + "_" + Ls.Version + "." + Ls.Suffix },
@@ -310,16 +315,20 @@ namespace dorsalor
 			DownloadList Ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
 			new Action(() => {
 				string url = GetDownloadUrl(Ls.Down_url);
-				if (url == "") {
-					MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					return;
-				}
-				if (!IsWebUrl(url)) {
-					MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				if (url == "" || !IsWebUrl(url)) {
+					OnOwnThread(() => MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation));
 					return;
 				}
 				System.Diagnostics.Process.Start(url);
 			}).BeginInvoke(null, null);
+		}
+		
+		/// <summary>A worker's dialog, on a thread of its own that ends with it (also once the window is closed): a dialog
+		/// on a pool thread leaves that thread a WinForms synchronization context, on which Mono's later web requests stall.</summary>
+		static void OnOwnThread(Action dialog) {
+			var thread = new Thread(() => dialog());
+			thread.Start();
+			thread.Join();
 		}
 		
 		static bool IsWebUrl(string url) {
@@ -378,7 +387,8 @@ namespace dorsalor
 		
 		void softwareListView_ItemActivate(object sender, EventArgs e)
 		{
-			if (softwareListView.Items.Count == 0) {
+			// Mono activates on Ctrl+Enter before the KeyDown that downloads; Windows doesn't.
+			if (softwareListView.Items.Count == 0 || ModifierKeys == Keys.Control) {
 				return;
 			}
 			if (softwareListView.SelectedIndices[0] >= _softwarelist.downloadlist.Length) {
