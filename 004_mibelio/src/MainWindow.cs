@@ -26,15 +26,24 @@ namespace mibelio
             outputComboBox.SelectedIndexChanged += outputComboBox_SelectedIndexChanged;
             sourceComboBox.SelectedIndex = _radio.Source;
             _radio.OnPlayStartedEvent += () => ShowStatus("正在播放：" + _radio.Currentradiostation.name + "\r\n" + _radio.Currentradiostation.description);
-            _radio.OnPlayStopedEvent = () => ShowStatus("已停止");
+            _radio.OnPlayStopedEvent = () =>
+            {
+                // The stream the recorder was attached to is freed: the recording ends with it.
+                if (_recording)
+                {
+                    recordButton_Click(this, EventArgs.Empty);
+                }
+                ShowStatus("已停止");
+            };
             _radio.OnVolumeChangedEvent = (volume) => ShowStatus("音量：" + volume);
             _radio.OnRecordStartedEvent = () => ShowStatus("正在录音");
             _radio.OnRecordStopedEvent = () => ShowStatus("录音已停止");
             _radio.OnDisconnectedEvent = () => BeginInvoke(new Action(() =>
             {
-                statusTextBox.Text = "连接已断开，正在重新连接";
                 _radio.Stop();
                 _radio.Play();
+                // After Stop's own status, so that it shows until the station plays again.
+                ShowStatus("连接已断开，正在重新连接");
             }));
         }
 
@@ -94,11 +103,14 @@ namespace mibelio
                 return;
             }
             ShowChannels(found);
+            // No category stays chosen, so that choosing it again lists it again.
+            categoryListBox.SelectedIndex = -1;
             channelListBox.Focus();
         }
 
         private void playLastButton_Click(object sender, EventArgs e)
         {
+            _radio.Stop();
             _radio.Play();
         }
 
@@ -114,7 +126,7 @@ namespace mibelio
 
         private void recordFolderButton_Click(object sender, EventArgs e)
         {
-            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK && folderBrowserDialog.SelectedPath != "")
             {
                 _radio.Recordingfilepath = folderBrowserDialog.SelectedPath;
             }
@@ -129,7 +141,12 @@ namespace mibelio
             }
             else if (_radio.Currentradiostation != null)
             {
-                _recording = _radio.StartRecord();
+                // With no folder chosen the file would go to the root of the drive: the folder is asked for first.
+                if (_radio.Recordingfilepath == "")
+                {
+                    recordFolderButton_Click(sender, e);
+                }
+                _recording = _radio.Recordingfilepath != "" && _radio.StartRecord();
             }
             recordButton.Text = _recording ? "停止录音(&R)" : "开始录音(&R)";
         }
