@@ -108,6 +108,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SearchAgain_ChangesTheScrolledListAndTheKeywordBoxOnTheWindowsThreadOnly()
+		{
+			// A worker thread changing them while the window paints them closes the program.
+			Open();
+			var changedOn = new System.Collections.Generic.List<int>();
+			EventHandler changed = (sender, e) => changedOn.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
+			List.SelectedIndexChanged += changed;
+			Box(1).SelectedIndexChanged += changed;
+			Func<int> searches = () => { lock (_web.Server.Log) { return _web.Server.Log.Count(l => l.Contains("www.baidu.com/s?")); } };
+			for (int i = 0; i < 3; i++) {
+				int before = searches();
+				SearchFor("读屏", 0);
+				Ui.Until(() => searches() > before, "the search");
+				WaitPage("读屏技巧第{0}篇", 1, 40, "2", "下一页>");
+				// End, then the keyword picked from the history, as a user searches again.
+				List.Items[41].Selected = true;
+				List.EnsureVisible(41);
+				Box(1).SelectedItem = "读屏";
+			}
+			Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, changedOn.Distinct());
+		}
+
+		[Fact]
 		public void Baike_SearchesPagesBothWaysAndReadsAnArticle()
 		{
 			Open();

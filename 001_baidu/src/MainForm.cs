@@ -222,14 +222,15 @@ namespace baidu
                 comboBox1.Focus();
                 return;
             }
-            // The fetch and parse run on a thread-pool thread through the delegate's BeginInvoke.
+            // The fetch and parse run on a thread-pool thread through the delegate's BeginInvoke; the list
+            // and the keyword box, which the window paints, are changed on its own thread.
             new Action<ComboBox, ComboBox, ListView>(delegate(ComboBox key, ComboBox keyType, ListView lv)
             {
                 string url = "";
                 string word = key.Text.Trim(); ;
                 // The list is cleared before results arrive, so RenderListView finds it empty. The
                 // results shown before a new search are therefore not pushed onto the back stack.
-                lv.Items.Clear();
+                lv.Invoke(new Action(lv.Items.Clear));
                 int index = keyType.SelectedIndex;
                 // Types 5 and 6 are web searches limited to one site: the site: suffix is appended
                 // and the index is then treated as 0.
@@ -275,8 +276,11 @@ namespace baidu
                 // The saved word includes any site: suffix added above. Picking it later from
                 // history repeats the site restriction.
                 sg.Add(word);
-                key.Items.Clear();
-                key.Items.AddRange(sg.SuggestionList.ToArray());
+                key.Invoke(new Action(() =>
+                {
+                    key.Items.Clear();
+                    key.Items.AddRange(sg.SuggestionList.ToArray());
+                }));
             }).BeginInvoke(comboBox1, comboBox2, listView1, null, null);
         }
 
