@@ -109,13 +109,15 @@ namespace Tests
 			var list = Control<ListBox>(dialog, "listBox1");
 			WaitPage(list, 1);
 			Assert.All(list.Items.Cast<object>().Take(list.Items.Count - 1), i => Assert.StartsWith("小明： ", i.ToString()));
+			Key(dialog, "listBox1_KeyDown", list, Keys.Shift | Keys.Return);
+			Assert.StartsWith(list.Items[0].ToString().Substring(0, 8), Ui.OpenForm<DetailDialog>().detailRichTextBox.Text);
 			PageForwardBackAndRefresh(dialog, "listBox1_KeyDown", list, "http://m.weibo.cn/page/json?containerid=1005051002_-_WEIBO_SECOND_PROFILE_WEIBO&page=1");
 
 			var box = Control<RichTextBox>(dialog, "wbcontent");
 			box.Text = "   ";
 			Ui.Call(dialog, "publishButton_Click", null, EventArgs.Empty);
-			box.Text = Unique("你好");
-			Assert.Equal("已输入5字，还可输入135字", box.AccessibleName);
+			box.Text = Unique("你好") + " 1+1=2 & 100%";
+			Assert.Equal("已输入12字，还可输入128字", box.AccessibleName);
 			string text = box.Text;
 			Ui.Call(dialog, "publishButton_Click", null, EventArgs.Empty);
 			Assert.NotNull(Post(1001, "@小明 " + text));
@@ -133,7 +135,11 @@ namespace Tests
 			WeiboClient.showCommentDialog(list);
 			var dialog = Ui.OpenForm<CommentDialog>();
 			Assert.False(dialog.CommentOri.Visible);
-			string text = Unique("好书");
+			Control<RichTextBox>(dialog, "comment").Text = new string('长', 141);
+			Key(dialog, "comment_KeyDown", null, Keys.Control | Keys.Return);
+			Assert.Contains("MessageBoxForm: 发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。", Ui.DialogsSeen());
+			Assert.Null(CommentOn(post.id, 1001, new string('长', 141)));
+			string text = Unique("好书 1+1=2 & 100%");
 			Control<RichTextBox>(dialog, "comment").Text = text;
 			Control<CheckBox>(dialog, "repostCheckBox").Checked = true;
 			Ui.Call(dialog, "publishButton_Click", null, EventArgs.Empty);
@@ -165,7 +171,25 @@ namespace Tests
 			Ui.Call(dialog, "destroyCommentMenuItem_Click", null, EventArgs.Empty);
 			Assert.Null(CommentOn(post.id, 1001, text));
 			Select(comments, i => i.ToString().StartsWith("小明"));
-			Assert.DoesNotContain("destroyCommentMenuItem", OpenMenu(Control<ContextMenuStrip>(dialog, "contextMenuStrip"), comments));
+			var menu = Control<ContextMenuStrip>(dialog, "contextMenuStrip");
+			Assert.DoesNotContain("destroyCommentMenuItem", OpenMenu(menu, comments));
+			AuthorItemsOpenWhatTheyName(dialog, menu, comments, "comment");
+		}
+
+		/// <summary>给TA发私信, 给TA发微博 and 查看TA的微博 on 小明's row of a dialog's list.</summary>
+		static void AuthorItemsOpenWhatTheyName(Form dialog, ContextMenuStrip menu, ListBox list, string box)
+		{
+			Select(list, i => i.ToString().StartsWith("小明"));
+			OpenMenu(menu, list);
+			menu.Items["messageMenuItem"].PerformClick();
+			var message = Ui.OpenForm<SendMessageDialog>();
+			Assert.Equal(new[] { "reply", "http://weibo.cn/im/chat?uid=1002&type=record&rl=2", "小明" }, new[] { message.MessageType, message.MessageURL, message.nickTextBox.Text });
+			Ui.Field<RichTextBox>(dialog, box).Text = "";
+			menu.Items["atMenuItem"].PerformClick();
+			Assert.Equal("@小明 ", Ui.Field<RichTextBox>(dialog, box).Text);
+			menu.Items["statusMenuItem"].PerformClick();
+			var statuses = Ui.OpenForm<StatusDialog>();
+			Assert.Equal(new[] { "1002", "小明", "小明的微博" }, new[] { statuses.uid, statuses.username, statuses.Text });
 		}
 
 		[Fact]
@@ -177,7 +201,7 @@ namespace Tests
 			WeiboClient.showRepostDialog(list);
 			var dialog = Ui.OpenForm<RepostDialog>();
 			Assert.True(dialog.IsCommentToOri.Visible);
-			string text = Unique("同感");
+			string text = Unique("同感 1+1=2 & 100%");
 			dialog.status.Text = text;
 			Control<CheckBox>(dialog, "IsCommentToCurrent").Checked = true;
 			dialog.IsCommentToOri.Checked = true;
@@ -194,6 +218,36 @@ namespace Tests
 			WaitPage(reposts, 1);
 			Assert.StartsWith("读屏用户： " + text + " 原文： 小红", reposts.Items[0].ToString());
 			Assert.Null(((pagination)reposts.Tag).target);
+		}
+
+		[Fact]
+		public void Reposts_PageAPostsSevenRepostsAndPublishItFromTheList()
+		{
+			var made = Enumerable.Range(1, 7).Select(i => (string)Newtonsoft.Json.Linq.JObject.Parse(As("token-1002", "statuses/repost.json", "id=12&status=" + Uri.EscapeDataString("转发第" + i)))["idstr"]).ToList();
+			try {
+				var list = new ListBox();
+				list.Items.Add(new Status { idstr = "12", user = new weibo.User { idstr = "1002", screen_name = "小明" } });
+				list.SelectedIndex = 0;
+				WeiboClient.showRepostDialog(list);
+				var dialog = Ui.OpenForm<RepostDialog>();
+				var reposts = Control<ListBox>(dialog, "repostListBox");
+				Ui.Call(dialog, "repostListBox_Enter", reposts, EventArgs.Empty);
+				WaitPage(reposts, 1);
+				Assert.StartsWith("小明： 转发第7", reposts.Items[0].ToString());
+				PageForwardBackAndRefresh(dialog, "repostListBox_KeyDown", reposts, "https://api.weibo.com/2/statuses/repost_timeline.json?id=12&access_token=token-1001&page=1&count=20");
+				WaitPage(reposts, 1);
+				AuthorItemsOpenWhatTheyName(dialog, Control<ContextMenuStrip>(dialog, "contextMenuStrip"), reposts, "status");
+				// A repost is selected in the list: publishing still reposts the dialog's post.
+				string text = Unique("列表之后转发");
+				dialog.status.Text = text;
+				Ui.Call(dialog, "publishButton_Click", null, EventArgs.Empty);
+				Assert.Equal(12, Post(1001, text).repost_of);
+				As("token-1001", "statuses/destroy.json", "id=" + Post(1001, text).id);
+			} finally {
+				foreach (var id in made) {
+					As("token-1002", "statuses/destroy.json", "id=" + id);
+				}
+			}
 		}
 
 		[Fact]
@@ -400,14 +454,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Start_TheLoginFillsTheSessionAndTheHomeFeedLoads()
+		public void Start_TheWeiboCnLoginFillsTheSessionAndItsCookieTheFeeds()
 		{
-			config.access_token = null;
+			config.access_token = config.cookie = null;
 			var window = OpenMain();
 			Ui.Settle(300);
 			var browser = Control<WebBrowser>(window, "loginBrowser");
 			Assert.True(browser.Visible);
-			var login = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(config.authorize_url);
+			// The browser's login on the weibo.cn page (no engine under Mono: its form is posted here).
+			var login = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(config.mauthorize_url);
 			login.Method = "POST";
 			login.AllowAutoRedirect = false;
 			login.ContentType = "application/x-www-form-urlencoded";
@@ -415,10 +470,14 @@ namespace Tests
 			using (var body = login.GetRequestStream()) {
 				body.Write(form, 0, form.Length);
 			}
-			string callback;
+			string callback, session;
 			using (var response = login.GetResponse()) {
 				callback = response.Headers["Location"];
+				session = response.Headers["Set-Cookie"];
 			}
+			Assert.Contains("domain=.weibo.cn", session);
+			// The cookie the login set, as wininet gives it to the program on Windows.
+			config.cookie = session.Split(';')[0];
 			config.uid = config.username = null;
 			Ui.Call(window, "loginBrowser_Navigating", browser, new WebBrowserNavigatingEventArgs(new Uri(callback), ""));
 			Assert.StartsWith("token-", config.access_token);
@@ -428,6 +487,8 @@ namespace Tests
 			var feed = Control<ListBox>(window, "feedListBox");
 			WaitPage(feed, 1);
 			Assert.IsType<CardGroup>(feed.Items[0]);
+			Control<ComboBox>(window, "feedComboBox").SelectedIndex = 3;
+			Ui.Until(() => feed.Items.Count > 1 && feed.Items[0] is DM, "messages");
 		}
 
 		[Fact]
@@ -435,15 +496,24 @@ namespace Tests
 		{
 			var window = OpenMain();
 			var box = Control<RichTextBox>(window, "composeBox");
+			// Ctrl+Enter posts past the limit too: the API refuses it.
 			box.Text = new string('长', 141);
 			Assert.Equal("已超出1字", box.AccessibleName);
 			Assert.False(Control<Button>(window, "publishButton").Enabled);
-			string text = Unique("主窗口发的");
+			Key(window, "composeBox_KeyDown", box, Keys.Control | Keys.Return);
+			Assert.Contains("MessageBoxForm: 发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。", Ui.DialogsSeen());
+			Assert.Null(Post(1001, box.Text));
+			Assert.Equal(141, box.Text.Length);
+			string text = Unique("1+1=2 & 100% 主窗口发的");
 			box.Text = text;
 			Assert.True(Control<Button>(window, "publishButton").Enabled);
 			Key(window, "composeBox_KeyDown", box, Keys.Control | Keys.Return);
 			Assert.NotNull(Post(1001, text));
 			Assert.Equal("", box.Text);
+
+			// Alt+T reaches the compose toolbar's topic button (the window's mnemonics, as the key's WM_SYSCHAR gives them).
+			Assert.True((bool)Ui.Call(window, "ProcessMnemonic", 't'));
+			Ui.OpenForm<TopicDialog>().Close();
 
 			Ui.Call(window, "menu_Click", Control<MenuStrip>(window, "menuStrip").Items["shorturlMenuItem"], EventArgs.Empty);
 			var shorturl = Ui.OpenForm<ShorturlDialog>();
@@ -495,6 +565,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void CommentsFeed_TheMenuActsOnTheCommentAndItsAuthor()
+		{
+			string mine = Unique("谢谢大家");
+			As("token-1001", "comments/create.json", "id=15&comment=" + Uri.EscapeDataString(mine));
+			var window = OpenMain();
+			var list = Control<ListBox>(window, "feedListBox");
+			WaitPage(list, 1);
+			Control<ComboBox>(window, "feedComboBox").SelectedIndex = 2;
+			Ui.Until(() => list.Tag is pagination && ((pagination)list.Tag).target == "to_me" && list.Items[0].ToString().Contains(mine), "the comments");
+			var menu = Control<ContextMenuStrip>(window, "feedMenu");
+			Select(list, i => i.ToString().StartsWith("小红： 加油"));
+			Ui.Call(window, "feedMenu_Opening", menu, new System.ComponentModel.CancelEventArgs());
+			Assert.Equal(new[] { "回复(&C)", "查看小红的资料(&U)", "关注(&G)", "小红的微博(&W)" }, menu.Items.Cast<ToolStripItem>().Select(m => m.Text));
+			Select(list, i => i.ToString().Contains(mine));
+			Ui.Call(window, "feedMenu_Opening", menu, new System.ComponentModel.CancelEventArgs());
+			menu.Items.Cast<ToolStripItem>().Single(m => m.Text == "删除(&E)").PerformClick();
+			Ui.Until(() => CommentOn(15, 1001, mine) == null, "the comment deleted");
+			Assert.NotNull(Post(1001, "第一次用读屏发微博。"));
+		}
+
+		[Fact]
 		public void Notifications_CountTheChosenKindsShowTheWindowAndOpenTheFeed()
 		{
 			var settings = weibo.Properties.Settings.Default;
@@ -506,6 +597,7 @@ namespace Tests
 				var notify = Ui.Field<NotifyDialog>(window, "notifyDialog");
 				Assert.True(Ui.Field<Timer>(window, "notifyTimer").Enabled);
 				Assert.Equal(10000, Ui.Field<Timer>(window, "notifyTimer").Interval);
+				WaitPage(list, 1);
 				Control<ComboBox>(window, "feedComboBox").SelectedIndex = 2;
 				Ui.Until(() => list.Tag is pagination && ((pagination)list.Tag).target == "to_me", "comments seen");
 				Ui.Call(window, "notifyTimer_Tick", null, EventArgs.Empty);

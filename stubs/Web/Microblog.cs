@@ -1,8 +1,9 @@
 // Stand-in for the microblog's servers: the https API on api.weibo.com (OAuth login, posts, reposts,
-// comments, favourites, follows, topic search, short URLs, emotions, unread counts) and the JSON
-// pages of the mobile site m.weibo.cn (feed, a user's posts, mentions, private messages). One small
-// store in memory, seeded from data/weibo.json: what is posted is listed back. API calls need a
-// token from data/weibo.json or from the login; the mobile pages need the cookie SUB=<token>.
+// comments, favourites, follows, topic search, short URLs, emotions, unread counts), the weibo.cn
+// OAuth login on open.weibo.cn and the JSON pages of the mobile site m.weibo.cn (feed, a user's
+// posts, mentions, private messages). One small store in memory, seeded from data/weibo.json: what is
+// posted is listed back. API calls need a token from data/weibo.json or from the login; the mobile
+// pages need the cookie SUB=<token>, which the weibo.cn login sets for .weibo.cn.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -178,9 +179,10 @@ namespace WebStandIn
 			return Newest(s => s.text.Contains("@" + user.screen_name));
 		}
 
+		/// <summary>The comments on the user's posts, the user's own replies there among them.</summary>
 		static IEnumerable<Reply> CommentsToMe(Account user)
 		{
-			return Data.comments.Where(c => c.uid != user.id && Data.statuses.Any(s => s.id == c.status && s.uid == user.id)).OrderByDescending(c => c.id);
+			return Data.comments.Where(c => Data.statuses.Any(s => s.id == c.status && s.uid == user.id)).OrderByDescending(c => c.id);
 		}
 
 		static IEnumerable<Message> MessagesToMe(Account user)
@@ -246,6 +248,10 @@ namespace WebStandIn
 			var post = Status(Long(request, "id"));
 			var other = User(Long(request, "uid"));
 			var text = request.Form("status") ?? request.Form("comment");
+			// The API refuses a text over 140, counted as the client counts (a character 1, an ASCII one ½).
+			if (text != null && Math.Ceiling(text.Sum(c => c < 128 ? 0.5 : 1)) > 140) {
+				return Error("Text too long, please input text less than 140 characters!", 20012);
+			}
 			switch (call) {
 				case "users/show.json":
 					return other == null ? Error("User does not exists!", 20003) : Json(UserJson(other, me));
@@ -352,7 +358,7 @@ namespace WebStandIn
 					return Json(new JObject {
 						{ "status", Unread(me, "status", Feed(me).Where(s => s.uid != me.id).Select(s => s.id)) },
 						{ "follower", Unread(me, "follower", Followers(me).Select(f => f.id)) },
-						{ "cmt", Unread(me, "cmt", CommentsToMe(me).Select(c => c.id)) },
+						{ "cmt", Unread(me, "cmt", CommentsToMe(me).Where(c => c.uid != me.id).Select(c => c.id)) },
 						{ "dm", Unread(me, "dm", MessagesToMe(me).Select(m => m.id)) },
 						{ "mention_status", Unread(me, "mention", Mentions(me).Select(s => s.id)) },
 					});
@@ -360,7 +366,16 @@ namespace WebStandIn
 			return WebResponseData.NotFound();
 		}
 
-		/// <summary>The login page; a right name and password go back to redirect_uri with a code for access_token.</summary>
+		/// <summary>The weibo.cn OAuth page (open.weibo.cn): the API's login, whose session also covers the mobile site.</summary>
+		public static WebResponseData MobileLogin(WebRequestData request)
+		{
+			lock (Data) {
+				return request.Url.AbsolutePath == "/oauth2/authorize" ? Authorize(request) : WebResponseData.NotFound();
+			}
+		}
+
+		/// <summary>The login page; a right name and password go back to redirect_uri with a code for access_token.
+		/// On weibo.cn the session cookie SUB of a new token is set for the mobile site too.</summary>
 		static WebResponseData Authorize(WebRequestData request)
 		{
 			var redirect = request.Form("redirect_uri") ?? "";
@@ -371,6 +386,11 @@ namespace WebStandIn
 				var response = WebResponseData.Text("");
 				response.Status = 302;
 				response.Headers["Location"] = redirect + (redirect.Contains("?") ? "&" : "?") + "code=" + code;
+				if (request.Url.Host.EndsWith("weibo.cn")) {
+					string session = "token-" + Guid.NewGuid().ToString("N");
+					Data.tokens[session] = user.id;
+					response.Headers["Set-Cookie"] = "SUB=" + session + "; domain=.weibo.cn; path=/; HttpOnly";
+				}
 				return response;
 			}
 			return WebResponseData.Text("<html><body><form method=\"post\" action=\"/oauth2/authorize\">"

@@ -76,6 +76,7 @@ namespace WebStandIn
 			{ "v.baidu.com", SearchEngine.Video },
 			{ "api.weibo.com", Microblog.Api },
 			{ "m.weibo.cn", Microblog.Mobile },
+			{ "open.weibo.cn", Microblog.MobileLogin },
 		};
 
 		public static string DataPath(string name)
@@ -264,14 +265,16 @@ namespace WebStandIn
 
 		/// <summary>Usage: WebStandIn PORT [CERTIFICATE.pem [KEPT.pfx]]: serves until killed; writes its certificate (PEM, as
 		/// cert-sync reads it) for the start script to trust. With KEPT.pfx every start serves the one certificate kept there
-		/// (made anew when missing or running out): cert-sync trusts one certificate of a subject, so each start's own would
-		/// leave the one a start before it serves untrusted.</summary>
+		/// (made anew when missing, running out or not naming every host): cert-sync trusts one certificate of a subject, so
+		/// each start's own would leave the one a start before it serves untrusted.</summary>
 		public static void Main(string[] args)
 		{
 			using (var server = new WebServer(args.Length > 0 ? int.Parse(args[0]) : 0)) {
 				if (args.Length > 2) {
-					if (File.Exists(args[2]) && new X509Certificate2(args[2], "run").NotAfter > DateTime.Now.AddDays(1)) {
-						server._certificate = new X509Certificate2(args[2], "run");
+					var kept = File.Exists(args[2]) ? new X509Certificate2(args[2], "run") : null;
+					var names = kept == null ? null : kept.Extensions["2.5.29.17"];
+					if (kept != null && kept.NotAfter > DateTime.Now.AddDays(1) && names != null && Hosts.Keys.All(h => names.Format(false).Contains("=" + h))) {
+						server._certificate = kept;
 					} else {
 						File.WriteAllBytes(args[2], server.Certificate.Export(X509ContentType.Pkcs12, "run"));
 					}

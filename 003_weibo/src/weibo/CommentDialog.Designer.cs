@@ -139,18 +139,21 @@ namespace weibo
             this.messageMenuItem.Name = "messageMenuItem";
             this.messageMenuItem.Size = new System.Drawing.Size(160, 22);
             this.messageMenuItem.Text = "给TA发私信(&M)";
+            this.messageMenuItem.Click += new System.EventHandler(this.messageMenuItem_Click);
             //
             // atMenuItem
             //
             this.atMenuItem.Name = "atMenuItem";
             this.atMenuItem.Size = new System.Drawing.Size(160, 22);
             this.atMenuItem.Text = "给TA发微博";
+            this.atMenuItem.Click += new System.EventHandler(this.atMenuItem_Click);
             //
             // statusMenuItem
             //
             this.statusMenuItem.Name = "statusMenuItem";
             this.statusMenuItem.Size = new System.Drawing.Size(160, 22);
             this.statusMenuItem.Text = "查看TA的微博(&W)";
+            this.statusMenuItem.Click += new System.EventHandler(this.statusMenuItem_Click);
             //
             // destroyCommentMenuItem
             //

@@ -135,10 +135,10 @@ namespace weibo
                 int comment_ori = 0;
                 if (CommentOri.Checked)
                     comment_ori++;
-                // The text is joined into the body unchanged, and cid is sent for both create and
-                // reply. comment_ori is 0 when unchecked and 1 when checked.
+                // The text is URL-encoded, and cid is sent for both create and reply. comment_ori is
+                // 0 when unchecked and 1 when checked.
                 string p_data = "access_token=" + config.access_token
-                + "&comment=" + comment.Text.Trim()
+                + "&comment=" + Uri.EscapeDataString(comment.Text.Trim())
                 + "&id=" + this.wbid
                 + "&comment_ori=" + comment_ori
                 + "&cid=" + this.cid;
@@ -157,7 +157,7 @@ namespace weibo
                 // The repost is sent only after the comment succeeded, and its result is not read.
                 if (repostCheckBox.Checked)
                 {
-                    p_data = "access_token=" + config.access_token + "&status=" + comment.Text.Trim() + "&id=" + wbid + "&is_comment=0";
+                    p_data = "access_token=" + config.access_token + "&status=" + Uri.EscapeDataString(comment.Text.Trim()) + "&id=" + wbid + "&is_comment=0";
                     string result3 = HttpHelper.post("https://api.weibo.com/2/statuses/repost.json", p_data);
                 }
                 
@@ -292,6 +292,7 @@ namespace weibo
 
         private void messageMenuItem_Click(object sender, EventArgs e)
         {
+            WeiboClient.showMessageDialog(uid, username);
         }
 
         private void atMenuItem_Click(object sender, EventArgs e)
@@ -302,8 +303,11 @@ namespace weibo
             if (lb == null)
                 return;
             User u = null;
+            Comment c = lb.SelectedItem as Comment;
+            u = c == null ? null : c.user;
             if (u == null)
                 return;
+            getEmotions("@" + u.screen_name + " ");
         }
 
         private void userDetailMenuItem_Click(object sender, EventArgs e)

@@ -49,7 +49,8 @@ namespace weibo
             }
             loginBrowser.Visible = true;
             loginBrowser.BringToFront();
-            loginBrowser.Navigate(config.authorize_url + "?client_id=" + config.client_id + "&response_type=code&redirect_uri=" + Uri.EscapeDataString(config.callback_url));
+            // The weibo.cn login: its session covers the mobile site, whose pages the feeds read with its cookie.
+            loginBrowser.Navigate(config.mauthorize_url + "?client_id=" + config.client_id + "&response_type=code&redirect_uri=" + Uri.EscapeDataString(config.callback_url));
         }
 
         /// <summary>The login ends at callback_url with a code, traded for the token.</summary>
@@ -193,8 +194,16 @@ namespace weibo
         private void feedMenu_Opening(object sender, CancelEventArgs e)
         {
             feedMenu.Items.Clear();
-            Status s = WeiboClient.status(feedListBox.SelectedItem);
-            User u = s != null ? s.user : feedListBox.SelectedItem as User;
+            // A comment's menu is CommentDialog's: reply, delete when it is the user's own, and its author's items.
+            Comment comment = feedListBox.SelectedItem as Comment;
+            Status s = comment == null ? WeiboClient.status(feedListBox.SelectedItem) : null;
+            User u = comment != null ? comment.user : s != null ? s.user : feedListBox.SelectedItem as User;
+            if (comment != null)
+            {
+                feedMenu.Items.Add("回复(&C)", null, (o, a) => WeiboClient.showCommentDialog(feedListBox));
+                if (u != null && u.idstr == config.uid)
+                    feedMenu.Items.Add("删除(&E)", null, (o, a) => new Action<string>(WeiboClient.destroyComment).BeginInvoke(comment.idstr, null, null));
+            }
             if (s != null)
             {
                 string wbid = s.idstr;
@@ -245,7 +254,7 @@ namespace weibo
                 composeBox.Focus();
                 return;
             }
-            string result = HttpHelper.post("https://api.weibo.com/2/statuses/update.json", "access_token=" + config.access_token + "&status=" + composeBox.Text.Trim());
+            string result = HttpHelper.post("https://api.weibo.com/2/statuses/update.json", "access_token=" + config.access_token + "&status=" + Uri.EscapeDataString(composeBox.Text.Trim()));
             if (JsonConvert.DeserializeObject<Status>(result) == null)
             {
                 MessageBox.Show("发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。", "错误");
@@ -344,7 +353,7 @@ namespace weibo
             {
                 this.menuStrip.Items.Add(new ToolStripMenuItem(item[1], null, new EventHandler(this.menu_Click)) { Name = item[0] });
             }
-            foreach (string[] item in new[] { new[] { "toolStripButtonTopics", "话题" }, new[] { "toolStripButtonEmotions", "表情" }, new[] { "toolStripButtonAtUser", "提到" } })
+            foreach (string[] item in new[] { new[] { "toolStripButtonTopics", "插入话题(&T)" }, new[] { "toolStripButtonEmotions", "插入表情(&F)" }, new[] { "toolStripButtonAtUser", "提到好友(&D)" } })
             {
                 this.publisherToolStrip.Items.Add(new ToolStripButton(item[1], null, new EventHandler(this.toolStripButton_Click)) { Name = item[0], DisplayStyle = ToolStripItemDisplayStyle.Text });
             }

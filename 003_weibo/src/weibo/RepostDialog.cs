@@ -9,7 +9,7 @@ namespace weibo
 {
     /// <summary>
     /// Reposts the status in wbid, with an optional comment, and lists its reposts. Selecting a
-    /// repost in the list retargets wbid and uid for the context menu actions.
+    /// repost in the list retargets the context menu actions to it.
     /// </summary>
     public class RepostDialog : Form
     {
@@ -38,6 +38,8 @@ namespace weibo
 
         private string _wbid;
         public string wbid{get { return _wbid; } set { _wbid = value; }}
+        /// <summary>The selected repost, which the menu's actions take.</summary>
+        private string _selectedwbid;
         /// <summary>
         /// Inserts ems at the caret and moves the caret just past the first occurrence of ems in
         /// the text. It then returns focus to the box. The topic and at-user dialogs both feed text
@@ -124,7 +126,7 @@ namespace weibo
             if (IsCommentToOri.Checked) isc += 2;
             
             string p=String.Format("access_token={0}&status={1}&id={2}&is_comment={3}",
-                config.access_token, status.Text.Trim(),wbid,isc);
+                config.access_token, Uri.EscapeDataString(status.Text.Trim()),wbid,isc);
             string res = HttpHelper.post("https://api.weibo.com/2/statuses/repost.json", p);
             Status s = JsonConvert.DeserializeObject<Status>(res);
             // A null result means the response did not deserialize to a status. The text is kept
@@ -221,11 +223,10 @@ namespace weibo
             st = lb.SelectedItem as Status;
             if (st == null) return;
             {
-                // These overwrite the dialog's wbid and uid. Publishing, paging and the favorite,
-                // follow and delete items all read them, so afterwards they act on the selected
-                // repost.
+                // The favorite, follow and delete items act on the selected repost; publishing and
+                // paging keep to the dialog's post in wbid.
                 uid = st.user == null ? "" : st.user.idstr;
-                wbid = st.idstr;
+                _selectedwbid = st.idstr;
             }
 
 
@@ -306,13 +307,13 @@ namespace weibo
 
         private void createFavoriteMenuItem_Click(object sender, EventArgs e)
         {
-            // Uses the wbid taken at the last selection change and runs off the UI thread.
-            new Action<string>(WeiboClient.createFavorite).BeginInvoke(wbid, null, null);
+            // Uses the repost taken at the last selection change and runs off the UI thread.
+            new Action<string>(WeiboClient.createFavorite).BeginInvoke(_selectedwbid, null, null);
         }
 
         private void destroyFavoriteMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(WeiboClient.destroyFavorite).BeginInvoke(wbid, null, null);
+            new Action<string>(WeiboClient.destroyFavorite).BeginInvoke(_selectedwbid, null, null);
         }
 
         private void createFriendMenuItem_Click(object sender, EventArgs e)
@@ -327,10 +328,12 @@ namespace weibo
 
         private void destroyStatusMenuItem_Click(object sender, EventArgs e)
         {
-            new Action<string>(WeiboClient.destroyStatus).BeginInvoke(wbid, null, null);
+            new Action<string>(WeiboClient.destroyStatus).BeginInvoke(_selectedwbid, null, null);
         }
         private void messageMenuItem_Click(object sender, EventArgs e)
         {
+            Status s = repostListBox.SelectedItem as Status;
+            if (s != null && s.user != null) WeiboClient.showMessageDialog(s.user.idstr, s.user.screen_name);
         }
 
         private void atMenuItem_Click(object sender, EventArgs e)
@@ -343,6 +346,7 @@ namespace weibo
             Status s = tb.SelectedItem as Status;
             u = s == null ? null : s.user;
             if (u == null) return;
+            getEmotions("@" + u.screen_name + " ");
         }
 
         private void userDetailMenuItem_Click(object sender, EventArgs e)
@@ -369,6 +373,9 @@ namespace weibo
 
         private void statusMenuItem_Click(object sender, EventArgs e)
         {
+            Status s = repostListBox.SelectedItem as Status;
+            if (s == null || s.user == null) return;
+            new StatusDialog() { uid = s.user.idstr, username = s.user.screen_name, Text = String.Format("{0}的微博", s.user.screen_name) }.Show();
         }
 
         private void repostListBox_KeyDown(object sender, KeyEventArgs e)

@@ -63,7 +63,7 @@ namespace weibo
             {
                 // Every post starts with "@" and the dialog user's name, so it always mentions
                 // them.
-                string data = string.Format("access_token={0}&status=@{1} {2}",config.access_token,username,wbcontent.Text.Trim());
+                string data = string.Format("access_token={0}&status={1}",config.access_token,Uri.EscapeDataString("@" + username + " " + wbcontent.Text.Trim()));
                 string result = HttpHelper.post("https://api.weibo.com/2/statuses/update.json",data);
                 Status status = JsonConvert.DeserializeObject<Status>(result);
 
@@ -95,7 +95,7 @@ namespace weibo
                 e.SuppressKeyPress = true;
             }else if (e.Modifiers == Keys.Shift && e.KeyCode == Keys.Return)
             {
-                Status status = list.SelectedItem as Status;
+                Status status = WeiboClient.status(list.SelectedItem);
                 WeiboClient.showStatusDetailDialog(status);
                 e.SuppressKeyPress = true;
             }else if (e.Modifiers == Keys.Alt && e.KeyCode == Keys.Return)
@@ -360,7 +360,7 @@ namespace weibo
                     wbdlg.Show();
                     break;
                 case "statusDetailMenuItem":
-                    Status status = list.SelectedItem as Status;
+                    Status status = WeiboClient.status(list.SelectedItem);
                     WeiboClient.showStatusDetailDialog(status);
                     break;
                 default:

@@ -184,6 +184,18 @@ namespace weibo
             new WebBrowserDialog() { Text = u.screen_name + " 的资料", WebBrowserURL = "http://weibo.cn/" + u.idstr + "/info" }.Show();
         }
 
+        /// <summary>A private message to a user, as the lists' 给TA发私信 opens it.</summary>
+        public static void showMessageDialog(string uid, string screenName)
+        {
+            new SendMessageDialog()
+            {
+                Text = "发私信给 " + screenName,
+                nickTextBox = { Text = screenName, ReadOnly = true, TabStop = false },
+                MessageType = "reply",
+                MessageURL = "http://weibo.cn/im/chat?uid=" + uid + "&type=record&rl=2"
+            }.Show();
+        }
+
         /// <summary>Posts an action to the API; the success sound when it answers.</summary>
         private static void act(string path, string data)
         {
