@@ -56,7 +56,9 @@ namespace Tests
 		public void Dispose()
 		{
 			Server.Dispose();
-			_windowManager.Kill();
+			if (!_windowManager.HasExited) {
+				_windowManager.Kill();
+			}
 		}
 
 		static string FindRoot()
