@@ -264,9 +264,9 @@ namespace WebStandIn
 		}
 
 		/// <summary>Usage: WebStandIn PORT [CERTIFICATE.pem [KEPT.pfx]]: serves until killed; writes its certificate (PEM, as
-		/// cert-sync reads it) for the start script to trust. With KEPT.pfx every start serves the one certificate kept there
-		/// (made anew when missing, running out or not naming every host): cert-sync trusts one certificate of a subject, so
-		/// each start's own would leave the one a start before it serves untrusted.</summary>
+		/// cert-sync reads it) for the start script to trust before it says its port. With KEPT.pfx every start serves the
+		/// one certificate kept there (made anew when missing, running out or not naming every host): cert-sync trusts one
+		/// certificate of a subject, so each start's own would leave the one a start before it serves untrusted.</summary>
 		public static void Main(string[] args)
 		{
 			using (var server = new WebServer(args.Length > 0 ? int.Parse(args[0]) : 0)) {
@@ -280,10 +280,8 @@ namespace WebStandIn
 					}
 				}
 				if (args.Length > 1) {
-					// Written whole, then moved in place: the start script waits for the file to appear.
-					File.WriteAllText(args[1] + ".part", "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(server.Certificate.RawData, Base64FormattingOptions.InsertLineBreaks)
+					File.WriteAllText(args[1], "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(server.Certificate.RawData, Base64FormattingOptions.InsertLineBreaks)
 						+ "\n-----END CERTIFICATE-----\n");
-					File.Move(args[1] + ".part", args[1]);
 				}
 				Console.WriteLine("web stand-in listening on 127.0.0.1:" + server.Port);
 				Thread.Sleep(Timeout.Infinite);
