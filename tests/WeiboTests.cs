@@ -634,8 +634,11 @@ namespace Tests
 			Ui.Call(window, "menu_Click", items["myStatusMenuItem"], EventArgs.Empty);
 			var mine = Ui.OpenForm<StatusDialog>();
 			Assert.Equal(new[] { "1001", "读屏用户" }, new[] { mine.uid, mine.username });
-			Ui.Call(window, "menu_Click", items["searchMenuItem"], EventArgs.Empty);
+			// Alt+Q opens 查找, and Alt+F still the compose toolbar's 插入表情 (the window's mnemonics, as the key's WM_SYSCHAR gives them).
+			Assert.True((bool)Ui.Call(window, "ProcessMnemonic", 'q'));
 			Ui.OpenForm<SearchDialog>();
+			Assert.True((bool)Ui.Call(window, "ProcessMnemonic", 'f'));
+			Ui.OpenForm<EmotionDialog>();
 			Ui.Call(window, "menu_Click", items["messageMenuItem"], EventArgs.Empty);
 			Assert.Null(Ui.OpenForm<SendMessageDialog>().MessageType);
 			Ui.Call(window, "menu_Click", items["exitMenuItem"], EventArgs.Empty);

@@ -347,7 +347,7 @@ namespace weibo
             this.feedMenu = new ContextMenuStrip(this.components);
             this.notifyTimer = new Timer(this.components);
             this.SuspendLayout();
-            foreach (string[] item in new[] { new[] { "myStatusMenuItem", "我的微博(&W)" }, new[] { "searchMenuItem", "查找(&F)" },
+            foreach (string[] item in new[] { new[] { "myStatusMenuItem", "我的微博(&W)" }, new[] { "searchMenuItem", "查找(&Q)" },
                 new[] { "shorturlMenuItem", "短网址(&U)" }, new[] { "messageMenuItem", "发私信(&M)" },
                 new[] { "settingsMenuItem", "设置(&S)" }, new[] { "exitMenuItem", "退出(&X)" } })
             {
