@@ -302,12 +302,7 @@ namespace weibo{
 			}
 			if(uuu == null)
 				return;
-			new SendMessageDialog(){
-					Text = "发私信给 " + uuu.screen_name,
-					nickTextBox = {Text = uuu.screen_name, ReadOnly = true, TabStop = false},
-					MessageType = "reply",
-					MessageURL = "http://weibo.cn/im/chat?uid=" + uuu.idstr + "&type=record&rl=2"
-				}.Show();
+			WeiboClient.showMessageDialog(uuu.idstr, uuu.screen_name);
 		}
 		void atMenuItem_Click(object sender, EventArgs e)
 		{

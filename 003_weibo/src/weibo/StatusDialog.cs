@@ -345,14 +345,7 @@ namespace weibo
                     new Action<string>(WeiboClient.destroyStatus).BeginInvoke(wbid,null,null);
                     break;
                 case "messageMenuItem":
-                    SendMessageDialog frmSendMsg = new SendMessageDialog();
-                    frmSendMsg.Text = "发私信给 " + username;
-                    frmSendMsg.nickTextBox.Text = this.username;
-                    frmSendMsg.nickTextBox.ReadOnly = true;
-                    frmSendMsg.nickTextBox.TabStop = false;
-                    frmSendMsg.MessageType = "reply";
-                    frmSendMsg.MessageURL = "http://weibo.cn/im/chat?uid=" + uid + "&type=record&rl=2";
-                    frmSendMsg.Show();
+                    WeiboClient.showMessageDialog(uid, username);
                     break;
                 case "userDetailMenuItem":
                     wbdlg.Text = "查看用户资料";
