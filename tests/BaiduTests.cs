@@ -108,7 +108,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SearchAgain_ChangesTheScrolledListAndTheKeywordBoxOnTheWindowsThreadOnly()
+		public void SearchAgain_ReadsAndChangesTheListAndTheKeywordBoxOnTheWindowsThreadOnly()
 		{
 			// A worker thread changing them while the window paints them closes the program.
 			Open();
@@ -128,6 +128,10 @@ namespace Tests
 				Box(1).SelectedItem = "读屏";
 			}
 			Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, changedOn.Distinct());
+			// The type is the one chosen when Enter was pressed, not one chosen while the search runs.
+			SearchFor("读屏", 1);
+			Box(2).SelectedIndex = 0;
+			WaitPage("读屏词条{0}", 1, 40, "下一页");
 		}
 
 		[Fact]

@@ -180,8 +180,8 @@ namespace baidu
             // After a delete or clear, the drop-down is reloaded from the history. The old index
             // is restored only if it is still in range: with index 3 and 3 entries left, nothing
             // is selected.
-            cb.Text = "";
             int i = cb.SelectedIndex;
+            cb.Text = "";
             cb.Items.Clear();
             cb.Items.AddRange(sg.SuggestionList.ToArray());
             if (cb.Items.Count > i)
@@ -222,16 +222,19 @@ namespace baidu
                 comboBox1.Focus();
                 return;
             }
-            // The fetch and parse run on a thread-pool thread through the delegate's BeginInvoke; the list
-            // and the keyword box, which the window paints, are changed on its own thread.
+            // The keyword and type are read here, on the window's thread. The fetch and parse run on a
+            // thread-pool thread through the delegate's BeginInvoke; the list and the keyword box, which
+            // the window paints, are changed on its own thread.
+            string keyword = comboBox1.Text.Trim();
+            int type = comboBox2.SelectedIndex;
             new Action<ComboBox, ComboBox, ListView>(delegate(ComboBox key, ComboBox keyType, ListView lv)
             {
                 string url = "";
-                string word = key.Text.Trim(); ;
+                string word = keyword;
                 // The list is cleared before results arrive, so RenderListView finds it empty. The
                 // results shown before a new search are therefore not pushed onto the back stack.
                 lv.Invoke(new Action(lv.Items.Clear));
-                int index = keyType.SelectedIndex;
+                int index = type;
                 // Types 5 and 6 are web searches limited to one site: the site: suffix is appended
                 // and the index is then treated as 0.
                 if (index == 5)
