@@ -225,6 +225,13 @@ namespace Tests
 			HotKey(1000001);
 			Assert.Equal(2, Spoken.Length);
 			Assert.True(_output.Played("b男声/点.wav") || _output.Played("b男声\\点.wav"));
+
+			// Stopping a play of joined files frees the sample made for it.
+			var folder = Path.Combine(FilePath._talkingwatchsoundpath, "b男声");
+			int channel = Player.PlayFile(false, Path.Combine(folder, "1.wav"), Path.Combine(folder, "点.wav"));
+			int sample = Bass.BASS_ChannelGetInfo(channel).sample;
+			Player.Stop(channel);
+			Assert.Null(Bass.BASS_ChannelGetInfo(sample));
 		}
 
 		[Fact]
@@ -346,7 +353,7 @@ namespace Tests
 			Assert.True(RunTask(task));
 			Assert.True(_output.Played("提醒.mp3"));
 
-			// The popups run on the task thread until OK closes them; the music plays until then.
+			// The popups run on threads of their own until OK closes them, so the task thread goes on; the music plays until then.
 			int music = 0;
 			foreach (int type in new[] { 0, 3, 4 }) {
 				task.obj_remindsettings = new RemindJson { type = type, message = "开会" + type, musicpath = "默认" };
@@ -354,10 +361,11 @@ namespace Tests
 				run.Start();
 				var popup = Ui.OpenForm<RemindWindow>();
 				Ui.Until(() => popup.IsHandleCreated && popup.Visible, "popup shown");
+				Assert.True(run.Join(5000));
 				Assert.Equal("开会" + type, (string)popup.Invoke(new Func<string>(() => Ui.Field<Label>(popup, "messageLabel").Text)));
 				music = type == 3 ? Ui.Field<int>(popup, "_music") : music;
 				popup.Invoke(new Action(() => Ui.Call(popup, "okButton_Click", null, EventArgs.Empty)));
-				Assert.True(run.Join(5000));
+				Ui.Until(() => popup.IsDisposed, "popup closed");
 			}
 			Assert.True(_output.Played("remind.wav"));
 			Assert.Null(Bass.BASS_ChannelGetInfo(music));
@@ -425,6 +433,21 @@ namespace Tests
 			Ui.Call(settings, "deleteTaskButton_Click", null, EventArgs.Empty);
 			Assert.Equal(new[] { "晚饭" }, tasks.Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Equal(new[] { "晚饭" }, Newtonsoft.Json.JsonConvert.DeserializeObject<TaskJson[]>(File.ReadAllText(FilePath._taskJsonFilePath, Encoding.Default)).Select(t => t.name));
+
+			// Tasks whose time has passed while the clock ran (earlier today, a year ago) open with that time and keep it.
+			var passed = new[] { Task("早饭", 1, DateTime.Today), Task("年会", 4, DateTime.Today.AddYears(-1).AddHours(9)) };
+			TimingTask.items.AddRange(passed);
+			Ui.Call(settings, "SettingsWindow_Activated", null, EventArgs.Empty);
+			var times = passed.Select(t => t.timestr).ToArray();
+			Ui.Answer = f => {
+				Ui.Call(f, "okButton_Click", null, EventArgs.Empty);
+				return DialogResult.OK;
+			};
+			for (int i = 1; i <= 2; i++) {
+				tasks.Items[i].Selected = true;
+				Ui.Call(settings, "editTaskButton_Click", null, EventArgs.Empty);
+			}
+			Assert.Equal(times, TimingTask.items.Skip(1).Select(t => t.timestr));
 
 			var values = new Dictionary<string, object> {
 				{ "autoTalkingWatchCheckBox", false }, { "twentyFourCheckBox", false }, { "quietCheckBox", true },

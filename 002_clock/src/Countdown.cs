@@ -97,19 +97,21 @@ namespace clock
                     _minute = 59;
                     _hour--;
                 }
-                _remaining.Clear();
+                // Built apart and then put in place, so a reader on another thread sees a whole text.
+                StringBuilder remaining = new StringBuilder();
                 if (_hour > 0)
                 {
-                    _remaining.AppendFormat("{0}小时", _hour);
+                    remaining.AppendFormat("{0}小时", _hour);
                 }
                 if (_minute > 0)
                 {
-                    _remaining.AppendFormat("{0}分", _minute);
+                    remaining.AppendFormat("{0}分", _minute);
                 }
                 if (_second > 0)
                 {
-                    _remaining.AppendFormat("{0}秒", _second);
+                    remaining.AppendFormat("{0}秒", _second);
                 }
+                _remaining = remaining;
 
                 if (_hour == 0 && _minute == 0)
                 {

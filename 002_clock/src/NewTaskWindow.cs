@@ -69,7 +69,9 @@ namespace clock
 
                 noTimeCheckBox.Checked = _task.notime;
                 // Keep this order: year, then month, then day, then hour and minute. Each date
-                // handler rebuilds the list below it and selects that list's first item.
+                // handler rebuilds the list below it and selects that list's first item. A task
+                // whose time has passed (an earlier year, or earlier today) lowers the floors to it.
+                yearNumericUpDown.Minimum = Math.Min(yearNumericUpDown.Minimum, taskTime.Year);
                 yearNumericUpDown.Value = taskTime.Year;
                 monthComboBox.Text = taskTime.Month.ToString();
                 dayComboBox.Text = taskTime.Day.ToString();
@@ -77,7 +79,9 @@ namespace clock
                 {
                     return;
                 }
+                hourNumericUpDown.Minimum = Math.Min(hourNumericUpDown.Minimum, taskTime.Hour);
                 hourNumericUpDown.Value = taskTime.Hour;
+                minuteNumericUpDown.Minimum = Math.Min(minuteNumericUpDown.Minimum, taskTime.Minute);
                 minuteNumericUpDown.Value = taskTime.Minute;
             }
         }

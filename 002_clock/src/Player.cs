@@ -47,6 +47,7 @@ namespace clock
                     BASS_CHANNELINFO info=Bass.BASS_ChannelGetInfo(handle);
                     if(channelinfo!=null && channelinfo.freq!=info.freq)
 					{
+                        Bass.BASS_StreamFree(handle);
                         return 0;
                     }
                     channelinfo=info;
@@ -76,8 +77,11 @@ namespace clock
 		}
 		public static void Stop(int handle)
 		{
+			// A channel of several files joined plays a sample made for it, which goes with it.
+			BASS_CHANNELINFO info=Bass.BASS_ChannelGetInfo(handle);
 			Bass.BASS_StreamFree(handle);
-            Bass.BASS_SampleFree(handle);
+			if(info!=null)
+				Bass.BASS_SampleFree(info.sample);
 		}
     }
 }

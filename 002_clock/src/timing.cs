@@ -190,7 +190,7 @@ namespace clock
 				case 0:
 				case 3:
 				case 4:
-					Application.Run(new RemindWindow(task.type,task.message,task.musicpath));
+					new Thread(() => Application.Run(new RemindWindow(task.type,task.message,task.musicpath))){IsBackground=true}.Start();
 					break;
 				case 1:
 					MainWindow.Addinclass.SpeakInsert(task.message,false);

@@ -46,6 +46,7 @@ namespace Un4seen.Bass
 	{
 		public int freq;
 		public int chans;
+		public int sample;
 	}
 
 	public static class Bass
@@ -63,7 +64,7 @@ namespace Un4seen.Bass
 		{
 			public string Source;
 			public byte[] Data = new byte[0];
-			public int Freq = 44100, Chans = 2, Device;
+			public int Freq = 44100, Chans = 2, Device, Sample;
 			public float Volume = 1;
 			public HttpWebRequest Request;
 			public HttpWebResponse Response;
@@ -251,7 +252,7 @@ namespace Un4seen.Bass
 				Fail(BASSError.BASS_ERROR_HANDLE);
 				return null;
 			}
-			return new BASS_CHANNELINFO { freq = channel.Freq, chans = channel.Chans };
+			return new BASS_CHANNELINFO { freq = channel.Freq, chans = channel.Chans, sample = channel.Sample };
 		}
 
 		/// <summary>The length in bytes of the decoded samples; -1 for a bad handle.</summary>
@@ -303,7 +304,7 @@ namespace Un4seen.Bass
 				Fail(BASSError.BASS_ERROR_HANDLE);
 				return 0;
 			}
-			return Add(new Channel { Source = sample.Source, Data = sample.Data, Freq = sample.Freq, Chans = sample.Chans });
+			return Add(new Channel { Source = sample.Source, Data = sample.Data, Freq = sample.Freq, Chans = sample.Chans, Sample = handle });
 		}
 
 		public static bool BASS_SampleFree(int handle)
