@@ -123,6 +123,17 @@ namespace Tests
 			Assert.NotNull(Post(1001, "@小明 " + text));
 			Assert.Null(Post(1001, "@小明"));
 			Assert.Equal("", box.Text);
+
+			// Past the length Ctrl+Enter posts nothing, as the disabled button; a post that fails keeps the text.
+			box.Text = new string('长', 141);
+			int posts = _web.Requests("https://api.weibo.com/2/statuses/update.json");
+			Key(dialog, "wbcontent_KeyDown", box, Keys.Control | Keys.Return);
+			Assert.Equal(posts, _web.Requests("https://api.weibo.com/2/statuses/update.json"));
+			box.Text = text = Unique("过期");
+			config.access_token = "expired";
+			Key(dialog, "wbcontent_KeyDown", box, Keys.Control | Keys.Return);
+			Assert.Equal(text, box.Text);
+			Assert.Equal(new[] { "MessageBoxForm: 发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。" }, Ui.DialogsSeen());
 		}
 
 		[Fact]
@@ -137,7 +148,7 @@ namespace Tests
 			Assert.False(dialog.CommentOri.Visible);
 			Control<RichTextBox>(dialog, "comment").Text = new string('长', 141);
 			Key(dialog, "comment_KeyDown", null, Keys.Control | Keys.Return);
-			Assert.Contains("MessageBoxForm: 发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。", Ui.DialogsSeen());
+			Assert.Empty(Ui.DialogsSeen());
 			Assert.Null(CommentOn(post.id, 1001, new string('长', 141)));
 			string text = Unique("好书 1+1=2 & 100%");
 			Control<RichTextBox>(dialog, "comment").Text = text;
@@ -321,22 +332,28 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TopicSearch_ListsMatchingPostsWithTheirMenu()
+		public void TopicSearch_ListsMatchingPostsWithTheirMenuAndMentionsTheAuthor()
 		{
 			var dialog = new SearchDialog();
 			dialog.Show();
 			Ui.Until(() => Control<ComboBox>(dialog, "searchType").SelectedIndex == 0, "shown");
 			Control<ComboBox>(dialog, "searchType").SelectedIndex = 1;
+			Control<TextBox>(dialog, "keyword").Text = "没有这样的话题";
+			Key(dialog, "keyword_KeyDown", null, Keys.Enter);
+			Assert.Contains("MessageBoxForm: 无搜索结果", Ui.DialogsSeen());
 			Control<TextBox>(dialog, "keyword").Text = "读屏软件";
 			Key(dialog, "keyword_KeyDown", null, Keys.Enter);
 			var results = Control<ListBox>(dialog, "ResultListBox");
 			Assert.True(results.Items.Count >= 2);
 			Assert.All(results.Items.Cast<Status>(), s => Assert.Contains("#读屏软件#", s.text));
+			var menu = Control<ContextMenuStrip>(dialog, "contextMenuStrip");
 			Assert.Equal(new[] { "repostMenuItem", "commentMenuItem", "statusDetailMenuItem", "createFavoriteMenuItem", "userDetailMenuItem",
-				"createFriendMenuItem", "statusMenuItem", "messageMenuItem" }, OpenMenu(Control<ContextMenuStrip>(dialog, "contextMenuStrip"), results));
-			Control<TextBox>(dialog, "keyword").Text = "没有这样的话题";
-			Key(dialog, "keyword_KeyDown", null, Keys.Enter);
-			Assert.Contains("MessageBoxForm: 无搜索结果", Ui.DialogsSeen());
+				"createFriendMenuItem", "statusMenuItem", "messageMenuItem", "atMenuItem" }, OpenMenu(menu, results));
+			string mentioned = null;
+			dialog.GetAtusers += text => mentioned = text;
+			menu.Items["atMenuItem"].PerformClick();
+			Assert.Equal("@" + ((Status)results.SelectedItem).user.screen_name + " ", mentioned);
+			Assert.True(dialog.IsDisposed);
 		}
 
 		[Fact]
@@ -496,12 +513,12 @@ namespace Tests
 		{
 			var window = OpenMain();
 			var box = Control<RichTextBox>(window, "composeBox");
-			// Ctrl+Enter posts past the limit too: the API refuses it.
+			// Past the limit Ctrl+Enter posts nothing, as the disabled button.
 			box.Text = new string('长', 141);
 			Assert.Equal("已超出1字", box.AccessibleName);
 			Assert.False(Control<Button>(window, "publishButton").Enabled);
 			Key(window, "composeBox_KeyDown", box, Keys.Control | Keys.Return);
-			Assert.Contains("MessageBoxForm: 发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。", Ui.DialogsSeen());
+			Assert.Empty(Ui.DialogsSeen());
 			Assert.Null(Post(1001, box.Text));
 			Assert.Equal(141, box.Text.Length);
 			string text = Unique("1+1=2 & 100% 主窗口发的");

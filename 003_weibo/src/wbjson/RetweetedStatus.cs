@@ -27,7 +27,7 @@ namespace wbjson
                 value = a.Replace(value, "$1");
                 Regex span = new Regex("<span.*?>(.*?)</span>");
                 value = span.Replace(value, "$1");
-                Regex i = new Regex("<i.*?>(.*?)</i>");
+                Regex i = new Regex("<i\\b.*?>(.*?)</i>");
                 value = i.Replace(value, "$1");
                 Regex img = new Regex("<img.*?>");
                 value = img.Replace(value, "");

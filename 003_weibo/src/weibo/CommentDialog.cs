@@ -88,13 +88,14 @@ namespace weibo
 
         /// <summary>
         /// Handles results from both the topic and mention dialogs, inserting at the caret. Setting
-        /// Text resets the caret, so it is put after the first occurrence of the text. For example,
+        /// Text resets the caret, so it is put after the inserted text. For example,
         /// "ab" with caret 1 and "#x#" gives "a#x#b" and caret 4.
         /// </summary>
         private void getEmotions(string ems)
         {
-            comment.Text = comment.Text.Insert(comment.SelectionStart, ems);
-            comment.SelectionStart = comment.Text.IndexOf(ems) +ems.Length;
+            int start = comment.SelectionStart;
+            comment.Text = comment.Text.Insert(start, ems);
+            comment.SelectionStart = start + ems.Length;
             comment.Focus();
         }
 
@@ -105,7 +106,7 @@ namespace weibo
         {
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.Return)
             {
-                publishButton_Click(null, null);
+                if (publishButton.Enabled) publishButton_Click(null, null);
                 e.SuppressKeyPress = true;
             }
         }

@@ -233,7 +233,7 @@ namespace weibo
         {
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.Return)
             {
-                publishButton_Click(null, null);
+                if (publishButton.Enabled) publishButton_Click(null, null);
                 e.SuppressKeyPress = true;
             }
         }

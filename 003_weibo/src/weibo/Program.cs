@@ -22,10 +22,10 @@ namespace weibo {
             try
             {
                 // The setting is keyed by the executable's file name, so renaming the file drops
-                // it. Writing to this hive can fail without rights or when the key is absent; that
-                // error is swallowed and startup goes on.
-                RegistryKey installedOptions = Registry.LocalMachine;
-                RegistryKey mainKey = installedOptions.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", true);
+                // it. It is the user's own, which needs no rights, and the key is made when absent;
+                // any other error is swallowed and startup goes on.
+                RegistryKey installedOptions = Registry.CurrentUser;
+                RegistryKey mainKey = installedOptions.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION");
                 mainKey.SetValue(Path.GetFileName(Application.ExecutablePath), 11001);
                 mainKey.Close();
                 installedOptions.Close();

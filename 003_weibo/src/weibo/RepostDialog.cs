@@ -41,14 +41,15 @@ namespace weibo
         /// <summary>The selected repost, which the menu's actions take.</summary>
         private string _selectedwbid;
         /// <summary>
-        /// Inserts ems at the caret and moves the caret just past the first occurrence of ems in
-        /// the text. It then returns focus to the box. The topic and at-user dialogs both feed text
+        /// Inserts ems at the caret and moves the caret just past the inserted text. It then
+        /// returns focus to the box. The topic and at-user dialogs both feed text
         /// through here.
         /// </summary>
         void getEmotions(string ems)
         {
-            status.Text = status.Text.Insert(status.SelectionStart, ems);
-            status.SelectionStart = status.Text.IndexOf(ems) + ems.Length;
+            int start = status.SelectionStart;
+            status.Text = status.Text.Insert(start, ems);
+            status.SelectionStart = start + ems.Length;
             status.Focus();
         }
         public string uid = "";
@@ -106,7 +107,7 @@ namespace weibo
             // text.
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.Enter)
             {
-                publishButton_Click(null, null);
+                if (publishButton.Enabled) publishButton_Click(null, null);
                 e.SuppressKeyPress = true;
                 return;
             }

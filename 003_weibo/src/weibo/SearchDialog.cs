@@ -136,6 +136,7 @@ namespace weibo{
 					contextMenuStrip.Items.Add(destroyFriendMenuItem);
 				userDetailMenuItem.Text = string.Format("查看{0} 的资料(&U)", uselected.screen_name);
 				contextMenuStrip.Items.Add(userDetailMenuItem);
+				contextMenuStrip.Items.Add(atMenuItem);
 				contextMenuStrip.Items.Add(statusMenuItem);
 				// The uid, username and wbid fields keep the last selected item's ids. The friend,
 				// favorite and status handlers read these fields instead of the list.
@@ -165,6 +166,7 @@ namespace weibo{
 					}
 					contextMenuStrip.Items.Add(statusMenuItem);
 					contextMenuStrip.Items.Add(messageMenuItem);
+					contextMenuStrip.Items.Add(atMenuItem);
 					uid = sselected.user.idstr;
 					username = sselected.user.screen_name;
 				}
@@ -281,7 +283,7 @@ namespace weibo{
 		
 		void destroyFriendMenuItem_Click(object sender, EventArgs e)
 		{
-			new WebBrowserDialog(){WebBrowserURL = uid + "/operation?rl=0", WebBrowserType = "DestroyFriend", Text = "取消关注"}.Show();
+			new WebBrowserDialog(){WebBrowserURL = (uid.Contains("http://")?uid:"http://weibo.cn/" + uid) + "/operation?rl=0", WebBrowserType = "DestroyFriend", Text = "取消关注"}.Show();
 		}
 		void destroyStatusMenuItem_Click(object sender, EventArgs e){
 			WeiboClient.destroyStatus(wbid);

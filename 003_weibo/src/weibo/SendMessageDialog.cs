@@ -85,7 +85,7 @@ namespace weibo
                 HtmlElement bridgesubmit = null;
                 HtmlElement bridgetextarea = bridgeWebBrowser.Document.GetElementsByTagName("textarea")[0];
                 bridgetextarea.SetAttribute("value", this.contentRichTextBox.Text);
-                if (MessageType == null)
+                if (MessageType == null || MessageType == "new")
                 {
                     // The nickname field and the send button are picked by their position among
                     // the page's input elements, so a change in page layout breaks sending.

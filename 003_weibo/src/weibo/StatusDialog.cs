@@ -46,9 +46,9 @@ namespace weibo
         {
             if (e.Modifiers == Keys.Control && e.KeyCode == Keys.Return)
             {
-                // Ctrl+Enter publishes. Suppressing the key stops the RichTextBox from also
-                // inserting a new line.
-                publishButton_Click(null, null);
+                // Ctrl+Enter publishes, as the button does while it is enabled. Suppressing the key
+                // stops the RichTextBox from also inserting a new line.
+                if (publishButton.Enabled) publishButton_Click(null, null);
                 e.SuppressKeyPress = true;
             }
         }
@@ -66,6 +66,12 @@ namespace weibo
                 string data = string.Format("access_token={0}&status={1}",config.access_token,Uri.EscapeDataString("@" + username + " " + wbcontent.Text.Trim()));
                 string result = HttpHelper.post("https://api.weibo.com/2/statuses/update.json",data);
                 Status status = JsonConvert.DeserializeObject<Status>(result);
+                // A failed post keeps the text so the user can retry.
+                if (status == null)
+                {
+                    MessageBox.Show("发布失败，可能服务器故障或者您的帐号出现异常，请检查网络或者登录网页版微博查看具体原因。", "错误");
+                    return;
+                }
 
                 // Clears the box and restores the default prompt after a post.
                 this.wbcontent.Text = "";

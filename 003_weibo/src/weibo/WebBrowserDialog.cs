@@ -34,15 +34,10 @@ namespace weibo
             return base.ProcessCmdKey(ref msg, keyData);
         }
 
-        /// <summary>The address may come with spaces around it, or without the site ("{uid}/operation").</summary>
+        /// <summary>The address may come with spaces around it.</summary>
         private void WebBrowserDialog_Shown(object sender, EventArgs e)
         {
-            string url = WebBrowserURL.Trim();
-            if (!url.StartsWith("http://") && !url.StartsWith("https://"))
-            {
-                url = "http://weibo.cn/" + url;
-            }
-            webBrowser.Navigate(new Uri(url, UriKind.Absolute));
+            webBrowser.Navigate(new Uri(WebBrowserURL.Trim(), UriKind.Absolute));
         }
 
         private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
