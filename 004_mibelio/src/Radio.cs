@@ -50,7 +50,7 @@ namespace mibelio
         //分类，json文件获取
         private Categories[] _categories =
             JsonConvert.DeserializeObject<Categories[]>(
-                System.Text.UTF8Encoding.Default.GetString(
+                System.Text.Encoding.UTF8.GetString(
                     global::mibelio.Properties.Resources.list)
                 );
         public Categories[] Categories { get { return _categories; } }
@@ -199,10 +199,14 @@ namespace mibelio
                     return true;
                 }
                 else
+                {
+                    _enc.Dispose();
                     return false;
+                }
             }
             catch
             {
+                _enc.Dispose();
                 return false;
             }
         }
@@ -378,7 +382,8 @@ namespace mibelio
             {
                 // The window handle becomes the owner for BASS output. Device -1 selects the
                 // system default. The two plugins add AAC and HLS stream support.
-                Bass.BASS_Init(device, 44100, BASSInit.BASS_DEVICE_DEFAULT, _window.Handle);
+                if (!Bass.BASS_Init(device, 44100, BASSInit.BASS_DEVICE_DEFAULT, _window.Handle))
+                    return false;
                 Bass.BASS_PluginLoad("bassaac.dll");
                 Bass.BASS_PluginLoad("basshls.dll");
                 return true;
