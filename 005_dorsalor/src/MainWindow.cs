@@ -209,12 +209,19 @@ namespace dorsalor
 		{
 			_cid = _categories[treeView1.SelectedNode.Index].Id;
 			new Action<ListView>((lv) => {
-				_softwarelist = GetLists(_cid, 1);
-				if (_softwarelist == null) {
-					MessageBox.Show("软件列表加载失败。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				SoftwareList list;
+				try {
+					list = GetLists(_cid, 1);
+				} catch {
+					list = null;
+				}
+				if (list == null) {
+					OnOwnThread(() => MessageBox.Show("软件列表加载失败。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation));
 					return;
 				}
+				// The list the window shows is changed on its own thread, with the rows that show it.
 				lv.BeginInvoke(new Action(() => {
+					_softwarelist = list;
 					lv.AccessibleName = "软件";
 					LoadList(lv, sender != null);
 				}));
@@ -324,9 +331,11 @@ namespace dorsalor
 		}
 		
 		/// <summary>A worker's dialog, on a thread of its own that ends with it (also once the window is closed): a dialog
-		/// on a pool thread leaves that thread a WinForms synchronization context, on which Mono's later web requests stall.</summary>
+		/// on a pool thread leaves that thread a WinForms synchronization context, on which Mono's later web requests stall.
+		/// The thread is STA, as the folder dialog needs.</summary>
 		static void OnOwnThread(Action dialog) {
 			var thread = new Thread(() => dialog());
+			thread.SetApartmentState(ApartmentState.STA);
 			thread.Start();
 			thread.Join();
 		}
@@ -360,10 +369,15 @@ namespace dorsalor
 			}
 			_searchtext = searchTextBox.Text;
 			new Action<ListView>((lv) => {
-				var Sl = Search(_searchtext, 1);
+				SoftwareList Sl;
+				try {
+					Sl = Search(_searchtext, 1);
+				} catch {
+					Sl = null;
+				}
 				softwareListView.BeginInvoke(new Action(() => {
-					if (Sl.downloadlist.Length == 0) {
-						MessageBox.Show("无搜索结果。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					if (Sl == null || Sl.downloadlist.Length == 0) {
+						MessageBox.Show(Sl == null ? "软件列表加载失败。" : "无搜索结果。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						searchTextBox.Focus();
 						return;
 					}
