@@ -232,6 +232,11 @@ namespace Tests
 			int sample = Bass.BASS_ChannelGetInfo(channel).sample;
 			Player.Stop(channel);
 			Assert.Null(Bass.BASS_ChannelGetInfo(sample));
+			// One played alongside, as the talking watch plays, frees it when the next comes.
+			channel = Player.PlayFile(true, Path.Combine(folder, "1.wav"), Path.Combine(folder, "点.wav"));
+			sample = Bass.BASS_ChannelGetInfo(channel).sample;
+			Player.PlayFile(true, Path.Combine(folder, "2.wav"), Path.Combine(folder, "点.wav"));
+			Assert.Null(Bass.BASS_ChannelGetInfo(sample));
 		}
 
 		[Fact]
@@ -434,8 +439,8 @@ namespace Tests
 			Assert.Equal(new[] { "晚饭" }, tasks.Items.Cast<ListViewItem>().Select(i => i.Text));
 			Assert.Equal(new[] { "晚饭" }, Newtonsoft.Json.JsonConvert.DeserializeObject<TaskJson[]>(File.ReadAllText(FilePath._taskJsonFilePath, Encoding.Default)).Select(t => t.name));
 
-			// Tasks whose time has passed while the clock ran (earlier today, a year ago) open with that time and keep it.
-			var passed = new[] { Task("早饭", 1, DateTime.Today), Task("年会", 4, DateTime.Today.AddYears(-1).AddHours(9)) };
+			// Tasks whose time has passed while the clock ran (earlier today, earlier this year, a year ago) open with that time and keep it.
+			var passed = new[] { Task("早饭", 1, DateTime.Today), Task("元旦", 0, new DateTime(DateTime.Today.Year, 1, 1, 8, 0, 0)), Task("年会", 4, DateTime.Today.AddYears(-1).AddHours(9)) };
 			TimingTask.items.AddRange(passed);
 			Ui.Call(settings, "SettingsWindow_Activated", null, EventArgs.Empty);
 			var times = passed.Select(t => t.timestr).ToArray();
@@ -443,7 +448,7 @@ namespace Tests
 				Ui.Call(f, "okButton_Click", null, EventArgs.Empty);
 				return DialogResult.OK;
 			};
-			for (int i = 1; i <= 2; i++) {
+			for (int i = 1; i <= 3; i++) {
 				tasks.Items[i].Selected = true;
 				Ui.Call(settings, "editTaskButton_Click", null, EventArgs.Empty);
 			}

@@ -8,6 +8,13 @@ namespace clock
     {
         public ListView _tasklist;    //列表控件句柄
         TaskJson _task;
+        DateTime _tasktime = DateTime.MaxValue;    //编辑中的任务的时间
+
+        /// <summary>The earliest time that can be chosen: now, or the edited task's time when that has passed.</summary>
+        DateTime Earliest
+        {
+            get { return _tasktime < DateTime.Now ? _tasktime : DateTime.Now; }
+        }
 
         public NewTaskWindow()
         {
@@ -65,23 +72,23 @@ namespace clock
 
                 // Convert.ToDateTime parses with the current culture, matching the ToString and
                 // ToShortDateString output written in WriteTask.
-                DateTime taskTime = Convert.ToDateTime(_task.timestr);
+                DateTime taskTime = _tasktime = Convert.ToDateTime(_task.timestr);
 
                 noTimeCheckBox.Checked = _task.notime;
                 // Keep this order: year, then month, then day, then hour and minute. Each date
                 // handler rebuilds the list below it and selects that list's first item. A task
-                // whose time has passed (an earlier year, or earlier today) lowers the floors to it.
+                // whose time has passed lowers the floors to it (Earliest).
                 yearNumericUpDown.Minimum = Math.Min(yearNumericUpDown.Minimum, taskTime.Year);
                 yearNumericUpDown.Value = taskTime.Year;
+                // The year may be unchanged, so the lists are rebuilt from Earliest here directly.
+                yearNumericUpDown_ValueChanged(yearNumericUpDown, null);
                 monthComboBox.Text = taskTime.Month.ToString();
                 dayComboBox.Text = taskTime.Day.ToString();
                 if (_task.notime)
                 {
                     return;
                 }
-                hourNumericUpDown.Minimum = Math.Min(hourNumericUpDown.Minimum, taskTime.Hour);
                 hourNumericUpDown.Value = taskTime.Hour;
-                minuteNumericUpDown.Minimum = Math.Min(minuteNumericUpDown.Minimum, taskTime.Minute);
                 minuteNumericUpDown.Value = taskTime.Minute;
             }
         }
@@ -91,10 +98,10 @@ namespace clock
             monthComboBox.Items.Clear();
 
             int m;
-            // In the current year the month list starts at this month. If it is now month 9, m = 4
+            // In the earliest year the month list starts at its month. If that is month 9, m = 4
             // and the list is 9 to 12. Other years get 1 to 12.
-            if (yearNumericUpDown.Value == DateTime.Now.Year)
-                m = 12 - DateTime.Now.Month + 1;
+            if (yearNumericUpDown.Value == Earliest.Year)
+                m = 12 - Earliest.Month + 1;
             else
                 m = 12;
 
@@ -104,7 +111,7 @@ namespace clock
                 if (m == 12)
                     inital = 1;
                 else
-                    inital = DateTime.Now.Month;
+                    inital = Earliest.Month;
                 monthComboBox.Items.Add(i + inital);
             }
             monthComboBox.SelectedIndex = 0;
@@ -118,13 +125,13 @@ namespace clock
             int y = DateTime.DaysInMonth((int)yearNumericUpDown.Value, Int32.Parse(monthComboBox.Text));
 
             int d;
-            // In the current month the day list starts at today. In a 30-day month on day 28, d =
-            // 3 and the list is 28, 29, 30. On day 1, d equals y and the list starts at 1 either
-            // way.
-            if (yearNumericUpDown.Value == DateTime.Now.Year)
+            // In the earliest month the day list starts at the earliest day. In a 30-day month on
+            // day 28, d = 3 and the list is 28, 29, 30. On day 1, d equals y and the list starts at
+            // 1 either way.
+            if (yearNumericUpDown.Value == Earliest.Year)
             {
-                if (Int32.Parse(monthComboBox.Text) == DateTime.Now.Month)
-                    d = y - DateTime.Now.Day + 1;
+                if (Int32.Parse(monthComboBox.Text) == Earliest.Month)
+                    d = y - Earliest.Day + 1;
                 else
                     d = y;
             }
@@ -136,7 +143,7 @@ namespace clock
                 if (d == y)
                     inital = 1;
                 else
-                    inital = DateTime.Now.Day;
+                    inital = Earliest.Day;
                 dayComboBox.Items.Add(i + inital);
             }
             dayComboBox.SelectedIndex = 0;
@@ -144,8 +151,8 @@ namespace clock
 
         private void dayComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DateTime n = DateTime.Now;
-            // On today's date, hours earlier than the current hour cannot be chosen.
+            DateTime n = Earliest;
+            // On the earliest date, hours earlier than its hour cannot be chosen.
             if (yearNumericUpDown.Value == n.Year && Int32.Parse(monthComboBox.Text) == n.Month && Int32.Parse(dayComboBox.Text) == n.Day)
                 hourNumericUpDown.Minimum = n.Hour;
             else
@@ -157,7 +164,7 @@ namespace clock
 
         private void hourNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
-            DateTime n = DateTime.Now;
+            DateTime n = Earliest;
             if (yearNumericUpDown.Value == n.Year && Int32.Parse(monthComboBox.Text) == n.Month && Int32.Parse(dayComboBox.Text) == n.Day && hourNumericUpDown.Value == n.Hour)
                 minuteNumericUpDown.Minimum = n.Minute;
             else

@@ -8,6 +8,7 @@ namespace clock
 	static class Player
     {
 		static int _handle;
+		static int _asyncsample;
         
         static Player()
         {
@@ -62,6 +63,12 @@ namespace clock
                 int sample=Bass.BASS_SampleCreate(bytelist.Count, channelinfo.freq, channelinfo.chans, 1, BASSFlag.BASS_SAMPLE_OVER_VOL | flag);
                 Bass.BASS_SampleSetData(sample,bytelist.ToArray());
                 stream =Bass.BASS_SampleGetChannel(sample, false);
+                if(async)
+                {
+                    // Nothing stops a play alongside, so its sample goes when the next one comes.
+                    Bass.BASS_SampleFree(_asyncsample);
+                    _asyncsample=sample;
+                }
 
             }
 			if(async==false)
