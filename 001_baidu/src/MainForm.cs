@@ -20,7 +20,7 @@ namespace baidu
         /// Search history, backed by the baidu.json file under the user's Documents folder; it
         /// fills the keyword box's drop-down.
         /// </summary>
-        public Suggestion sg;
+        public Suggestion suggestion;
 
         public delegate void GetSourceDelegate(string url, out Dictionary<string, string> rtDic);
         public AddInClass addin;
@@ -28,7 +28,7 @@ namespace baidu
         public MainForm()
         {
             InitializeComponent();
-            sg = new Suggestion(Environment.GetFolderPath(
+            suggestion = new Suggestion(Environment.GetFolderPath(
                 Environment.SpecialFolder.Personal) + @"\my_zdsr\zdcloud\baidu\baidu.json");
         }
 
@@ -40,7 +40,7 @@ namespace baidu
         {
             this.addin = _addin;
             InitializeComponent();
-            sg = new Suggestion(Environment.GetFolderPath(
+            suggestion = new Suggestion(Environment.GetFolderPath(
                 Environment.SpecialFolder.Personal) + @"\my_zdsr\zdcloud\baidu\baidu.json");
         }
      
@@ -54,7 +54,7 @@ namespace baidu
         /// Earlier result pages for Backspace. RenderListView pushes the page being replaced and
         /// ListViewBack pops it. An empty list is never pushed.
         /// </summary>
-        public Stack<ListViewItem[]> ll = new Stack<ListViewItem[]>();
+        public Stack<ListViewItem[]> previousPages = new Stack<ListViewItem[]>();
 
         /// <summary>
         /// 重写基类的按键处理事件，捕捉 Escape 键
@@ -76,7 +76,7 @@ namespace baidu
 
         private void MainWindow_Shown(object sender, EventArgs e)
         {
-            comboBox1.Items.AddRange(sg.SuggestionList.ToArray());
+            comboBox1.Items.AddRange(suggestion.SuggestionList.ToArray());
             // Index 0 is the web search type, so a fresh window searches the web.
             comboBox2.SelectedIndex = 0;
         }
@@ -171,11 +171,11 @@ namespace baidu
 
             if (tsmi.Name == "toolStripMenuItem1")
             { //删除当前历史记录
-                sg.Remove(cb.Text);
+                suggestion.Remove(cb.Text);
             }
             if (tsmi.Name == "toolStripMenuItem2")
             { //清空历史记录
-                sg.Clear();
+                suggestion.Clear();
             }
             // After a delete or clear, the drop-down is reloaded from the history. The old index
             // is restored only if it is still in range: with index 3 and 3 entries left, nothing
@@ -183,7 +183,7 @@ namespace baidu
             int i = cb.SelectedIndex;
             cb.Text = "";
             cb.Items.Clear();
-            cb.Items.AddRange(sg.SuggestionList.ToArray());
+            cb.Items.AddRange(suggestion.SuggestionList.ToArray());
             if (cb.Items.Count > i)
             {
                 cb.SelectedIndex = i;
@@ -278,11 +278,11 @@ namespace baidu
                 }
                 // The saved word includes any site: suffix added above. Picking it later from
                 // history repeats the site restriction.
-                sg.Add(word);
+                suggestion.Add(word);
                 key.Invoke(new Action(() =>
                 {
                     key.Items.Clear();
-                    key.Items.AddRange(sg.SuggestionList.ToArray());
+                    key.Items.AddRange(suggestion.SuggestionList.ToArray());
                 }));
             }).BeginInvoke(comboBox1, comboBox2, listView1, null, null);
         }
@@ -355,7 +355,7 @@ namespace baidu
         /// <summary>
         /// 渲染列表数据
         /// </summary>
-        public void RenderListView(ListView lv, ListViewItem[] lics)
+        public void RenderListView(ListView lv, ListViewItem[] items)
         {
             // Marshals onto the UI thread, because the parsers run on a thread-pool thread. The
             // columns are rebuilt on each render.
@@ -367,12 +367,12 @@ namespace baidu
                 // The page being replaced is saved for Back before the new items go in.
                 if (lv.Items.Count > 0)
                 {
-                    ListViewItem[] l1 = new ListViewItem[lv.Items.Count];
-                    lv.Items.CopyTo(l1, 0);
-                    ll.Push(l1);
+                    ListViewItem[] shown = new ListViewItem[lv.Items.Count];
+                    lv.Items.CopyTo(shown, 0);
+                    previousPages.Push(shown);
                 }
                 lv.Items.Clear();
-                lv.Items.AddRange(lics);
+                lv.Items.AddRange(items);
                 if (lv.Items.Count > 0)
                 {
                     lv.Select();
@@ -385,12 +385,12 @@ namespace baidu
         
         public void ListViewBack()
         {
-            if (ll.Count > 0)
+            if (previousPages.Count > 0)
             {
                 // The list is cleared synchronously first. The queued render then finds it empty
                 // and does not push the popped page straight back.
                 listView1.Items.Clear();
-                RenderListView(listView1, ll.Pop());
+                RenderListView(listView1, previousPages.Pop());
             }
         }
     
@@ -419,12 +419,12 @@ namespace baidu
         public void GetWebList(string url)
         {
             CQ doc = CQ.CreateDocument(Request.get(url));
-            CQ ress = doc.Find("#content_left [class*='result']");
-            List<ListViewItem> lics = new List<ListViewItem>();
-            foreach (IDomObject res in ress)
+            CQ results = doc.Find("#content_left [class*='result']");
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (IDomObject result in results)
             {
-                CQ titles = res.Cq().Find(".t");
-                CQ abstracts = res.Cq().Find(".c-abstract");
+                CQ titles = result.Cq().Find(".t");
+                CQ abstracts = result.Cq().Find(".c-abstract");
                 // Only the first .t element and its first link are used. A result with no .t is
                 // skipped, and a missing abstract becomes an empty string.
                 if (titles[0] != null)
@@ -434,7 +434,7 @@ namespace baidu
                     lvi.Text = links[0].InnerText;
                     lvi.Tag = links[0].GetAttribute("href");
                     lvi.SubItems.Add(abstracts[0] == null ? "" : abstracts[0].InnerText);
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
             }
             //翻页
@@ -443,9 +443,9 @@ namespace baidu
                 ListViewItem lvi = new ListViewItem();
                 lvi.Text = pager.InnerText;
                 lvi.Tag = string.Format("http://www.baidu.com{0}", pager.GetAttribute("href"));
-                lics.Add(lvi);
+                items.Add(lvi);
             }
-            RenderListView(listView1, lics.ToArray());
+            RenderListView(listView1, items.ToArray());
         }
         /// <summary>
         /// 百度-百科列表
@@ -454,29 +454,29 @@ namespace baidu
         {
             string html = Request.get(url);
             CQ doc = CQ.CreateDocument(html);
-            CQ ress = doc.Find(".search-list dd");
-            List<ListViewItem> lics = new List<ListViewItem>();
-            foreach (IDomObject res in ress)
+            CQ results = doc.Find(".search-list dd");
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (IDomObject result in results)
             {
-                CQ links = res.Cq().Find("a");
-                CQ abstracts = res.Cq().Find("p");
+                CQ links = result.Cq().Find("a");
+                CQ abstracts = result.Cq().Find("p");
                 if (links[0] != null)
                 {
                     ListViewItem lvi = new ListViewItem();
                     lvi.Text = links[0].InnerText.Replace("_百度百科", "");
                     lvi.Tag = links[0].GetAttribute("href");
                     lvi.SubItems.Add(abstracts[0] == null ? "" : abstracts[0].InnerText);
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
             }
             //翻页
-            Regex r1 = new Regex("\"total\":(?<total>[0-9]+),\"pn\":(?<pn>[0-9]+),\"rn\":(?<rn>[0-9]+),\"list\"");
-            Match m1 = r1.Match(html);
-            if (m1.Success && m1.Groups.Count > 0)
+            Regex paging = new Regex("\"total\":(?<total>[0-9]+),\"pn\":(?<pn>[0-9]+),\"rn\":(?<rn>[0-9]+),\"list\"");
+            Match match = paging.Match(html);
+            if (match.Success && match.Groups.Count > 0)
             {
-                double total = double.Parse(m1.Groups[1].Value);
-                double pn = double.Parse(m1.Groups[2].Value); //当前起始位置
-                double rn = double.Parse(m1.Groups[3].Value); //当前页数量
+                double total = double.Parse(match.Groups[1].Value);
+                double pn = double.Parse(match.Groups[2].Value); //当前起始位置
+                double rn = double.Parse(match.Groups[3].Value); //当前页数量
                 // Example: with total=130, pn=80, rn=40, the previous row asks for pn=40 and the
                 // next row asks for pn=120, because 120 < 130.
                 if (total > rn)
@@ -489,18 +489,18 @@ namespace baidu
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = "上一页";
                         lvi.Tag = string.Format("http://baike.baidu.com/search?word={0}&pn={1}&rn={2}&enc=utf8", qthkmethodex.UrlEncode(word, Encoding.UTF8), pn - rn, rn);
-                        lics.Add(lvi);
+                        items.Add(lvi);
                     }
                     if (pn + rn < total)
                     { //下一页
                         ListViewItem lvi = new ListViewItem();
                         lvi.Text = "下一页";
                         lvi.Tag = string.Format("http://baike.baidu.com/search?word={0}&pn={1}&rn={2}&enc=utf8", qthkmethodex.UrlEncode(word, Encoding.UTF8), pn + rn, rn);
-                        lics.Add(lvi);
+                        items.Add(lvi);
                     }
                 }
             }
-            RenderListView(listView1, lics.ToArray());
+            RenderListView(listView1, items.ToArray());
         }
         /// <summary>
         /// 百度-百科内容
@@ -534,12 +534,12 @@ namespace baidu
                 Cookies = Request.GetCookie("http://jingyan.baidu.com/");
             }
             CQ doc = CQ.CreateDocument(Request.get(url, "utf-8", Cookies));
-            CQ ress = doc.Find("#search-list dl");
-            List<ListViewItem> lics = new List<ListViewItem>();
-            foreach (IDomObject res in ress)
+            CQ results = doc.Find("#search-list dl");
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (IDomObject result in results)
             {
-                CQ links = res.Cq().Find("a");
-                CQ abstracts = res.Cq().Find(".abstract");
+                CQ links = result.Cq().Find("a");
+                CQ abstracts = result.Cq().Find(".abstract");
                 if (links[0] != null)
                 {
                     ListViewItem lvi = new ListViewItem();
@@ -547,7 +547,7 @@ namespace baidu
                     // Result and pager hrefs are relative, so the 经验 host is prefixed.
                     lvi.Tag = string.Format("http://jingyan.baidu.com{0}", links[0].GetAttribute("href"));
                     lvi.SubItems.Add(abstracts[0] == null ? "" : abstracts[0].InnerText);
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
             }
             //翻页
@@ -556,9 +556,9 @@ namespace baidu
                 ListViewItem lvi = new ListViewItem();
                 lvi.Text = pager.InnerText;
                 lvi.Tag = string.Format("http://jingyan.baidu.com{0}", pager.GetAttribute("href"));
-                lics.Add(lvi);
+                items.Add(lvi);
             }
-            RenderListView(listView1, lics.ToArray());
+            RenderListView(listView1, items.ToArray());
         }
 
         /// <summary>
@@ -590,19 +590,19 @@ namespace baidu
         {
             // This site is fetched and decoded as GBK, not UTF-8.
             CQ doc = CQ.CreateDocument(Request.get(url, "gbk"));
-            CQ ress = doc.Find("#wgt-list dl");
-            List<ListViewItem> lics = new List<ListViewItem>();
-            foreach (IDomObject res in ress)
+            CQ results = doc.Find("#wgt-list dl");
+            List<ListViewItem> items = new List<ListViewItem>();
+            foreach (IDomObject result in results)
             {
-                CQ links = res.Cq().Find("a");
-                CQ abstracts = res.Cq().Find("dd");
+                CQ links = result.Cq().Find("a");
+                CQ abstracts = result.Cq().Find("dd");
                 if (links[0] != null)
                 {
                     ListViewItem lvi = new ListViewItem();
                     lvi.Text = links[0].InnerText;
                     lvi.Tag = links[0].GetAttribute("href");
                     lvi.SubItems.Add(abstracts[0] == null ? "" : abstracts[0].InnerText);
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
             }
             //翻页
@@ -611,9 +611,9 @@ namespace baidu
                 ListViewItem lvi = new ListViewItem();
                 lvi.Text = pager.InnerText;
                 lvi.Tag = string.Format("http://zhidao.baidu.com{0}", pager.GetAttribute("href"));
-                lics.Add(lvi);
+                items.Add(lvi);
             }
-            RenderListView(listView1, lics.ToArray());
+            RenderListView(listView1, items.ToArray());
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace baidu
             {
                 videojson vdoc = CsQuery.Utility.JSON.ParseJSON<videojson>(json);
 
-                List<ListViewItem> lics = new List<ListViewItem>();
+                List<ListViewItem> items = new List<ListViewItem>();
 
                 foreach (Datum datum in vdoc.data)
                 {
@@ -665,7 +665,7 @@ namespace baidu
                         datum.@abstract.Replace("<font color=#c60a00>", "").Replace("</font>", ""),
                         datum.srcShortUrlExt,
                         datum.duration_hour));
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
                 double pn = double.Parse(vdoc.pn);
                 // Fixed at 40 to match rn=40 in the request URLs.
@@ -680,7 +680,7 @@ namespace baidu
                     lvi.Tag = string.Format("http://v.baidu.com/v?fid=1640&word={0}&rn=40&ct=905969664&ie=utf-8&du=0&pd=0&sc=0&pn={1}&order=0&db=0",
                         vdoc.queryEnc,
                         pn - rn);
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
                 if (pn + rn < total)
                 { //下一页
@@ -689,10 +689,10 @@ namespace baidu
                     lvi.Tag = string.Format("http://v.baidu.com/v?fid=1640&word={0}&rn=40&ct=905969664&ie=utf-8&du=0&pd=0&sc=0&pn={1}&order=0&db=0",
                         vdoc.queryEnc,
                         pn + rn);
-                    lics.Add(lvi);
+                    items.Add(lvi);
                 }
 
-                RenderListView(listView1, lics.ToArray());
+                RenderListView(listView1, items.ToArray());
             }
             catch (Exception)
             {
