@@ -65,7 +65,7 @@ namespace clock
             _hour = Configuration.Countdownhour;
             _minute = Configuration.Countdownminute;
             _second = 0;
-            _thread = new Thread(CDN);
+            _thread = new Thread(Run);
             _thread.IsBackground = true;
             _state = true;
             _thread.Start();
@@ -81,7 +81,7 @@ namespace clock
             _thread.Abort();
         }
 
-        private static void CDN()
+        private static void Run()
         {
             int n = 0;
             while (_state)

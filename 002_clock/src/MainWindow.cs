@@ -164,7 +164,7 @@ namespace clock
             _addinclass.hostFunction.Invoke(100,0,null,out outPut);
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void exitMenu_Click(object sender, EventArgs e)
         {
             Addinclass.SpeakInsert("时钟关闭",false);
             this.Close();
@@ -203,8 +203,8 @@ namespace clock
 
         private void stopwatchMenu_Click(object sender, EventArgs e)
         {
-            StopwatchWindow _sw = new StopwatchWindow();
-            _sw.Show();
+            StopwatchWindow stopwatch = new StopwatchWindow();
+            stopwatch.Show();
         }
 
         private void addTalkingWatchLabel_Click(object sender, EventArgs e)
@@ -454,7 +454,7 @@ namespace clock
             this.exitMenu.Name = "exitMenu";
             this.exitMenu.Size = new Size(222, 28);
             this.exitMenu.Text = "退出(&E)";
-            this.exitMenu.Click += new EventHandler(this.toolStripMenuItem1_Click);
+            this.exitMenu.Click += new EventHandler(this.exitMenu_Click);
             // 
             // MainWindow
             // 

@@ -107,12 +107,12 @@ namespace clock
 
             for (int i = 0; i < m; i++)
             {
-                int inital;
+                int initial;
                 if (m == 12)
-                    inital = 1;
+                    initial = 1;
                 else
-                    inital = Earliest.Month;
-                monthComboBox.Items.Add(i + inital);
+                    initial = Earliest.Month;
+                monthComboBox.Items.Add(i + initial);
             }
             monthComboBox.SelectedIndex = 0;
         }
@@ -121,30 +121,30 @@ namespace clock
         {
             dayComboBox.Items.Clear();
 
-            // y is the length of the chosen month, for example 29 for February 2024.
-            int y = DateTime.DaysInMonth((int)yearNumericUpDown.Value, Int32.Parse(monthComboBox.Text));
+            // daysInMonth is the length of the chosen month, for example 29 for February 2024.
+            int daysInMonth = DateTime.DaysInMonth((int)yearNumericUpDown.Value, Int32.Parse(monthComboBox.Text));
 
             int d;
             // In the earliest month the day list starts at the earliest day. In a 30-day month on
-            // day 28, d = 3 and the list is 28, 29, 30. On day 1, d equals y and the list starts at
-            // 1 either way.
+            // day 28, d = 3 and the list is 28, 29, 30. On day 1, d equals daysInMonth and the list
+            // starts at 1 either way.
             if (yearNumericUpDown.Value == Earliest.Year)
             {
                 if (Int32.Parse(monthComboBox.Text) == Earliest.Month)
-                    d = y - Earliest.Day + 1;
+                    d = daysInMonth - Earliest.Day + 1;
                 else
-                    d = y;
+                    d = daysInMonth;
             }
-            else d = y;
+            else d = daysInMonth;
 
             for (int i = 0; i < d; i++)
             {
-                int inital;
-                if (d == y)
-                    inital = 1;
+                int initial;
+                if (d == daysInMonth)
+                    initial = 1;
                 else
-                    inital = Earliest.Day;
-                dayComboBox.Items.Add(i + inital);
+                    initial = Earliest.Day;
+                dayComboBox.Items.Add(i + initial);
             }
             dayComboBox.SelectedIndex = 0;
         }
@@ -312,8 +312,7 @@ namespace clock
 
         private void remindMusicBrowseButton_Click(object sender, EventArgs e)
         {
-            DialogResult d = openMusicFileDialog.ShowDialog();
-            if (d == DialogResult.OK) remindMusicPath.Text = openMusicFileDialog.FileName;
+            if (openMusicFileDialog.ShowDialog() == DialogResult.OK) remindMusicPath.Text = openMusicFileDialog.FileName;
         }
 
         private void programPathBrowseButton_Click(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Un4seen.Bass;
-using System.Windows;
 
 namespace clock
 {
@@ -39,7 +38,7 @@ namespace clock
 			else
 			{
 
-                List<byte> bytelist = new List<byte>();
+                List<byte> joined = new List<byte>();
                 
                 BASS_CHANNELINFO channelinfo=null;
                 for (int i = 0; i < filename.Length; i++)
@@ -53,15 +52,15 @@ namespace clock
                     }
                     channelinfo=info;
                     int len = (int)Bass.BASS_ChannelGetLength(handle);
-                    byte[] byteList = new byte[len];
-                    Bass.BASS_ChannelGetData(handle, byteList, len);
+                    byte[] data = new byte[len];
+                    Bass.BASS_ChannelGetData(handle, data, len);
                     
-                    bytelist.AddRange(byteList);
+                    joined.AddRange(data);
                     Bass.BASS_StreamFree(handle);
                 }
                 
-                int sample=Bass.BASS_SampleCreate(bytelist.Count, channelinfo.freq, channelinfo.chans, 1, BASSFlag.BASS_SAMPLE_OVER_VOL | flag);
-                Bass.BASS_SampleSetData(sample,bytelist.ToArray());
+                int sample=Bass.BASS_SampleCreate(joined.Count, channelinfo.freq, channelinfo.chans, 1, BASSFlag.BASS_SAMPLE_OVER_VOL | flag);
+                Bass.BASS_SampleSetData(sample,joined.ToArray());
                 stream =Bass.BASS_SampleGetChannel(sample, false);
                 if(async)
                 {

@@ -7,18 +7,14 @@ namespace clock
 {
     class Request
     {
-        public static string @get(string url) { return wr("GET", url, "", "utf-8"); }
-        public static string @get(string url, string EncodingBodyName) { return wr("GET", url, "", EncodingBodyName); }
-        public static string post(string url, string data) { return wr("POST", url, data, "utf-8"); }
-        public static string post(string url, string data, string EncodingBodyName) { return wr("POST", url, data, EncodingBodyName); }
+        public static string @get(string url) { return Send("GET", url, "", "utf-8"); }
+        public static string @get(string url, string EncodingBodyName) { return Send("GET", url, "", EncodingBodyName); }
+        public static string post(string url, string data) { return Send("POST", url, data, "utf-8"); }
+        public static string post(string url, string data, string EncodingBodyName) { return Send("POST", url, data, EncodingBodyName); }
 
-        private static string wr(string method, string url, string postData, string EncodingBodyName)
+        private static string Send(string method, string url, string postData, string EncodingBodyName)
         {
-            HttpWebRequest webRequest = null;
-            StreamWriter swRequestWriter = null;
-            string strResponseValue = "";
-
-            webRequest = WebRequest.Create(url) as HttpWebRequest;
+            HttpWebRequest webRequest = WebRequest.Create(url) as HttpWebRequest;
             webRequest.Method = method;
             webRequest.ServicePoint.Expect100Continue = false;
             if (method == "POST" || method == "PUT")
@@ -34,7 +30,7 @@ namespace clock
                 }
 
 
-                swRequestWriter = new StreamWriter(webRequest.GetRequestStream());
+                StreamWriter swRequestWriter = new StreamWriter(webRequest.GetRequestStream());
 
                 try
                 {
@@ -47,12 +43,9 @@ namespace clock
                 finally
                 {
                     swRequestWriter.Close();
-                    swRequestWriter = null;
                 }
             }
-            strResponseValue = WebResponseGet(webRequest, EncodingBodyName);
-            webRequest = null;
-            return strResponseValue;
+            return WebResponseGet(webRequest, EncodingBodyName);
         }
 
 

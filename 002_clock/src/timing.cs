@@ -52,10 +52,10 @@ namespace clock
 			}
 			
 			string text=System.IO.File.ReadAllText(FilePath._taskJsonFilePath, System.Text.Encoding.Default);
-			TaskJson[] arry;
+			TaskJson[] tasks;
 			try{
-				arry=Newtonsoft.Json.JsonConvert.DeserializeObject<TaskJson[]>(text);
-				items.AddRange(arry);
+				tasks=Newtonsoft.Json.JsonConvert.DeserializeObject<TaskJson[]>(text);
+				items.AddRange(tasks);
 			}catch{
                 return;
             }
@@ -101,31 +101,31 @@ namespace clock
             	Thread.Sleep(sleepTime);
 			}
         }
-       	public static void ProcessingExpiredTasks(int count)
+       	public static void ProcessingExpiredTasks(int index)
         {
-			DateTime zddt=Convert.ToDateTime(items[count].timestr);
-			switch(items[count].repeat){
+			DateTime time=Convert.ToDateTime(items[index].timestr);
+			switch(items[index].repeat){
 				case 0:
-					items.Remove(items[count]);
+					items.Remove(items[index]);
 					return;
 				case 1:
-					zddt=zddt.AddDays(1);
+					time=time.AddDays(1);
 					break;
 				case 2:
-					zddt=zddt.AddDays(7);
+					time=time.AddDays(7);
 					break;
 				case 3:
-					zddt=zddt.AddMonths(1);
+					time=time.AddMonths(1);
 					break;
 				case 4:
-					zddt=zddt.AddYears(1);
+					time=time.AddYears(1);
 					break;
 			}
-            if(items[count].notime){
-            	items[count].timestr=zddt.ToShortDateString();
+            if(items[index].notime){
+            	items[index].timestr=time.ToShortDateString();
             }
             else{
-            	items[count].timestr=zddt.ToString();
+            	items[index].timestr=time.ToString();
             }
 		}
 		static bool RunTask(TaskJson task)
@@ -196,8 +196,8 @@ namespace clock
 					MainWindow.Addinclass.SpeakInsert(task.message,false);
 					break;
 				case 2:
-					string path2=task.musicpath=="默认"?FilePath._musicFilePath:task.musicpath;
-					Player.PlayFile(path2);
+					string musicPath=task.musicpath=="默认"?FilePath._musicFilePath:task.musicpath;
+					Player.PlayFile(musicPath);
 					break;
 			}
 		}
