@@ -350,7 +350,7 @@ namespace Tests
 			Assert.Equal(new[] { "repostMenuItem", "commentMenuItem", "statusDetailMenuItem", "createFavoriteMenuItem", "userDetailMenuItem",
 				"createFriendMenuItem", "statusMenuItem", "messageMenuItem", "atMenuItem" }, OpenMenu(menu, results));
 			string mentioned = null;
-			dialog.GetAtusers += text => mentioned = text;
+			dialog.GetAtUsers += text => mentioned = text;
 			menu.Items["atMenuItem"].PerformClick();
 			Assert.Equal("@" + ((Status)results.SelectedItem).user.screen_name + " ", mentioned);
 			Assert.True(dialog.IsDisposed);
@@ -410,7 +410,7 @@ namespace Tests
 		{
 			var dialog = new SettingsDialog();
 			int interval = -1;
-			dialog.GetINterval += i => interval = i;
+			dialog.GetInterval += i => interval = i;
 			dialog.Show();
 			Ui.Until(() => Control<ComboBox>(dialog, "notifyIntervalComboBox").SelectedIndex >= 0, "shown");
 			Control<CheckBox>(dialog, "newCommentNotifyCheckBox").Checked = false;

@@ -10,7 +10,7 @@ namespace weibo
     /// </summary>
     public class AtUserDialog : Form
     {
-        public event EmotionEventHander GetAtUsers;
+        public event TextEventHandler GetAtUsers;
         public RichTextBox ComposeBox;
         private ComboBox nameComboBox;
 

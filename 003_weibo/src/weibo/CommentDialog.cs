@@ -67,21 +67,21 @@ namespace weibo
         private void toolStripButtonEmotions_Click(object sender, EventArgs e)
         {
             EmotionDialog ed = new EmotionDialog();
-            ed.tb = comment;
+            ed.ComposeBox = comment;
             ed.Show();
         }
 
         private void toolStripButtonTopics_Click(object sender, EventArgs e)
         {
             TopicDialog td = new TopicDialog();
-            td.GetTopic += getEmotions;
+            td.GetTopic += Insert;
             td.Show();
         }
 
         private void toolStripButtonAtUser_Click(object sender, EventArgs e)
         {
             AtUserDialog aud = new AtUserDialog();
-            aud.GetAtUsers += getEmotions;
+            aud.GetAtUsers += Insert;
             aud.ComposeBox = comment;
             aud.Show();
         }
@@ -91,11 +91,11 @@ namespace weibo
         /// Text resets the caret, so it is put after the inserted text. For example,
         /// "ab" with caret 1 and "#x#" gives "a#x#b" and caret 4.
         /// </summary>
-        private void getEmotions(string ems)
+        private void Insert(string text)
         {
             int start = comment.SelectionStart;
-            comment.Text = comment.Text.Insert(start, ems);
-            comment.SelectionStart = start + ems.Length;
+            comment.Text = comment.Text.Insert(start, text);
+            comment.SelectionStart = start + text.Length;
             comment.Focus();
         }
 
@@ -308,7 +308,7 @@ namespace weibo
             u = c == null ? null : c.user;
             if (u == null)
                 return;
-            getEmotions("@" + u.screen_name + " ");
+            Insert("@" + u.screen_name + " ");
         }
 
         private void userDetailMenuItem_Click(object sender, EventArgs e)

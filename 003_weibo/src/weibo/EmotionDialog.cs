@@ -5,12 +5,12 @@ using Newtonsoft.Json.Linq;
 namespace weibo
 {
     /// <summary>Hands text (a topic, an emotion, a mention) to the box that asked for it.</summary>
-    public delegate void EmotionEventHander(string text);
+    public delegate void TextEventHandler(string text);
 
-    /// <summary>Lists the API's emotion phrases; Enter writes the chosen one into tb at the caret.</summary>
+    /// <summary>Lists the API's emotion phrases; Enter writes the chosen one into ComposeBox at the caret.</summary>
     public class EmotionDialog : Form
     {
-        public RichTextBox tb;
+        public RichTextBox ComposeBox;
         private ListBox emotionListBox;
 
         public EmotionDialog()
@@ -47,12 +47,12 @@ namespace weibo
         {
             if (e.KeyCode != Keys.Enter || emotionListBox.SelectedItem == null) return;
             string phrase = (string)emotionListBox.SelectedItem;
-            int insertAt = tb.SelectionStart;
-            tb.Text = tb.Text.Insert(insertAt, phrase);
-            tb.SelectionStart = insertAt + phrase.Length;
+            int insertAt = ComposeBox.SelectionStart;
+            ComposeBox.Text = ComposeBox.Text.Insert(insertAt, phrase);
+            ComposeBox.SelectionStart = insertAt + phrase.Length;
             e.SuppressKeyPress = true;
             Close();
-            tb.Focus();
+            ComposeBox.Focus();
         }
     }
 }

@@ -36,7 +36,7 @@ namespace weibo
         public MainWindow()
         {
             InitializeComponent();
-            notifyDialog.Action += new NotifyEventHander(notifyDialog_Action);
+            notifyDialog.Action += new NotifyEventHandler(notifyDialog_Action);
         }
 
         /// <summary>Without a session the login page is shown; the rest starts once it is done.</summary>
@@ -278,7 +278,7 @@ namespace weibo
             switch (((ToolStripButton)sender).Name)
             {
                 case "toolStripButtonEmotions":
-                    new EmotionDialog() { tb = composeBox }.Show();
+                    new EmotionDialog() { ComposeBox = composeBox }.Show();
                     break;
                 case "toolStripButtonTopics":
                     TopicDialog topic = new TopicDialog();
@@ -302,7 +302,7 @@ namespace weibo
                     break;
                 case "searchMenuItem":
                     SearchDialog search = new SearchDialog();
-                    search.GetAtusers += Insert;
+                    search.GetAtUsers += Insert;
                     search.Show();
                     break;
                 case "shorturlMenuItem":
@@ -315,7 +315,7 @@ namespace weibo
                     break;
                 case "settingsMenuItem":
                     SettingsDialog settings = new SettingsDialog();
-                    settings.GetINterval += SetNotifyInterval;
+                    settings.GetInterval += SetNotifyInterval;
                     settings.Show();
                     break;
                 case "exitMenuItem":

@@ -1,52 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Threading;
 
-using weibo;
 namespace weibo
 {
     /// <summary>Raised by the notification window's buttons; action names the counter.</summary>
-    public delegate void NotifyEventHander(object sender, EventArgs e, string action);
+    public delegate void NotifyEventHandler(object sender, EventArgs e, string action);
 
     /// <purpose>微博新消息提醒框</purpose>
     public partial class NotifyDialog : Form
     {
-        /// <summary>
-        /// Holds every subscriber to Action; the accessors below change it only by a
-        /// compare-and-swap, never by a plain assignment.
-        /// </summary>
-        NotifyEventHander actionHandler;
-        public event NotifyEventHander Action
-        {
-            add
-            {
-                NotifyEventHander EventContainer = actionHandler;
-                NotifyEventHander ExpectedValue;
-                do
-                {
-                    // Lock-free add: if another thread replaced the list between the read and the
-                    // exchange, retry with the list it left.
-                    ExpectedValue = EventContainer;
-                    var NewValue = (NotifyEventHander)Delegate.Combine(ExpectedValue, value);
-                    EventContainer = System.Threading.Interlocked.CompareExchange(
-                        ref actionHandler, NewValue, ExpectedValue);
-                } while (!object.ReferenceEquals(EventContainer, ExpectedValue));
-            }
-            remove
-            {
-                NotifyEventHander EventContainer = actionHandler;
-                NotifyEventHander ExpectedValue;
-                do
-                {
-                    ExpectedValue = EventContainer;
-                    // Removing a handler that was never added leaves the list unchanged.
-                    var NewValue = (NotifyEventHander)Delegate.Remove(ExpectedValue, value);
-                    EventContainer = System.Threading.Interlocked.CompareExchange(
-                        ref actionHandler, NewValue, ExpectedValue);
-                } while (!object.ReferenceEquals(EventContainer, ExpectedValue));
-            }
-        }
+        public event NotifyEventHandler Action;
 
         public NotifyDialog()
         {
@@ -70,35 +33,35 @@ namespace weibo
         {
             // The string names which counter the main window should act on, and the label goes
             // back to a count of zero.
-            actionHandler(sender, e, "newStatus");
+            Action(sender, e, "newStatus");
             newStatusButton.Text = "新微博（0）";
             this.Hide();
         }
 
         private void newFollowerButton_Click(object sender, EventArgs e)
         {
-            actionHandler(sender, e, "newFollower");
+            Action(sender, e, "newFollower");
             newFollowerButton.Text = "新粉丝（0）";
             this.Hide();
         }
 
         private void newCommentButton_Click(object sender, EventArgs e)
         {
-            actionHandler(sender, e, "newComment");
+            Action(sender, e, "newComment");
             newCommentButton.Text = "新评论（0）";
             this.Hide();
         }
 
         private void newMessageButton_Click(object sender, EventArgs e)
         {
-            actionHandler(sender, e, "newMessage");
+            Action(sender, e, "newMessage");
             newMessageButton.Text = "新私信（0）";
             this.Hide();
         }
 
         private void newMentionStatusButton_Click(object sender, EventArgs e)
         {
-            actionHandler(sender, e, "newMentionStatus");
+            Action(sender, e, "newMentionStatus");
             newMentionStatusButton.Text = "提到我的（0）";
             this.Hide();
         }

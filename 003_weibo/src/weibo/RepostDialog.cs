@@ -41,15 +41,15 @@ namespace weibo
         /// <summary>The selected repost, which the menu's actions take.</summary>
         private string _selectedwbid;
         /// <summary>
-        /// Inserts ems at the caret and moves the caret just past the inserted text. It then
+        /// Inserts text at the caret and moves the caret just past the inserted text. It then
         /// returns focus to the box. The topic and at-user dialogs both feed text
         /// through here.
         /// </summary>
-        void getEmotions(string ems)
+        void Insert(string text)
         {
             int start = status.SelectionStart;
-            status.Text = status.Text.Insert(start, ems);
-            status.SelectionStart = start + ems.Length;
+            status.Text = status.Text.Insert(start, text);
+            status.SelectionStart = start + text.Length;
             status.Focus();
         }
         public string uid = "";
@@ -83,21 +83,21 @@ namespace weibo
         private void toolStripButtonEmotions_Click(object sender, EventArgs e)
         {
             EmotionDialog d = new EmotionDialog();
-            d.tb = this.status;
+            d.ComposeBox = this.status;
             d.Show();
         }
 
         private void toolStripButtonTopics_Click(object sender, EventArgs e)
         {
             TopicDialog d = new TopicDialog();
-            d.GetTopic += getEmotions;
+            d.GetTopic += Insert;
             d.Show();
         }
 
         private void toolStripButtonAtUser_Click(object sender, EventArgs e)
         {
             AtUserDialog d = new AtUserDialog();
-            d.GetAtUsers+=getEmotions;
+            d.GetAtUsers+=Insert;
             d.ComposeBox = this.status;
             d.Show();
         }
@@ -341,23 +341,23 @@ namespace weibo
         {
             ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
             ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            ListBox tb = (ListBox)cm.SourceControl as ListBox;
-            if (tb == null) return;
+            ListBox lb = cm.SourceControl as ListBox;
+            if (lb == null) return;
             User u = null;
-            Status s = tb.SelectedItem as Status;
+            Status s = lb.SelectedItem as Status;
             u = s == null ? null : s.user;
             if (u == null) return;
-            getEmotions("@" + u.screen_name + " ");
+            Insert("@" + u.screen_name + " ");
         }
 
         private void userDetailMenuItem_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
             ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            ListBox tb = (ListBox)cm.SourceControl as ListBox;
-            if (tb == null) return;
+            ListBox lb = cm.SourceControl as ListBox;
+            if (lb == null) return;
             User u = null;
-            Status s = tb.SelectedItem as Status;
+            Status s = lb.SelectedItem as Status;
             u = s == null ? null : s.user;
             WeiboClient.showUserDetailDialog(u);
         }
@@ -366,9 +366,9 @@ namespace weibo
         {
             ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
             ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            ListBox tb = (ListBox)cm.SourceControl as ListBox;
-            if (tb == null) return;
-            Status s = tb.SelectedItem as Status;
+            ListBox lb = cm.SourceControl as ListBox;
+            if (lb == null) return;
+            Status s = lb.SelectedItem as Status;
             WeiboClient.showStatusDetailDialog(s);
         }
 

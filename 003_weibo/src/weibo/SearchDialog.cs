@@ -40,7 +40,7 @@ namespace weibo{
 		/// <summary>
 		/// Raised with the mention text when "给TA发微博" is chosen.
 		/// </summary>
-		public event EmotionEventHander GetAtusers;
+		public event TextEventHandler GetAtUsers;
 		
 		/// <summary>
 		/// Escape closes the dialog whichever control has focus.
@@ -324,7 +324,7 @@ namespace weibo{
 			
 			// Sends "@name " with a trailing space, e.g. "@abc ", to the subscriber, then closes
 			// the dialog.
-			GetAtusers("@" + uuu.screen_name + " ");
+			GetAtUsers("@" + uuu.screen_name + " ");
 			this.Close();
 		}
 		void userDetailMenuItem_Click(object sender, EventArgs e){

@@ -25,11 +25,11 @@ namespace weibo
         /// Text resets the selection. With the caret at 5 and a 5-character insert, the caret ends
         /// at 10.
         /// </summary>
-        private void getEmotions(string ems)
+        private void Insert(string text)
         {
             int start = contentRichTextBox.SelectionStart;
-            contentRichTextBox.Text = contentRichTextBox.Text.Insert(start, ems);
-            contentRichTextBox.SelectionStart = start + ems.Length;
+            contentRichTextBox.Text = contentRichTextBox.Text.Insert(start, text);
+            contentRichTextBox.SelectionStart = start + text.Length;
             contentRichTextBox.Focus();
         }
 
@@ -160,22 +160,22 @@ namespace weibo
         {
             EmotionDialog ed = new EmotionDialog();
             // The emotion dialog writes straight into the box; topics and mentions come back
-            // through getEmotions.
-            ed.tb = contentRichTextBox;
+            // through Insert.
+            ed.ComposeBox = contentRichTextBox;
             ed.Show();
         }
 
         private void toolStripButtonTopics_Click(object sender, System.EventArgs e)
         {
             TopicDialog td = new TopicDialog();
-            td.GetTopic += new EmotionEventHander(getEmotions);
+            td.GetTopic += new TextEventHandler(Insert);
             td.Show();
         }
 
         private void toolStripButtonAtUser_Click(object sender, System.EventArgs e)
         {
             AtUserDialog au = new AtUserDialog();
-            au.GetAtUsers += new EmotionEventHander(getEmotions);
+            au.GetAtUsers += new TextEventHandler(Insert);
             au.ComposeBox = contentRichTextBox;
             au.Show();
         }

@@ -6,16 +6,16 @@ namespace weibo
     /// <summary>
     /// 将设置发送回主窗口的委托
     /// </summary>
-    /// <param name="length">设置的内容</param>
+    /// <param name="index">设置的内容</param>
     
-    public delegate void SettingsEventHander(int length);
+    public delegate void SettingsEventHandler(int index);
     public partial class SettingsDialog : Form
     {
         /// <summary>
         /// Raised on OK with the interval combo's index, not a time; the handler maps the index to
         /// a period.
         /// </summary>
-        public event SettingsEventHander GetINterval;
+        public event SettingsEventHandler GetInterval;
         public SettingsDialog()
         {
             InitializeComponent();
@@ -37,7 +37,7 @@ namespace weibo
             Properties.Settings.Default.Save();
             // Settings are saved first, so the chosen interval persists before the main window
             // reacts.
-            GetINterval(this.notifyIntervalComboBox.SelectedIndex);
+            GetInterval(this.notifyIntervalComboBox.SelectedIndex);
             this.Close();
         }
 

@@ -5,12 +5,7 @@ namespace weibo
 {
     public partial class ShorturlDialog : Form
     {
-        private EmotionEventHander _getShorturl;
-        public event EmotionEventHander GetShorturl
-        {
-            add { _getShorturl += value; }
-            remove { _getShorturl -= value; }
-        }
+        public event TextEventHandler GetShorturl;
 
         public ShorturlDialog()
         {
@@ -58,7 +53,7 @@ namespace weibo
         private void convertTowbcontentButton_Click(object sender, System.EventArgs e)
         {
             ShorturlConvert();
-            _getShorturl(rs.Text);
+            GetShorturl(rs.Text);
         }
 
         private void url_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

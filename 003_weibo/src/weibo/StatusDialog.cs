@@ -374,17 +374,17 @@ namespace weibo
             {
                 case "toolStripButtonEmotions":
                     EmotionDialog ed = new EmotionDialog();
-                    ed.tb = this.wbcontent;
+                    ed.ComposeBox = this.wbcontent;
                     ed.Show();
                     break;
                 case "toolStripButtonTopics":
                     TopicDialog td = new TopicDialog();
-                    td.GetTopic += new EmotionEventHander(getEmotions);
+                    td.GetTopic += new TextEventHandler(Insert);
                     td.Show();
                     break;
                 case "toolStripButtonAtUser":
                     AtUserDialog au = new AtUserDialog();
-                    au.GetAtUsers += new EmotionEventHander(getEmotions);
+                    au.GetAtUsers += new TextEventHandler(Insert);
                     au.ComposeBox = this.wbcontent;
                     au.Show();
                     break;
@@ -394,11 +394,11 @@ namespace weibo
         /// Saves the caret before replacing Text, because assigning Text resets the selection. With
         /// the caret at 5 and a 5-character insert, the caret ends at 10.
         /// </summary>
-        private void getEmotions(string ems) 
+        private void Insert(string text) 
         { 
             int insertAt = this.wbcontent.SelectionStart;
-            this.wbcontent.Text = this.wbcontent.Text.Insert(insertAt, ems);
-            this.wbcontent.SelectionStart = insertAt + ems.Length;
+            this.wbcontent.Text = this.wbcontent.Text.Insert(insertAt, text);
+            this.wbcontent.SelectionStart = insertAt + text.Length;
             this.wbcontent.Focus();
         }
     }

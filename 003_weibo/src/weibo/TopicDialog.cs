@@ -6,7 +6,7 @@ namespace weibo
     /// <summary>Asks for a topic; Enter hands it on as "#topic#".</summary>
     public class TopicDialog : Form
     {
-        public event EmotionEventHander GetTopic;
+        public event TextEventHandler GetTopic;
         private TextBox topicTextBox;
 
         public TopicDialog()
