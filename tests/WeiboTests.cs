@@ -162,7 +162,7 @@ namespace Tests
 			WeiboClient.showCommentDialog(list);
 			dialog = Ui.OpenForm<CommentDialog>();
 			var comments = Control<ListBox>(dialog, "commentListBox");
-			Ui.Call(dialog, "listBox1_Enter", comments, EventArgs.Empty);
+			Ui.Call(dialog, "commentListBox_Enter", comments, EventArgs.Empty);
 			WaitPage(comments, 1);
 			Assert.StartsWith("读屏用户： " + text, comments.Items[0].ToString());
 
@@ -290,7 +290,7 @@ namespace Tests
 			WeiboClient.showCommentDialog(list);
 			var comments = Ui.OpenForm<CommentDialog>();
 			var commentList = Control<ListBox>(comments, "commentListBox");
-			Ui.Call(comments, "listBox1_Enter", commentList, EventArgs.Empty);
+			Ui.Call(comments, "commentListBox_Enter", commentList, EventArgs.Empty);
 			WaitPage(commentList, 1);
 			Select(commentList, i => i.ToString().StartsWith("小红"));
 			Func<bool> follows = () => { lock (Microblog.Data) { return Microblog.Data.follows.Any(f => f.from == 1001 && f.to == 1003); } };
@@ -365,10 +365,10 @@ namespace Tests
 			dialog.Show();
 			Control<TextBox>(dialog, "url").Text = "http://www.example.com/keys";
 			Key(dialog, "url_KeyDown", null, Keys.Return);
-			Assert.Equal("http://t.cn/R100000", Control<TextBox>(dialog, "rs").Text);
+			Assert.Equal("http://t.cn/R100000", Control<TextBox>(dialog, "shortUrlTextBox").Text);
 			Control<TextBox>(dialog, "url").Text = "http://www.example.com/" + Guid.NewGuid();
 			Ui.Call(dialog, "convertToClipboardButton_Click", null, EventArgs.Empty);
-			string copied = Control<TextBox>(dialog, "rs").Text;
+			string copied = Control<TextBox>(dialog, "shortUrlTextBox").Text;
 			Assert.Matches(@"^http://t\.cn/R\d{6}$", copied);
 			Assert.Equal(copied, Clipboard.GetText());
 			Control<TextBox>(dialog, "url").Text = "http://www.example.com/read";

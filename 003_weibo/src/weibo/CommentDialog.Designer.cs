@@ -65,7 +65,7 @@ namespace weibo
             this.commentListBox.Size = new System.Drawing.Size(663, 388);
             this.commentListBox.TabIndex = 5;
             this.commentListBox.SelectedIndexChanged += new System.EventHandler(this.commentListBox_SelectedIndexChanged);
-            this.commentListBox.Enter += new System.EventHandler(this.listBox1_Enter);
+            this.commentListBox.Enter += new System.EventHandler(this.commentListBox_Enter);
             this.commentListBox.KeyDown += new System.Windows.Forms.KeyEventHandler(this.commentListBox_KeyDown);
             //
             // contextMenuStrip

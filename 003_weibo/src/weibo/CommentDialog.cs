@@ -16,26 +16,26 @@ namespace weibo
         /// specially.
         /// </summary>
         public string type = "create";
-        private string v;
-        private string w;
-        private string x;
-        private string y;
+        private string _wbid;
+        private string _cid;
+        private string _uid;
+        private string _username;
 
         public string wbid {
-            get { return v; }
-            set { v = value; }
+            get { return _wbid; }
+            set { _wbid = value; }
         }
         public string cid {
-            get { return w; }
-            set { w = value; }
+            get { return _cid; }
+            set { _cid = value; }
         }
         public string uid {
-            get { return x; }
-            set { x = value; }
+            get { return _uid; }
+            set { _uid = value; }
         }
         public string username {
-            get { return y; }
-            set { y = value; }
+            get { return _username; }
+            set { _username = value; }
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace weibo
         /// Comments load only the first time the list is entered while empty. BeginInvoke runs the
         /// load on a thread-pool thread, requesting target "show", page 1 of the post wbid.
         /// </summary>
-        private void listBox1_Enter(object sender, EventArgs e)
+        private void commentListBox_Enter(object sender, EventArgs e)
         {
             if (commentListBox.Items.Count > 0)
                 return;
@@ -159,7 +159,7 @@ namespace weibo
                 if (repostCheckBox.Checked)
                 {
                     p_data = "access_token=" + config.access_token + "&status=" + Uri.EscapeDataString(comment.Text.Trim()) + "&id=" + wbid + "&is_comment=0";
-                    string result3 = HttpHelper.post("https://api.weibo.com/2/statuses/repost.json", p_data);
+                    HttpHelper.post("https://api.weibo.com/2/statuses/repost.json", p_data);
                 }
                 
                 comment.Text = "";
@@ -303,9 +303,8 @@ namespace weibo
             ListBox lb = cms.SourceControl as ListBox;
             if (lb == null)
                 return;
-            User u = null;
             Comment c = lb.SelectedItem as Comment;
-            u = c == null ? null : c.user;
+            User u = c == null ? null : c.user;
             if (u == null)
                 return;
             Insert("@" + u.screen_name + " ");
@@ -318,9 +317,8 @@ namespace weibo
             ListBox lb = cms.SourceControl as ListBox;
             if (lb == null)
                 return;
-            User u = null;
             Comment c = lb.SelectedItem as Comment;
-            u = c.user == null ? null : c.user;
+            User u = c.user;
             WeiboClient.showUserDetailDialog(u);
         }
 
@@ -350,10 +348,10 @@ namespace weibo
         /// </summary>
         private void comment_TextChanged(object sender, EventArgs e)
         {
-            bool spaceCheck = true;
-            string length = WeiboClient.GetContentLength(comment.Text, out spaceCheck);
+            bool canPublish;
+            string length = WeiboClient.GetContentLength(comment.Text, out canPublish);
             comment.AccessibleName = length;
-            publishButton.Enabled = spaceCheck;
+            publishButton.Enabled = canPublish;
         }
 
         /// <summary>

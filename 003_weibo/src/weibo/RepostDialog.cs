@@ -219,9 +219,7 @@ namespace weibo
         private void initRepostListBoxContextMenu(ListBox lb)
         {
             contextMenuStrip.Items.Clear();
-            Status st = null;
-            
-            st = lb.SelectedItem as Status;
+            Status st = lb.SelectedItem as Status;
             if (st == null) return;
             {
                 // The favorite, follow and delete items act on the selected repost; publishing and
@@ -292,18 +290,18 @@ namespace weibo
 
         private void repostMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
+            ToolStripMenuItem tsi = (sender as ToolStripMenuItem);
             // The menu is attached to repostListBox, so SourceControl is that list when the menu
             // opens from it.
-            ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            WeiboClient.showRepostDialog((ListBox)cm.SourceControl);
+            ContextMenuStrip cms = tsi.Owner as ContextMenuStrip;
+            WeiboClient.showRepostDialog((ListBox)cms.SourceControl);
         }
 
         private void commentMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
-            ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            WeiboClient.showCommentDialog((ListBox)cm.SourceControl);
+            ToolStripMenuItem tsi = (sender as ToolStripMenuItem);
+            ContextMenuStrip cms = tsi.Owner as ContextMenuStrip;
+            WeiboClient.showCommentDialog((ListBox)cms.SourceControl);
         }
 
         private void createFavoriteMenuItem_Click(object sender, EventArgs e)
@@ -339,34 +337,32 @@ namespace weibo
 
         private void atMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
-            ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            ListBox lb = cm.SourceControl as ListBox;
+            ToolStripMenuItem tsi = (sender as ToolStripMenuItem);
+            ContextMenuStrip cms = tsi.Owner as ContextMenuStrip;
+            ListBox lb = cms.SourceControl as ListBox;
             if (lb == null) return;
-            User u = null;
             Status s = lb.SelectedItem as Status;
-            u = s == null ? null : s.user;
+            User u = s == null ? null : s.user;
             if (u == null) return;
             Insert("@" + u.screen_name + " ");
         }
 
         private void userDetailMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
-            ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            ListBox lb = cm.SourceControl as ListBox;
+            ToolStripMenuItem tsi = (sender as ToolStripMenuItem);
+            ContextMenuStrip cms = tsi.Owner as ContextMenuStrip;
+            ListBox lb = cms.SourceControl as ListBox;
             if (lb == null) return;
-            User u = null;
             Status s = lb.SelectedItem as Status;
-            u = s == null ? null : s.user;
+            User u = s == null ? null : s.user;
             WeiboClient.showUserDetailDialog(u);
         }
 
         private void statusDetailMenuItem_Click(object sender, EventArgs e)
         {
-            ToolStripMenuItem t_s = (sender as ToolStripMenuItem);
-            ContextMenuStrip cm = t_s.Owner as ContextMenuStrip;
-            ListBox lb = cm.SourceControl as ListBox;
+            ToolStripMenuItem tsi = (sender as ToolStripMenuItem);
+            ContextMenuStrip cms = tsi.Owner as ContextMenuStrip;
+            ListBox lb = cms.SourceControl as ListBox;
             if (lb == null) return;
             Status s = lb.SelectedItem as Status;
             WeiboClient.showStatusDetailDialog(s);
@@ -386,13 +382,13 @@ namespace weibo
 
         private void status_TextChanged(object sender, EventArgs e)
         {
-            bool over=true;
-            // Publish is enabled exactly when GetContentLength sets over to true. Its returned
+            bool canPublish;
+            // Publish is enabled exactly when GetContentLength sets canPublish to true. Its returned
             // text becomes the box's AccessibleName, so accessibility tools announce it with the
             // box.
-            string l = WeiboClient.GetContentLength(status.Text, out over);
-            status.AccessibleName = l;
-            if (over)
+            string length = WeiboClient.GetContentLength(status.Text, out canPublish);
+            status.AccessibleName = length;
+            if (canPublish)
             {
                 publishButton.Enabled = true;
             }

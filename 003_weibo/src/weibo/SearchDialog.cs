@@ -84,13 +84,12 @@ namespace weibo{
 		/// once the find page has loaded.
 		/// </summary>
 		private void searchUser(){
-			HtmlElementCollection page = webBrowser1.Document.GetElementsByTagName("input");
-			if(page.Count > 0){
-				HtmlElement je = null;
-				HtmlElement jb = page[0];
-				jb.SetAttribute("value", keyword.Text);
-				je = page[2];
-				je.InvokeMember("click");
+			HtmlElementCollection inputs = webBrowser1.Document.GetElementsByTagName("input");
+			if(inputs.Count > 0){
+				HtmlElement keywordInput = inputs[0];
+				keywordInput.SetAttribute("value", keyword.Text);
+				HtmlElement searchInput = inputs[2];
+				searchInput.InvokeMember("click");
 			}
 		}
 		
@@ -100,14 +99,14 @@ namespace weibo{
 		/// </summary>
 		private void searchTopic(long page){
 			ResultListBox.Items.Clear();
-			string s3 = HttpHelper.get("https://api.weibo.com/2/search/topics.json?access_token=" + config.access_token + "&q=" + Uri.EscapeDataString(keyword.Text.Trim())
+			string json = HttpHelper.get("https://api.weibo.com/2/search/topics.json?access_token=" + config.access_token + "&q=" + Uri.EscapeDataString(keyword.Text.Trim())
 								+ "&count=50&page=" + page);
-			if(s3 == "")
+			if(json == "")
 				return;
 			
-			wbstatuses ws = JsonConvert.DeserializeObject<wbstatuses>(s3);
-			if(ws.statuses != null){
-				ResultListBox.Items.AddRange(ws.statuses);
+			wbstatuses result = JsonConvert.DeserializeObject<wbstatuses>(json);
+			if(result.statuses != null){
+				ResultListBox.Items.AddRange(result.statuses);
 			}
 			if(ResultListBox.Items.Count > 0){
 				ResultListBox.Select();
@@ -128,38 +127,38 @@ namespace weibo{
 		void ResultListBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			contextMenuStrip.Items.Clear();
-			User uselected = ResultListBox.SelectedItem as User;
-			if(uselected != null){
-				if(!uselected.following)
+			User selectedUser = ResultListBox.SelectedItem as User;
+			if(selectedUser != null){
+				if(!selectedUser.following)
 					contextMenuStrip.Items.Add(createFriendMenuItem);
-				if(uselected.following)
+				if(selectedUser.following)
 					contextMenuStrip.Items.Add(destroyFriendMenuItem);
-				userDetailMenuItem.Text = string.Format("查看{0} 的资料(&U)", uselected.screen_name);
+				userDetailMenuItem.Text = string.Format("查看{0} 的资料(&U)", selectedUser.screen_name);
 				contextMenuStrip.Items.Add(userDetailMenuItem);
 				contextMenuStrip.Items.Add(atMenuItem);
 				contextMenuStrip.Items.Add(statusMenuItem);
 				// The uid, username and wbid fields keep the last selected item's ids. The friend,
 				// favorite and status handlers read these fields instead of the list.
-				uid = uselected.idstr;
-				username = uselected.screen_name;
+				uid = selectedUser.idstr;
+				username = selectedUser.screen_name;
 			}else{
-				Status sselected = ResultListBox.SelectedItem as Status;
-				if(sselected == null)
+				Status selectedStatus = ResultListBox.SelectedItem as Status;
+				if(selectedStatus == null)
 					return;
 				
 				contextMenuStrip.Items.Add(repostMenuItem);
 				contextMenuStrip.Items.Add(commentMenuItem);
 				contextMenuStrip.Items.Add(statusDetailMenuItem);
-				if(sselected.favorited){
+				if(selectedStatus.favorited){
 					contextMenuStrip.Items.Add(destroyFavoriteMenuItem);
 				}else{
 					contextMenuStrip.Items.Add(createFavoriteMenuItem);
 				}
-				wbid = sselected.idstr;
-				if(sselected.user != null){
-					userDetailMenuItem.Text = string.Format("查看{0} 的资料(&U)", sselected.user.screen_name);
+				wbid = selectedStatus.idstr;
+				if(selectedStatus.user != null){
+					userDetailMenuItem.Text = string.Format("查看{0} 的资料(&U)", selectedStatus.user.screen_name);
 					contextMenuStrip.Items.Add(userDetailMenuItem);
-					if(sselected.user.following){
+					if(selectedStatus.user.following){
 						contextMenuStrip.Items.Add(destroyFriendMenuItem);
 					}else{
 						contextMenuStrip.Items.Add(createFriendMenuItem);
@@ -167,8 +166,8 @@ namespace weibo{
 					contextMenuStrip.Items.Add(statusMenuItem);
 					contextMenuStrip.Items.Add(messageMenuItem);
 					contextMenuStrip.Items.Add(atMenuItem);
-					uid = sselected.user.idstr;
-					username = sselected.user.screen_name;
+					uid = selectedStatus.user.idstr;
+					username = selectedStatus.user.screen_name;
 				}
 			}
 		}
@@ -180,27 +179,25 @@ namespace weibo{
 		{
 			
 			if(webBrowser1.ReadyState == WebBrowserReadyState.Complete){
-				HtmlElementCollection res1 = webBrowser1.Document.Body.GetElementsByTagName("table");
-				List<User> res = new List<User>();
+				HtmlElementCollection tables = webBrowser1.Document.Body.GetElementsByTagName("table");
+				List<User> users = new List<User>();
 				
 				// Every table with links becomes one User. The second link holds the name, the id
 				// is the digits after "sinaimg.cn/" in the avatar URL, and the location is the
 				// text between the follower count and the next <BR.
-				foreach (HtmlElement item in res1) {
+				foreach (HtmlElement item in tables) {
 					try
 					{
 						HtmlElementCollection links = item.GetElementsByTagName("a");
 						if(links.Count > 0){
 							User u = new User();
 							u.screen_name = links[1].GetAttribute("innerText");
-							Regex reg = new Regex(@"sinaimg\.cn/(\d+)");
-							Match m = reg.Match(item.InnerHtml);
+							Regex avatar = new Regex(@"sinaimg\.cn/(\d+)");
+							Match m = avatar.Match(item.InnerHtml);
 							u.idstr = m.Groups[1].Value;
 							
-							Regex reg1 = new Regex("粉丝\\d+人&nbsp;(.*?)<BR");
-							Match m1 = reg1.Match(item.InnerHtml);
-							string loc = m1.Groups[1].Value;
-							u.location = loc;
+							Regex location = new Regex("粉丝\\d+人&nbsp;(.*?)<BR");
+							u.location = location.Match(item.InnerHtml).Groups[1].Value;
 							
 							u.following = false;
 							// "相互关注" sets both flags, "也关注" sets only follow_me, and "已关注" sets
@@ -216,22 +213,22 @@ namespace weibo{
 							if(item.InnerHtml.Contains("已关注")){
 								u.following = true;
 							}
-							res.Add(u);
+							users.Add(u);
 						}
 					}catch(Exception){}
 				}
 				
 				ResultListBox.Items.Clear();
-				ResultListBox.Items.AddRange(res.ToArray());
+				ResultListBox.Items.AddRange(users.ToArray());
 				
-				if(res.Count > 0){
+				if(users.Count > 0){
 					// Pager link texts are added as plain strings after the users.
 					// ResultListBox_KeyDown later matches a selected string against these links by
 					// text.
 					HtmlElement div = webBrowser1.Document.GetElementById("pagelist");
-					HtmlElementCollection links1 = div == null ? null : div.GetElementsByTagName("a");
-					if(links1 != null)
-					foreach (HtmlElement item in links1){
+					HtmlElementCollection pageLinks = div == null ? null : div.GetElementsByTagName("a");
+					if(pageLinks != null)
+					foreach (HtmlElement item in pageLinks){
 						ResultListBox.Items.Add(item.InnerText);
 					}
 					ResultListBox.Select();
@@ -248,10 +245,10 @@ namespace weibo{
 				if(page == null)
 					return;
 				HtmlElement div = webBrowser1.Document.GetElementById("pagelist");
-				HtmlElementCollection links1 = div == null ? null : div.GetElementsByTagName("a");
-				if(links1 == null || links1.Count < 1)
+				HtmlElementCollection pageLinks = div == null ? null : div.GetElementsByTagName("a");
+				if(pageLinks == null || pageLinks.Count < 1)
 					return;
-				foreach (HtmlElement item in links1){
+				foreach (HtmlElement item in pageLinks){
 					if(item.InnerText == page){
 						item.InvokeMember("click");
 						break;
@@ -295,16 +292,15 @@ namespace weibo{
 			ListBox list = cms.SourceControl as ListBox;
 			if(list == null)
 				return;
-			User uuu = null;
 			// Reads the user from the list's current selection, not from the uid field.
-			uuu = list.SelectedItem as User;
-			if(uuu == null){
+			User user = list.SelectedItem as User;
+			if(user == null){
 				Status s = list.SelectedItem as Status;
-				uuu = s == null ? null : s.user;
+				user = s == null ? null : s.user;
 			}
-			if(uuu == null)
+			if(user == null)
 				return;
-			WeiboClient.showMessageDialog(uuu.idstr, uuu.screen_name);
+			WeiboClient.showMessageDialog(user.idstr, user.screen_name);
 		}
 		void atMenuItem_Click(object sender, EventArgs e)
 		{
@@ -313,18 +309,17 @@ namespace weibo{
 			ListBox list = cms.SourceControl as ListBox;
 			if(list == null)
 				return;
-			User uuu = null;
-			uuu = list.SelectedItem as User;
-			if(uuu == null){
+			User user = list.SelectedItem as User;
+			if(user == null){
 				Status s = list.SelectedItem as Status;
-				uuu = s == null ? null : s.user;
+				user = s == null ? null : s.user;
 			}
-			if(uuu == null)
+			if(user == null)
 				return;
 			
 			// Sends "@name " with a trailing space, e.g. "@abc ", to the subscriber, then closes
 			// the dialog.
-			GetAtUsers("@" + uuu.screen_name + " ");
+			GetAtUsers("@" + user.screen_name + " ");
 			this.Close();
 		}
 		void userDetailMenuItem_Click(object sender, EventArgs e){
@@ -334,28 +329,26 @@ namespace weibo{
 			ListBox list = cms.SourceControl as ListBox;
 			if(list == null)
 				return;
-			User uu = null;
-			
-			uu = list.SelectedItem as User;
+			User user = list.SelectedItem as User;
 			// Falls back through Status.user, Favorite.status.user and Comment.user, so the
 			// handler also works for lists holding those types.
-			if(uu == null){
+			if(user == null){
 				Status s = list.SelectedItem as Status;
-				uu = s == null ? null : s.user;
+				user = s == null ? null : s.user;
 			}
-			if(uu == null){
+			if(user == null){
 				Favorite f = list.SelectedItem as Favorite;
 				Status s = f == null ? null : f.status;
-				uu = s == null ? null : s.user == null ? null : s.user;
+				user = s == null ? null : s.user;
 			}
-			if(uu == null){
+			if(user == null){
 				Comment c = list.SelectedItem as Comment;
-				uu = c == null || c.user == null ? null : c.user;
+				user = c == null ? null : c.user;
 			}
-			if(uu == null)
+			if(user == null)
 				return;
-			new WebBrowserDialog(){Text = string.Format("{0} 的资料", uu.screen_name),			                      
-			                       WebBrowserURL = string.Format("http://weibo.cn/{0}/info", uu.idstr),
+			new WebBrowserDialog(){Text = string.Format("{0} 的资料", user.screen_name),			                      
+			                       WebBrowserURL = string.Format("http://weibo.cn/{0}/info", user.idstr),
 			                       }.Show();
 		}
 		void statusDetailMenuItem_Click(object sender, EventArgs e)

@@ -72,7 +72,7 @@ namespace weibo
             if (MessageURL != null)
             {
                 this.bridgeWebBrowser.Url = new System.Uri(MessageURL, System.UriKind.Absolute);
-                bridgeWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(bridgeWebBrowser_DocumentCompleted_1);
+                bridgeWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(bridgeWebBrowser_ChatDocumentCompleted);
             }
         }
 
@@ -119,7 +119,7 @@ namespace weibo
             }
         }
 
-        private void bridgeWebBrowser_DocumentCompleted_1(object sender, WebBrowserDocumentCompletedEventArgs e)
+        private void bridgeWebBrowser_ChatDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
             if (bridgeWebBrowser.ReadyState == WebBrowserReadyState.Complete)
             {
@@ -129,16 +129,16 @@ namespace weibo
                     return;
                 }
                 HtmlElementCollection divs = bridgeWebBrowser.Document.Body.GetElementsByTagName("div");
-                List<string> lst = new List<string>();
-                foreach (HtmlElement el in divs)
+                List<string> messages = new List<string>();
+                foreach (HtmlElement div in divs)
                 {
                     try
                     {
                         // Divs whose markup contains 转发 are taken as message entries, with that
                         // text removed.
-                        if (el.InnerHtml.Contains("转发"))
+                        if (div.InnerHtml.Contains("转发"))
                         {
-                            lst.Add(el.InnerText.Replace("转发", ""));
+                            messages.Add(div.InnerText.Replace("转发", ""));
                         }
                     }
                     catch (System.Exception)
@@ -147,9 +147,9 @@ namespace weibo
                     }
                 }
                 // The history shows the entries in reverse page order.
-                lst.Reverse();
+                messages.Reverse();
                 this.historyRichTextBox.Text = "";
-                foreach (string item in lst)
+                foreach (string item in messages)
                 {
                     this.historyRichTextBox.AppendText(item + "\r\n");
                 }

@@ -21,7 +21,7 @@ namespace weibo
             this.newFollowerNotifyCheckBox = new System.Windows.Forms.CheckBox();
             this.newCommentNotifyCheckBox = new System.Windows.Forms.CheckBox();
             this.newMessageNotifyCheckBox = new System.Windows.Forms.CheckBox();
-            this.newMentionStatusNOtifyCheckBox = new System.Windows.Forms.CheckBox();
+            this.newMentionStatusNotifyCheckBox = new System.Windows.Forms.CheckBox();
             this.notifyTypeComboBox = new System.Windows.Forms.ComboBox();
             this.notifyIntervalComboBox = new System.Windows.Forms.ComboBox();
             this.okButton = new System.Windows.Forms.Button();
@@ -102,17 +102,17 @@ namespace weibo
             this.newMessageNotifyCheckBox.Text = "新私信提醒";
             this.newMessageNotifyCheckBox.UseVisualStyleBackColor = true;
             // 
-            // newMentionStatusNOtifyCheckBox
+            // newMentionStatusNotifyCheckBox
             // 
-            this.newMentionStatusNOtifyCheckBox.AutoSize = true;
-            this.newMentionStatusNOtifyCheckBox.Checked = true;
-            this.newMentionStatusNOtifyCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.newMentionStatusNOtifyCheckBox.Location = new System.Drawing.Point(139, 34);
-            this.newMentionStatusNOtifyCheckBox.Name = "newMentionStatusNOtifyCheckBox";
-            this.newMentionStatusNOtifyCheckBox.Size = new System.Drawing.Size(96, 16);
-            this.newMentionStatusNOtifyCheckBox.TabIndex = 6;
-            this.newMentionStatusNOtifyCheckBox.Text = "提到我的提醒";
-            this.newMentionStatusNOtifyCheckBox.UseVisualStyleBackColor = true;
+            this.newMentionStatusNotifyCheckBox.AutoSize = true;
+            this.newMentionStatusNotifyCheckBox.Checked = true;
+            this.newMentionStatusNotifyCheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.newMentionStatusNotifyCheckBox.Location = new System.Drawing.Point(139, 34);
+            this.newMentionStatusNotifyCheckBox.Name = "newMentionStatusNotifyCheckBox";
+            this.newMentionStatusNotifyCheckBox.Size = new System.Drawing.Size(96, 16);
+            this.newMentionStatusNotifyCheckBox.TabIndex = 6;
+            this.newMentionStatusNotifyCheckBox.Text = "提到我的提醒";
+            this.newMentionStatusNotifyCheckBox.UseVisualStyleBackColor = true;
             // 
             // notifyTypeComboBox
             // 
@@ -178,7 +178,7 @@ namespace weibo
             this.Controls.Add(this.okButton);
             this.Controls.Add(this.notifyIntervalComboBox);
             this.Controls.Add(this.notifyTypeComboBox);
-            this.Controls.Add(this.newMentionStatusNOtifyCheckBox);
+            this.Controls.Add(this.newMentionStatusNotifyCheckBox);
             this.Controls.Add(this.newMessageNotifyCheckBox);
             this.Controls.Add(this.newCommentNotifyCheckBox);
             this.Controls.Add(this.newFollowerNotifyCheckBox);
@@ -199,7 +199,7 @@ namespace weibo
         private System.Windows.Forms.CheckBox newFollowerNotifyCheckBox;
         private System.Windows.Forms.CheckBox newCommentNotifyCheckBox;
         private System.Windows.Forms.CheckBox newMessageNotifyCheckBox;
-        private System.Windows.Forms.CheckBox newMentionStatusNOtifyCheckBox;
+        private System.Windows.Forms.CheckBox newMentionStatusNotifyCheckBox;
         private System.Windows.Forms.ComboBox notifyTypeComboBox;
         private System.Windows.Forms.ComboBox notifyIntervalComboBox;
         private System.Windows.Forms.Button okButton;

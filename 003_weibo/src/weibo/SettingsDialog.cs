@@ -26,7 +26,7 @@ namespace weibo
             Properties.Settings.Default.useLIteMOde = this.useLiteModeCheckBox.Checked;
             Properties.Settings.Default.autoNOtify = autoNotifyCheckBox.Checked;
             Properties.Settings.Default.newStatus = newStatusNotifyCheckBox.Checked;
-            Properties.Settings.Default.newMentionStatus=this.newMentionStatusNOtifyCheckBox.Checked;
+            Properties.Settings.Default.newMentionStatus=this.newMentionStatusNotifyCheckBox.Checked;
             Properties.Settings.Default.newComment = this.newCommentNotifyCheckBox.Checked;
             Properties.Settings.Default.newMessage = this.newMessageNotifyCheckBox.Checked;
             Properties.Settings.Default.newFollower = this.newFollowerNotifyCheckBox.Checked;
@@ -54,7 +54,7 @@ namespace weibo
             this.useLiteModeCheckBox.Checked = Properties.Settings.Default.useLIteMOde;
             this.autoNotifyCheckBox.Checked = Properties.Settings.Default.autoNOtify;
             this.newStatusNotifyCheckBox.Checked = Properties.Settings.Default.newStatus;
-            this.newMentionStatusNOtifyCheckBox.Checked = Properties.Settings.Default.newMentionStatus;
+            this.newMentionStatusNotifyCheckBox.Checked = Properties.Settings.Default.newMentionStatus;
             this.newCommentNotifyCheckBox.Checked = Properties.Settings.Default.newComment;
             this.newMessageNotifyCheckBox.Checked = Properties.Settings.Default.newMessage;
             this.newFollowerNotifyCheckBox.Checked = Properties.Settings.Default.newFollower;

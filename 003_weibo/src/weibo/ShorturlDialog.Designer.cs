@@ -16,7 +16,7 @@ namespace weibo
         private void InitializeComponent()
         {
             this.url = new System.Windows.Forms.TextBox();
-            this.rs = new System.Windows.Forms.TextBox();
+            this.shortUrlTextBox = new System.Windows.Forms.TextBox();
             this.convertButton = new System.Windows.Forms.Button();
             this.convertToClipboardButton = new System.Windows.Forms.Button();
             this.convertTowbcontentButton = new System.Windows.Forms.Button();
@@ -33,13 +33,13 @@ namespace weibo
             this.url.TabIndex = 0;
             this.url.KeyDown += new System.Windows.Forms.KeyEventHandler(this.url_KeyDown);
             // 
-            // rs
+            // shortUrlTextBox
             // 
-            this.rs.AccessibleName = "结果：";
-            this.rs.Location = new System.Drawing.Point(125, 33);
-            this.rs.Name = "rs";
-            this.rs.Size = new System.Drawing.Size(100, 21);
-            this.rs.TabIndex = 1;
+            this.shortUrlTextBox.AccessibleName = "结果：";
+            this.shortUrlTextBox.Location = new System.Drawing.Point(125, 33);
+            this.shortUrlTextBox.Name = "shortUrlTextBox";
+            this.shortUrlTextBox.Size = new System.Drawing.Size(100, 21);
+            this.shortUrlTextBox.TabIndex = 1;
             // 
             // convertButton
             // 
@@ -99,7 +99,7 @@ namespace weibo
             this.Controls.Add(this.convertTowbcontentButton);
             this.Controls.Add(this.convertToClipboardButton);
             this.Controls.Add(this.convertButton);
-            this.Controls.Add(this.rs);
+            this.Controls.Add(this.shortUrlTextBox);
             this.Controls.Add(this.url);
             this.Name = "ShorturlDialog";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
@@ -109,7 +109,7 @@ namespace weibo
         }
 
         private System.Windows.Forms.TextBox url;
-        private System.Windows.Forms.TextBox rs;
+        private System.Windows.Forms.TextBox shortUrlTextBox;
         private System.Windows.Forms.Button convertButton;
         private System.Windows.Forms.Button convertToClipboardButton;
         private System.Windows.Forms.Button convertTowbcontentButton;

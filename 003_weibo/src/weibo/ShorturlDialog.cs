@@ -33,27 +33,27 @@ namespace weibo
             if (json == "") return;
             wbShortUrl shortresult = JsonConvert.DeserializeObject<wbShortUrl>(json);
             // Only the first entry is read, since one long URL is sent per request.
-            rs.Text = shortresult.urls[0].url_short;
+            shortUrlTextBox.Text = shortresult.urls[0].url_short;
         }
 
         private void convertButton_Click(object sender, System.EventArgs e)
         {
             ShorturlConvert();
-            rs.Focus();
+            shortUrlTextBox.Focus();
         }
 
         private void convertToClipboardButton_Click(object sender, System.EventArgs e)
         {
             ShorturlConvert();
             // Clipboard.SetText rejects an empty string.
-            if (rs.Text != "")
-                Clipboard.SetText(rs.Text);
+            if (shortUrlTextBox.Text != "")
+                Clipboard.SetText(shortUrlTextBox.Text);
         }
 
         private void convertTowbcontentButton_Click(object sender, System.EventArgs e)
         {
             ShorturlConvert();
-            GetShorturl(rs.Text);
+            GetShorturl(shortUrlTextBox.Text);
         }
 
         private void url_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)

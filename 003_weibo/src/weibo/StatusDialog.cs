@@ -83,13 +83,13 @@ namespace weibo
 
         private void wbcontent_TextChanged(object sender, EventArgs e)
         {
-            bool canpublish=true;
+            bool canPublish;
             // Shows the length text in both the label and the accessible name, so screen readers
             // hear it as the user types.
-            string len=WeiboClient.GetContentLength(this.wbcontent.Text, out canpublish);
-            wbcontent.AccessibleName = len;
-            label1.Text = len;
-            publishButton.Enabled = canpublish;
+            string length=WeiboClient.GetContentLength(this.wbcontent.Text, out canPublish);
+            wbcontent.AccessibleName = length;
+            label1.Text = length;
+            publishButton.Enabled = canPublish;
         }
 
         private void listBox1_KeyDown(object sender, KeyEventArgs e)
@@ -109,7 +109,7 @@ namespace weibo
 
                 // Links come from the post's url_struct and from short links found in the item's
                 // text.
-                List<string> tooltips = new List<string>();
+                List<string> links = new List<string>();
                 CardGroup cg = list.SelectedItem as CardGroup;
                     if (cg != null)
                     {
@@ -117,28 +117,28 @@ namespace weibo
                             {
                                 foreach (var url in cg.mblog.url_struct)
                                 {
-                                    tooltips.Add(url.short_url);
+                                    links.Add(url.short_url);
                                 }
                             }
                        
                     }
-                string wburl = list.SelectedItem == null ? "" : list.SelectedItem.ToString();
+                string text = list.SelectedItem == null ? "" : list.SelectedItem.ToString();
                 Regex re=new Regex(@"http://t.cn/.{7}");
-                MatchCollection ms=re.Matches(wburl);
+                MatchCollection ms=re.Matches(text);
                 if (ms.Count > 0)
                 {
                     foreach (Match m in ms)
                     {
-                        tooltips.Add(m.Value);
+                        links.Add(m.Value);
                     }
                 }
                 // One link opens straight in Internet Explorer. Several go to a list dialog with
                 // the first selected. None does nothing.
-                if (tooltips.Count == 1) Process.Start("iexplore.exe", tooltips[0]);
-                if (tooltips.Count>1)
+                if (links.Count == 1) Process.Start("iexplore.exe", links[0]);
+                if (links.Count>1)
                 {
                     var form = new weibo.DetailDialog();
-                    form.listBox1.Items.AddRange(tooltips.ToArray());
+                    form.listBox1.Items.AddRange(links.ToArray());
                     form.listBox1.SetSelected(0,true);
                     form.Show();
                 }
@@ -147,10 +147,10 @@ namespace weibo
             {
                // Enter on a paging item loads that page. On any other item it opens the repost
                // dialog.
-               pagination pag= list.SelectedItem as pagination;
-                if (pag != null)
+               pagination p= list.SelectedItem as pagination;
+                if (p != null)
                 {
-                    new Action<ListBox, string, long, string>(WeiboClient.loadStatusesFromMWeibo).BeginInvoke(list, pag.target, pag.page, uid, null, null);
+                    new Action<ListBox, string, long, string>(WeiboClient.loadStatusesFromMWeibo).BeginInvoke(list, p.target, p.page, uid, null, null);
                
                     e.SuppressKeyPress = true;
                 }
@@ -200,15 +200,14 @@ namespace weibo
         }
         private void contextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            ListBox listBox = listBox1;
             // The menu is rebuilt on every opening from the designer items, so it lists only
             // actions that fit the selected post.
             contextMenuStrip.Items.Clear();
-            CardGroup cardGroup = listBox.SelectedItem as CardGroup;
+            CardGroup cardGroup = listBox1.SelectedItem as CardGroup;
             if (cardGroup == null)
             {
                 // Items that are neither card type leave the menu empty.
-                atmeCardGroup atme = listBox.SelectedItem as atmeCardGroup;
+                atmeCardGroup atme = listBox1.SelectedItem as atmeCardGroup;
                 if (atme == null)
                     return;
                 else
@@ -233,7 +232,7 @@ namespace weibo
             // therefore changes whose name a new post mentions and whose posts F5 and paging load.
             this.uid = mb.user == null || mb.user.id == null ? "" : mb.user.id.ToString();
             this.username = mb.user == null ? "" : mb.user.screen_name;
-            this.wbid = mb == null ? "" : mb.idstr;
+            this.wbid = mb.idstr;
             // Counts are shown in the label while keeping the &R access key.
             repostMenuItem.Text = "转发（" + mb.reposts_count + "），(&R)";
             contextMenuStrip.Items.Add(repostMenuItem);
@@ -273,7 +272,7 @@ namespace weibo
             if (at == null) return;
             this.uid = at.user == null || at.user.id == null ? "" : at.user.id.ToString();
             this.username = at.user == null ? "" : at.user.screen_name;
-            this.wbid = at == null ? "" : at.idstr;
+            this.wbid = at.idstr;
             repostMenuItem.Text = "转发（" + at.reposts_count + "），(&R)";
             contextMenuStrip.Items.Add(repostMenuItem);
             commentMenuItem.Text = "评论（" + at.comments_count + "），(&C)";
@@ -312,10 +311,10 @@ namespace weibo
         private void MenuItem_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem item = sender as ToolStripMenuItem;
-            ContextMenuStrip ctxstrip=item.Owner as ContextMenuStrip;
-            ListBox list = ctxstrip.SourceControl  as ListBox;
+            ContextMenuStrip cms=item.Owner as ContextMenuStrip;
+            ListBox list = cms.SourceControl  as ListBox;
             if (list == null) return;
-            WebBrowserDialog wbdlg = new WebBrowserDialog();
+            WebBrowserDialog browser = new WebBrowserDialog();
             switch (item.Name)
             {
                 case "openWithWebBrowserMenuItem":
@@ -336,16 +335,16 @@ namespace weibo
                     new Action<string>(WeiboClient.destroyFavorite).BeginInvoke(this.wbid, null, null);
                     break;
                 case "createFriendMenuItem":
-                    wbdlg.WebBrowserURL = " http://weibo.cn/" + uid + "?rl=0";
-                    wbdlg.WebBrowserType = "CreateFriend";
-                    wbdlg.Text = "添加关注";
-                    wbdlg.Show();
+                    browser.WebBrowserURL = " http://weibo.cn/" + uid + "?rl=0";
+                    browser.WebBrowserType = "CreateFriend";
+                    browser.Text = "添加关注";
+                    browser.Show();
                     break;
                 case "destroyFriendMenuItem":
-                    wbdlg.WebBrowserURL = " http://weibo.cn/" + uid + "/operation?rl=0";
-                    wbdlg.WebBrowserType = "DestroyFriend";
-                    wbdlg.Text = "取消关注";
-                    wbdlg.Show();
+                    browser.WebBrowserURL = " http://weibo.cn/" + uid + "/operation?rl=0";
+                    browser.WebBrowserType = "DestroyFriend";
+                    browser.Text = "取消关注";
+                    browser.Show();
                     break;
                 case "destroyStatusMenuItem":
                     new Action<string>(WeiboClient.destroyStatus).BeginInvoke(wbid,null,null);
@@ -354,9 +353,9 @@ namespace weibo
                     WeiboClient.showMessageDialog(uid, username);
                     break;
                 case "userDetailMenuItem":
-                    wbdlg.Text = "查看用户资料";
-                    wbdlg.WebBrowserURL = string.Format("http://weibo.cn/{0}/info", uid);
-                    wbdlg.Show();
+                    browser.Text = "查看用户资料";
+                    browser.WebBrowserURL = string.Format("http://weibo.cn/{0}/info", uid);
+                    browser.Show();
                     break;
                 case "statusDetailMenuItem":
                     Status status = WeiboClient.status(list.SelectedItem);
