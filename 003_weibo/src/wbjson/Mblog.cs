@@ -13,12 +13,12 @@ namespace wbjson
         public object id { get; set; }
         public string mid { get; set; }
         public string idstr { get; set; }
-        private string Text;
+        private string _text;
         public string text
         {
             get
             {
-                return this.Text;
+                return this._text;
             }
             set
             {
@@ -31,7 +31,7 @@ namespace wbjson
                 value = i.Replace(value, "$1");
                 Regex img = new Regex("<img.*?>");
                 value = img.Replace(value, "");
-                this.Text = value;
+                this._text = value;
                 
             }
         }
