@@ -67,15 +67,15 @@ namespace mibelio
                 try
                 {
                     info = new RadioInfo();
-                    string positionjson = Request.get(
+                    string channelJson = Request.get(
                             string.Format("http://i.qingting.fm/wapi/channels/{0}", id));
-                    JObject positionObj = JObject.Parse(positionjson);
+                    JObject channel = JObject.Parse(channelJson);
                     // The stream URL is built from the id alone; the response only supplies name,
                     // id and description.
                     info.playurl = string.Format("http://lhttp.qingting.fm/live/{0}/64k.mp3", id);
-                    info.name = positionObj["data"]["name"].ToString();
-                    info.Id = (int)positionObj["data"]["res_id"];
-                    info.description = positionObj["data"]["desc"].ToString();
+                    info.name = channel["data"]["name"].ToString();
+                    info.Id = (int)channel["data"]["res_id"];
+                    info.description = channel["data"]["desc"].ToString();
                 }
                 catch
                 {
@@ -92,16 +92,16 @@ namespace mibelio
             // Each call bumps the counter and captures its value; the async callback compares it
             // to the live counter so that only the most recent Play request goes on to create and
             // start a stream.
-            _flag++;
-            int localflag = _flag;
+            _playRequest++;
+            int request = _playRequest;
             //获取播放地址
-            GetPlayUrlDelegate gd = new GetPlayUrlDelegate(GetPlayUrl);
-            gd.BeginInvoke(id, (result) =>
+            GetPlayUrlDelegate getPlayUrl = new GetPlayUrlDelegate(GetPlayUrl);
+            getPlayUrl.BeginInvoke(id, (result) =>
             {
-                RadioInfo info = gd.EndInvoke(result);
+                RadioInfo info = getPlayUrl.EndInvoke(result);
                 // The lookup runs on a thread-pool thread. If a newer Play call arrived meanwhile,
                 // or the window is gone, this result is dropped before any stream is created.
-                if (localflag != _flag || _window.IsDisposed)
+                if (request != _playRequest || _window.IsDisposed)
                     return;
                 if (info == null)
                 {
@@ -109,27 +109,27 @@ namespace mibelio
                     return;
                 }
                 //创建流
-                int t = 0;
+                int stream = 0;
                 // Stream creation is tried up to three times; a handle of zero means failure.
                 for (int i = 0; i < 3; i++)
                 {
-                    t = Bass.BASS_StreamCreateURL(info.playurl, 0, BASSFlag.BASS_DEFAULT, null, IntPtr.Zero);
-                    if (t != 0)
+                    stream = Bass.BASS_StreamCreateURL(info.playurl, 0, BASSFlag.BASS_DEFAULT, null, IntPtr.Zero);
+                    if (stream != 0)
                         break;
                 }
-                if (t == 0)
+                if (stream == 0)
                 {
                     Failed("创建流失败。");
                     return;
                 }
                 //检查目前状态
-                if (localflag != _flag || _window.IsDisposed)
+                if (request != _playRequest || _window.IsDisposed)
                 {
-                    Bass.BASS_StreamFree(t);
+                    Bass.BASS_StreamFree(stream);
                     return;
                 }
                 // Volume is kept as 0..100 and mapped to BASS's 0..1 scale, e.g. 64 becomes 0.64.
-                Bass.BASS_ChannelSetAttribute(t, BASSAttribute.BASS_ATTRIB_VOL, (float)(Volume*1.0/100));
+                Bass.BASS_ChannelSetAttribute(stream, BASSAttribute.BASS_ATTRIB_VOL, (float)(Volume*1.0/100));
                 // The delegate is kept in a field so the garbage collector does not reclaim it
                 // while the native library still holds the callback pointer.
                 Reconnect = new SYNCPROC((handle, channel, data, user) =>
@@ -141,8 +141,8 @@ namespace mibelio
                 });
                 // BASS_SYNC_END fires when the stream runs out, which for a live stream means the
                 // connection dropped; listeners are told through OnDisconnectedEvent.
-                Bass.BASS_ChannelSetSync(t, BASSSync.BASS_SYNC_END, 0, Reconnect, IntPtr.Zero);
-                _streamhandle = t;
+                Bass.BASS_ChannelSetSync(stream, BASSSync.BASS_SYNC_END, 0, Reconnect, IntPtr.Zero);
+                _streamhandle = stream;
                 //播放
                 if (!Bass.BASS_ChannelPlay(_streamhandle, true))
                 {
@@ -212,18 +212,18 @@ namespace mibelio
         }
         public bool StartRecord()
         {
-            DateTime n = DateTime.Now;
+            DateTime now = DateTime.Now;
             // Recording files are named after the station plus the local date and time down to the
             // second, e.g. name_2024年3月5日9点7分2秒.mp3. This needs a current station.
             return StartRecord(string.Format("{0}\\{1}_{2}年{3}月{4}日{5}点{6}分{7}秒.mp3", 
                 _recordingfilepath,
                 this.Currentradiostation.name,
-                n.Year,
-                n.Month,
-                n.Day,
-                n.Hour,
-                n.Minute,
-                n.Second));
+                now.Year,
+                now.Month,
+                now.Day,
+                now.Hour,
+                now.Minute,
+                now.Second));
         }
         //停止录音
         public void StopRecord()
@@ -241,7 +241,7 @@ namespace mibelio
         //搜索
         public Channel[] Search(string keyword)
         {
-            List<Channel> l = new List<Channel>();
+            List<Channel> found = new List<Channel>();
             // The last 13 categories are never searched. Matching is a case-insensitive substring
             // test, so an empty keyword matches every channel in the searched categories.
             for (int i = 0; i < _categories.Length - 13; i++)
@@ -250,11 +250,11 @@ namespace mibelio
                 {
                     if (c.Name.ToLower().Contains(keyword.ToLower()))
                     {
-                        l.Add(c);
+                        found.Add(c);
                     }
                 }
             }
-            return l.ToArray();
+            return found.ToArray();
         }
 
         //音量
@@ -283,15 +283,15 @@ namespace mibelio
         //获取设备
         public string[] GetOutputDevice()
         {
-            BASS_DEVICEINFO di = new BASS_DEVICEINFO();
-            List<string> ls = new List<string>();
+            BASS_DEVICEINFO info = new BASS_DEVICEINFO();
+            List<string> names = new List<string>();
             // Enumeration starts at 1 and stops at the first index BASS reports no info for, so
             // list position n is BASS device n+1.
-            for (int i = 1; Bass.BASS_GetDeviceInfo(i, di); i++)
+            for (int i = 1; Bass.BASS_GetDeviceInfo(i, info); i++)
             {
-                ls.Add(di.name);
+                names.Add(info.name);
             }
-            return ls.ToArray();
+            return names.ToArray();
         }
 
         //改变输出设备
@@ -334,16 +334,16 @@ namespace mibelio
             return isok;
         }
 
-        public Radio(MainWindow f)
+        public Radio(MainWindow window)
         {
             BassNet.Registration("registered.user@mail.example", "YOUR_REGISTRATION_KEY");
-            _window = f;
+            _window = window;
             // If initialisation fails the window is closed from inside this constructor.
             if (!InitBass(-1))
             {
                 MessageBox.Show("组件初始化失败！", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                f.Close();
+                window.Close();
             }
         }
         private string[] _sourceList = new string[] { "bj", "hz", "qd", "gz" };
@@ -372,7 +372,7 @@ namespace mibelio
         private MainWindow _window;
         private SYNCPROC Reconnect;
         private int _streamhandle;
-        private int _flag;//标记是否在选择播放
+        private int _playRequest;//标记是否在选择播放
         private EncoderLAME _enc;
 
         //初始化

@@ -9,18 +9,18 @@ namespace mibelio
     {
         public static string get(string url)
         {
-            return wr("GET", url, "", "utf-8");
+            return Send("GET", url, "", "utf-8");
         }
         public static string get(string url,string EncodingBodyName)
         {
-            return wr("GET", url, "", EncodingBodyName);
+            return Send("GET", url, "", EncodingBodyName);
         }
         /// <summary>
         /// A GET that sends the given Cookie header.
         /// </summary>
         public static string get(string url, string EncodingBodyName, string cookies)
         {
-            return wr("GET", url, "", EncodingBodyName, cookies);
+            return Send("GET", url, "", EncodingBodyName, cookies);
         }
         /// <summary>
         /// The cookies the server sets for this page, as a Cookie header.
@@ -34,19 +34,15 @@ namespace mibelio
         }
         public static string post(string url, string data)
         {
-            return wr("POST", url, data, "utf-8");
+            return Send("POST", url, data, "utf-8");
         }
         public static string post(string url, string data, string EncodingBodyName)
         {
-            return wr("POST", url, data, EncodingBodyName);
+            return Send("POST", url, data, EncodingBodyName);
         }
-        private static string wr(string method, string url, string postData, string EncodingBodyName, string cookies = "")
+        private static string Send(string method, string url, string postData, string EncodingBodyName, string cookies = "")
         {
-            HttpWebRequest webRequest = null;
-            StreamWriter writer = null;
-            string responseData = "";
-
-            webRequest = WebRequest.Create(url) as HttpWebRequest;
+            HttpWebRequest webRequest = WebRequest.Create(url) as HttpWebRequest;
             webRequest.Method = method;
             if (!string.IsNullOrEmpty(cookies))
             {
@@ -67,7 +63,7 @@ namespace mibelio
                 {
                     webRequest.ContentType = "application/x-www-form-urlencoded";//声明请求体为表单类型
                 }
-                writer = new StreamWriter(webRequest.GetRequestStream());
+                StreamWriter writer = new StreamWriter(webRequest.GetRequestStream());
 
                 try
                 {
@@ -82,12 +78,9 @@ namespace mibelio
                 finally
                 {
                     writer.Close();
-                    writer = null;
                 }
             }
-            responseData = WebResponseGet(webRequest, EncodingBodyName);
-            webRequest = null;
-            return responseData;
+            return WebResponseGet(webRequest, EncodingBodyName);
         }
         private static string WebResponseGet(HttpWebRequest webRequest, string EncodingBodyName)
         {
