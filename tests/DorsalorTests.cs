@@ -217,7 +217,7 @@ namespace Tests
 			Activate("下一页");
 			WaitRows(Page2);
 			Select("磁力工具");
-			Ui.Call(_window, "useBrowserDownloadmenu_Click", null, null);
+			Ui.Call(_window, "useBrowserDownloadMenu_Click", null, null);
 			WaitDialog("获取下载地址失败！");
 			AssertNoDialogOnAPoolThread();
 		}

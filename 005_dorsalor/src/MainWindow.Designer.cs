@@ -38,7 +38,7 @@ namespace dorsalor
 			this.listContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.viewIntroductionMenu = new System.Windows.Forms.ToolStripMenuItem();
 			this.downloadMenu = new System.Windows.Forms.ToolStripMenuItem();
-			this.useBrowserDownloadmenu = new System.Windows.Forms.ToolStripMenuItem();
+			this.useBrowserDownloadMenu = new System.Windows.Forms.ToolStripMenuItem();
 			this.shareMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.searchGroupBox = new System.Windows.Forms.GroupBox();
 			this.searchButton = new System.Windows.Forms.Button();
@@ -102,7 +102,7 @@ namespace dorsalor
 			this.listContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 									this.viewIntroductionMenu,
 									this.downloadMenu,
-									this.useBrowserDownloadmenu,
+									this.useBrowserDownloadMenu,
 									this.shareMenuItem});
 			this.listContextMenu.Name = "listContextMenu";
 			this.listContextMenu.Size = new System.Drawing.Size(177, 92);
@@ -122,12 +122,12 @@ namespace dorsalor
 			this.downloadMenu.Text = "下载(&D)";
 			this.downloadMenu.Click += new System.EventHandler(this.downloadMenu_Click);
 			// 
-			// useBrowserDownloadmenu
+			// useBrowserDownloadMenu
 			// 
-			this.useBrowserDownloadmenu.Name = "useBrowserDownloadmenu";
-			this.useBrowserDownloadmenu.Size = new System.Drawing.Size(176, 22);
-			this.useBrowserDownloadmenu.Text = "使用浏览器下载(&B)";
-			this.useBrowserDownloadmenu.Click += new System.EventHandler(this.useBrowserDownloadmenu_Click);
+			this.useBrowserDownloadMenu.Name = "useBrowserDownloadMenu";
+			this.useBrowserDownloadMenu.Size = new System.Drawing.Size(176, 22);
+			this.useBrowserDownloadMenu.Text = "使用浏览器下载(&B)";
+			this.useBrowserDownloadMenu.Click += new System.EventHandler(this.useBrowserDownloadMenu_Click);
 			// 
 			// shareMenuItem
 			// 
@@ -282,7 +282,7 @@ namespace dorsalor
 		private System.Windows.Forms.ToolStripMenuItem shareMenuItem;
 		private System.Windows.Forms.ToolStripButton openDownloadManagerButton;
 		private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
-		private System.Windows.Forms.ToolStripMenuItem useBrowserDownloadmenu;
+		private System.Windows.Forms.ToolStripMenuItem useBrowserDownloadMenu;
 		private System.Windows.Forms.ToolStripMenuItem downloadMenu;
 		private System.Windows.Forms.ToolStripMenuItem viewIntroductionMenu;
 		private System.Windows.Forms.ContextMenuStrip listContextMenu;

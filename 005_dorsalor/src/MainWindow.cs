@@ -39,8 +39,7 @@ namespace dorsalor
 		Categories[] GetCategories() {
 			try {
 				string json = Request.get("http://www.appstore.example/store-getcategories.htm");
-				Categories[] Ls = JsonConvert.DeserializeObject<Categories[]>(json);
-				return Ls;
+				return JsonConvert.DeserializeObject<Categories[]>(json);
 			} catch {
 				return null;
 			}
@@ -53,16 +52,16 @@ namespace dorsalor
 		}
 		
 		SoftwareList ProcessLists(string url, string postdata) {
-			SoftwareList Sl = JsonConvert.DeserializeObject<SoftwareList>(Request.post(url, postdata));
-			List<DownloadList> Ls = new List<DownloadList>();
-			Ls.AddRange(Sl.downloadlist);
-			for (int i = Ls.Count - 1; i >= 0; i--) {
-				if (Ls[i].Status == "draft") {
-					Ls.Remove(Ls[i]);
+			SoftwareList list = JsonConvert.DeserializeObject<SoftwareList>(Request.post(url, postdata));
+			List<DownloadList> apps = new List<DownloadList>();
+			apps.AddRange(list.downloadlist);
+			for (int i = apps.Count - 1; i >= 0; i--) {
+				if (apps[i].Status == "draft") {
+					apps.Remove(apps[i]);
 				}
 			}
-			Sl.downloadlist = Ls.ToArray();
-			return Sl;
+			list.downloadlist = apps.ToArray();
+			return list;
 		}
 		
 		void LoadList(bool isfocus) {
@@ -72,10 +71,10 @@ namespace dorsalor
 		void LoadList(ListView lv, bool isfocus) {
 			lv.Items.Clear();
 			List<ListViewItem> lvilist = new List<ListViewItem>();
-			foreach (DownloadList Ls in _softwarelist.downloadlist) {
-				ListViewItem lvi = new ListViewItem(Ls.Name);
-				lvi.SubItems.Add(Ls.Version);
-				lvi.SubItems.Add(Ls.Modified_fmt);
+			foreach (DownloadList app in _softwarelist.downloadlist) {
+				ListViewItem lvi = new ListViewItem(app.Name);
+				lvi.SubItems.Add(app.Version);
+				lvi.SubItems.Add(app.Modified_fmt);
 				lvilist.Add(lvi);
 			}
 			if (lvilist.Count == 0) {
@@ -148,9 +147,9 @@ namespace dorsalor
 				}
 			}
 			if (_args != "") {
-				var Sl = Search(_args, 1);
-				if (Sl.downloadlist.Length > 0) {
-					_softwarelist = Sl;
+				var found = Search(_args, 1);
+				if (found.downloadlist.Length > 0) {
+					_softwarelist = found;
 					softwareListView.AccessibleName = "搜索结果";
 					LoadList(true);
 					if (softwareListView.Items.Count == 1) {
@@ -176,8 +175,8 @@ namespace dorsalor
 							Close();
 							return;
 						}
-						foreach (Categories Ls in _categories) {
-							treeView1.Nodes.Add(Ls.Name);
+						foreach (Categories category in _categories) {
+							treeView1.Nodes.Add(category.Name);
 						}
 						Show();
 						BringToFront();
@@ -265,8 +264,7 @@ namespace dorsalor
 		
 		void setDownloadFolderButton_Click(object sender, EventArgs e)
 		{
-			DialogResult dr = folderBrowserDialog.ShowDialog();
-			if (dr == DialogResult.OK) {
+			if (folderBrowserDialog.ShowDialog() == DialogResult.OK) {
 				_downloadfolderpath = folderBrowserDialog.SelectedPath;
 				ini.ini.Write("Settings", "dorsalordownload", _downloadfolderpath, _inipath);
 				CheckDownloadFolder();
@@ -288,19 +286,18 @@ namespace dorsalor
 		
 		void viewIntroductionMenu_Click(object sender, EventArgs e)
 		{
-			DownloadList ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
-			var dialog = new IntroductionDialog(ls.Name, ls.Text.Replace("<br />", "\n"));
-			var result = dialog.ShowDialog();
-			if (result == DialogResult.OK) {
+			DownloadList app = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
+			var dialog = new IntroductionDialog(app.Name, app.Text.Replace("<br />", "\n"));
+			if (dialog.ShowDialog() == DialogResult.OK) {
 				downloadMenu_Click(null, null);
 			}
 		}
 		
 		void downloadMenu_Click(object sender, EventArgs e)
 		{
-			DownloadList Ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
+			DownloadList app = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
 			new Action(() => {
-				string url = GetDownloadUrl(Ls.Down_url);
+				string url = GetDownloadUrl(app.Down_url);
 				if (url == "") {
 					OnOwnThread(() => MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation));
 					return;
@@ -308,7 +305,7 @@ namespace dorsalor
 				OnOwnThread(CheckDownloadFolder);
 				Dictionary<string, string> inDic = new Dictionary<string, string> {
 					{ "url", url },
-					{ "fileName", Ls.Name + "_" + Ls.Version + "." + Ls.Suffix },
+					{ "fileName", app.Name + "_" + app.Version + "." + app.Suffix },
 					{ "path", _downloadfolderpath },
 					{ "bShowWindow", "false" }
 				};
@@ -317,11 +314,11 @@ namespace dorsalor
 			}).BeginInvoke(null, null);
 		}
 		
-		void useBrowserDownloadmenu_Click(object sender, EventArgs e)
+		void useBrowserDownloadMenu_Click(object sender, EventArgs e)
 		{
-			DownloadList Ls = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
+			DownloadList app = _softwarelist.downloadlist[softwareListView.SelectedIndices[0]];
 			new Action(() => {
-				string url = GetDownloadUrl(Ls.Down_url);
+				string url = GetDownloadUrl(app.Down_url);
 				if (url == "" || !IsWebUrl(url)) {
 					OnOwnThread(() => MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation));
 					return;
@@ -369,19 +366,19 @@ namespace dorsalor
 			}
 			_searchtext = searchTextBox.Text;
 			new Action<ListView>((lv) => {
-				SoftwareList Sl;
+				SoftwareList list;
 				try {
-					Sl = Search(_searchtext, 1);
+					list = Search(_searchtext, 1);
 				} catch {
-					Sl = null;
+					list = null;
 				}
 				softwareListView.BeginInvoke(new Action(() => {
-					if (Sl == null || Sl.downloadlist.Length == 0) {
-						MessageBox.Show(Sl == null ? "软件列表加载失败。" : "无搜索结果。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					if (list == null || list.downloadlist.Length == 0) {
+						MessageBox.Show(list == null ? "软件列表加载失败。" : "无搜索结果。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						searchTextBox.Focus();
 						return;
 					}
-					_softwarelist = Sl;
+					_softwarelist = list;
 					softwareListView.AccessibleName = "搜索结果";
 					LoadList(true);
 				}));
