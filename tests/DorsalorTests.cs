@@ -246,7 +246,7 @@ namespace Tests
 			// A real start through the host stand-in (as stubs/run does, in the part's folder), with no download folder set.
 			string home = Path.Combine(_web.Home, "host-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(home);
-			string bin = Path.Combine(WebFixture.Root, "005_dorsalor", "src", "bin", "Debug", "net48");
+			string bin = Path.Combine(WebFixture.Root, "dorsalor", "src", "bin", "Debug", "net48");
 			var start = new ProcessStartInfo("mono", "AddInHost.exe dorsalor.dll 0 记事本") { UseShellExecute = false, RedirectStandardOutput = true, WorkingDirectory = bin };
 			// Under Mono the default d:\ folder is one folder of that name beside the host, which Mono's own file calls
 			// map to d:/…; Mono.Unix reads it as it is.
