@@ -83,14 +83,14 @@ namespace clock
 
         private static void Run()
         {
-            int n = 0;
+            int minutesSinceRemind = 0;
             while (_state)
             {
                 if (_second < 0)
                 {
                     _second = 59;
                     _minute--;
-                    n++;
+                    minutesSinceRemind++;
                 }
                 if (_minute < 0)
                 {
@@ -148,12 +148,12 @@ namespace clock
 
                 if (_second == 0)
                 {
-                    if (Configuration.Countdownremind != 0 && n == Configuration.Countdownremind || Configuration.Countdownremindtype == 2)
+                    if (Configuration.Countdownremind != 0 && minutesSinceRemind == Configuration.Countdownremind || Configuration.Countdownremindtype == 2)
                     {
-                        if ( n != 0)
+                        if ( minutesSinceRemind != 0)
                         {
                             Notify(Configuration.Countdownremindtype);
-                            n = 0;
+                            minutesSinceRemind = 0;
 
                         }
                     }

@@ -233,22 +233,22 @@ namespace clock
 
             if(Configuration._notalkingwatchtime)
             {
-                int h = DateTime.Now.Hour;
-                int s = Configuration.Notalkingwatchstart;
-                int e1 = Configuration.Notalkingwatchend;
+                int hour = DateTime.Now.Hour;
+                int start = Configuration.Notalkingwatchstart;
+                int end = Configuration.Notalkingwatchend;
 
                 // When start is greater than end, the quiet range wraps past midnight: start 22,
                 // end 6 silences hours 22, 23 and 0 to 6. Equal start and end silence nothing.
-                if(s>e1)
+                if(start>end)
                 {
-                    if(h >= s || h <= e1)
+                    if(hour >= start || hour <= end)
                     {
                         return;
                     }
                 }
-                if(s<e1)
+                if(start<end)
                 {
-                    if(h >= s && h <= e1)
+                    if(hour >= start && hour <= end)
                     {
                         return;
                     }

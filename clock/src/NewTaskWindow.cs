@@ -151,10 +151,10 @@ namespace clock
 
         private void dayComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            DateTime n = Earliest;
+            DateTime earliest = Earliest;
             // On the earliest date, hours earlier than its hour cannot be chosen.
-            if (yearNumericUpDown.Value == n.Year && Int32.Parse(monthComboBox.Text) == n.Month && Int32.Parse(dayComboBox.Text) == n.Day)
-                hourNumericUpDown.Minimum = n.Hour;
+            if (yearNumericUpDown.Value == earliest.Year && Int32.Parse(monthComboBox.Text) == earliest.Month && Int32.Parse(dayComboBox.Text) == earliest.Day)
+                hourNumericUpDown.Minimum = earliest.Hour;
             else
                 hourNumericUpDown.Minimum = 0;
             // Changing Minimum alone may leave the hour value unchanged, so the minute floor is
@@ -164,9 +164,9 @@ namespace clock
 
         private void hourNumericUpDown_ValueChanged(object sender, EventArgs e)
         {
-            DateTime n = Earliest;
-            if (yearNumericUpDown.Value == n.Year && Int32.Parse(monthComboBox.Text) == n.Month && Int32.Parse(dayComboBox.Text) == n.Day && hourNumericUpDown.Value == n.Hour)
-                minuteNumericUpDown.Minimum = n.Minute;
+            DateTime earliest = Earliest;
+            if (yearNumericUpDown.Value == earliest.Year && Int32.Parse(monthComboBox.Text) == earliest.Month && Int32.Parse(dayComboBox.Text) == earliest.Day && hourNumericUpDown.Value == earliest.Hour)
+                minuteNumericUpDown.Minimum = earliest.Minute;
             else
                 minuteNumericUpDown.Minimum = 0;
         }
