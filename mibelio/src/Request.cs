@@ -84,18 +84,18 @@ namespace mibelio
         }
         private static string WebResponseGet(HttpWebRequest webRequest, string EncodingBodyName)
         {
-            string r = "";
+            string text = "";
             // The response text is decoded using the encoding named by the caller, with utf-8 as
             // the default in the public overloads.
             using (StreamReader reader = new StreamReader(webRequest.GetResponse().GetResponseStream(), System.Text.Encoding.GetEncoding(EncodingBodyName)))
             {
-                r = reader.ReadToEnd();
+                text = reader.ReadToEnd();
                 // GetResponse is called a second time here, solely so that its stream can be
                 // closed.
                 webRequest.GetResponse().GetResponseStream().Close();
                 reader.Close();
             }
-            return r;
+            return text;
         }
     }
 }
